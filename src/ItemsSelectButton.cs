@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no behaviour of its own.
+/// </summary>
+[System.Serializable]
+public class ItemsSelectButton : MonoBehaviour
+{
+	
+}
