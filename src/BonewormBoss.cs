@@ -674,8 +674,8 @@ public class BonewormBoss : MonoBehaviour {
                 if (Global.GameData.Blind)
                 {
 					if (Random.Range(1, 101) <= 50) {
-						GameObject DMGBanners = Instantiate(DMGBanner, transform.position, Quaternion.identity) as GameObject;
-						DMGBanners.GetComponent<Damage>().Miss = true;
+						GameObject MissBanner = Instantiate(DMGBanner, transform.position, Quaternion.identity) as GameObject;
+						MissBanner.GetComponent<Damage>().Miss = true;
 						return;
 					}
                 }

@@ -31,7 +31,7 @@ public class Credits : MonoBehaviour
 		if (Input.GetKeyDown(Global.GameControl.Back) && !InputX.JoystickConnected || Input.GetButtonDown(Global.GameControl.JoystickButtonB))
 		{
 			MainMenu.MenuSoundEffect.SendMessage("PlayAudio", 6);
-			MainMenu.Selected = true;
+			MainMenu.rg = true;
 			this.gameObject.SetActive(false);
 		}
 	}

@@ -22,6 +22,7 @@ public class GameData
     /// </summary>
     public float PlayerCurrEnergy = 100, PlayerDmgAbsorb, PlayerFireDmgAbsorb, PlayerCriticChance = 5,
         PlayerCriticBonus = 25, PlayerItemDiscovery = 100;
+    public Int32 PlayerItemLuck;
     public String AlchemyProficency = "E";
 
     /* Position */

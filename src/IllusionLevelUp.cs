@@ -14,7 +14,7 @@ public class IllusionLevelUp : MonoBehaviour
 	/// IllusionID is 1-based, and it indexes the sprite, name and level arrays at IllusionID-1. The
 	/// level shown is the value already stored in GameData.
 	/// </summary>
-	void  GetIllusionInfo ( int IllusionID ){
+	public void  GetIllusionInfo ( int IllusionID ){
 		Global = GameObject.Find("GlobalVar").GetComponent<GlobalVar>();
 		Desc = transform.Find("Desc").GetComponent<TextMesh>();
 		Icon = transform.Find("Icon").GetComponent<SpriteRenderer>();

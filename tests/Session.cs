@@ -1,0 +1,51 @@
+// Test helper: one start of the host on a fresh save folder, driven by typed commands.
+using System;
+using System.IO;
+using Host;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	public class Session
+	{
+		public readonly string Data;
+		public readonly StringWriter Output = new StringWriter();
+		public Game Game;
+
+		public Session(string data = null)
+		{
+			Data = data ?? Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+			Debug.Exceptions.Clear();
+			Game = new Game(Data, Output);
+		}
+
+		/// <summary>A second start of the game on the same save folder.</summary>
+		public Session Restart() { return new Session(Data); }
+
+		public Session Do(params string[] commands)
+		{
+			foreach (string c in commands) Game.Run(c);
+			return this;
+		}
+
+		public string Show() { return Game.Show(); }
+
+		public static T Find<T>(string name) where T : Component
+		{
+			GameObject go = GameObject.Find(name);
+			Assert.NotNull(go);
+			return go.GetComponent<T>();
+		}
+
+		public static GlobalVar Global { get { return Find<GlobalVar>("GlobalVar"); } }
+
+		/// <summary>From the start to the main menu, ready for input.</summary>
+		public Session ToMainMenu() { return Do("press A", "wait 7"); }
+
+		/// <summary>No script threw while the session ran.</summary>
+		public void NoErrors() { Assert.Empty(Debug.Exceptions); }
+	}
+}
