@@ -1,0 +1,58 @@
+// Scene data for the levels: each job adds its part of the level in a file of its own.
+using UnityEngine;
+
+namespace Host
+{
+	/// <summary>What the parts of a level hand on to one another while it is built.</summary>
+	public class LevelScene
+	{
+		public string Name;
+		public Transform Camera;
+		public GameObject MenuSound;
+		public GameObject Player;
+	}
+
+	public static partial class Scenes
+	{
+		[Scene("TheForgottenCrypt_AncientTomb")]
+		[Scene("TheForgottenCrypt_Antechamber")]
+		[Scene("Alusia'sOldGraveyard_TheLowerDepths")]
+		[Scene("Alusia'sOldGraveyard_GardenOfSkulls")]
+		static void Level()
+		{
+			GlobalVar global = Build.Global();
+			LevelScene level = new LevelScene { Name = Engine.SceneName };
+			level.Camera = Build.MainCamera(global.GameData.PlayerPosX, global.GameData.PlayerPosY);
+			level.MenuSound = Build.MenuSound(level.Camera);
+			LevelGround(level);
+			LevelPlayer(level);
+			LevelHud(level);
+			LevelPauseMenu(level);
+			LevelBonfire(level);
+			LevelNpcs(level);
+			LevelEnemies(level);
+			LevelBosses(level);
+			LevelWorld(level);
+			LevelTraps(level);
+		}
+
+		// Job 5: ground, walls and the exits; the player; the HUD under the camera.
+		static partial void LevelGround(LevelScene level);
+		static partial void LevelPlayer(LevelScene level);
+		static partial void LevelHud(LevelScene level);
+		// Job 6 (with the options page of job 3 and save and exit of job 2): the pause menu.
+		static partial void LevelPauseMenu(LevelScene level);
+		// Job 7: the bonfire and its menu.
+		static partial void LevelBonfire(LevelScene level);
+		// Job 8: NPCs, dialogs and the store.
+		static partial void LevelNpcs(LevelScene level);
+		// Job 9: enemies.
+		static partial void LevelEnemies(LevelScene level);
+		// Job 10: bosses, the death terrain and the player's tomb.
+		static partial void LevelBosses(LevelScene level);
+		// Job 11: world objects.
+		static partial void LevelWorld(LevelScene level);
+		// Job 12: traps, platforms and scenery.
+		static partial void LevelTraps(LevelScene level);
+	}
+}
