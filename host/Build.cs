@@ -98,6 +98,17 @@ namespace Host
 			return cam.transform;
 		}
 
+		/// <summary>A prefab of the scene: an active object kept under the scene's inactive "Prefabs"
+		/// holder, so it does not run itself while its copies (Instantiate) do.</summary>
+		public static GameObject Prefab(string name)
+		{
+			GameObject holder = null;
+			foreach (GameObject root in Engine.Roots())
+				if (root.name == "Prefabs" && !root.activeSelf) holder = root;
+			if (holder == null) holder = Inactive("Prefabs");
+			return Obj(name, holder.transform);
+		}
+
 		/// <summary>The object that plays the menu sounds by index.</summary>
 		public static GameObject MenuSound(Transform parent = null)
 		{

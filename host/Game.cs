@@ -116,13 +116,14 @@ namespace Host
 	{
 		public static void Reset()
 		{
-			Screen.resolutions = new[] {
+			Resolution[] all = {
 				new Resolution { width = 1280, height = 720, refreshRate = 60 },
 				new Resolution { width = 1600, height = 900, refreshRate = 60 },
 				new Resolution { width = 1920, height = 1080, refreshRate = 60 } };
-			Screen.SetResolution(1920, 1080, true);
-			QualitySettings.names = new[] { "High", "Medium", "Low" };
-			QualitySettings.SetQualityLevel(0);
+			Screen.Start(all, all[2], true);
+			// The two levels that the options toggle by name: Low at 0, High at 1.
+			QualitySettings.names = new[] { "Low", "High" };
+			QualitySettings.SetQualityLevel(1);
 		}
 	}
 }

@@ -110,7 +110,7 @@ public class DataSlots : MonoBehaviour
 	/// </summary>
 	public virtual void NewGame(string Index)
 	{
-		if (File.Exists(Application.persistentDataPath + "/Save" + Index + ".GameData") == true)
+		if (File.Exists(Application.persistentDataPath + "/SaveDemo" + Index + ".GameData") == true)
 		{
 			Global.SaveAllData();
 		}
@@ -121,8 +121,8 @@ public class DataSlots : MonoBehaviour
 	/// </summary>
 	public virtual void DeleteSlotFile(string Index)
 	{
-		if (File.Exists(Application.persistentDataPath + "/Save" + Index + ".GameData") == true)
-			File.Delete(Application.persistentDataPath + "/Save" + Index + ".GameData");
+		if (File.Exists(Application.persistentDataPath + "/SaveDemo" + Index + ".GameData") == true)
+			File.Delete(Application.persistentDataPath + "/SaveDemo" + Index + ".GameData");
 	}
 
 	/// <summary>
@@ -138,7 +138,7 @@ public class DataSlots : MonoBehaviour
 			if (Input.GetKeyDown(Global.GameControl.Confirm) && !InputX.JoystickConnected || Input.GetButtonDown(Global.GameControl.JoystickButtonA))
 			{
 				// Confirm on an empty slot 1 opens the next page; on an existing save it loads it.
-				if (IDCount == 1 && File.Exists(Application.persistentDataPath + "/Save1.GameData") == false)
+				if (IDCount == 1 && File.Exists(Application.persistentDataPath + "/SaveDemo1.GameData") == false)
 					MainPage = false;
 				else
 				{
@@ -153,7 +153,7 @@ public class DataSlots : MonoBehaviour
 			// The Other button on slot 1 leaves the page only when a save exists.
 			if (Input.GetKeyDown(Global.GameControl.Other) && !InputX.JoystickConnected || Input.GetButtonDown(Global.GameControl.JoystickButtonY))
 			{
-				if (IDCount == 1 && File.Exists(Application.persistentDataPath + "/Save1.GameData") == true)
+				if (IDCount == 1 && File.Exists(Application.persistentDataPath + "/SaveDemo1.GameData") == true)
 					MainPage = false;
 			}
 			

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Audio is on by default, and QualityIndex starts at 0 while QualityName says "High".
+/// Audio is on by default, and quality starts at High, level 1.
 /// </summary>
 [System.Serializable]
 [SerializeField]
@@ -9,6 +9,6 @@ public class GameSettings
 {
     
     public bool Audio = true;
-    public int QualityIndex;
+    public int QualityIndex = 1;
     public string QualityName = "High";
 }

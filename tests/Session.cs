@@ -45,6 +45,9 @@ namespace Tests
 		/// <summary>From the start to the main menu, ready for input.</summary>
 		public Session ToMainMenu() { return Do("press A", "wait 7"); }
 
+		/// <summary>From the start through the main menu's New Game and Loading into the first level, the player standing.</summary>
+		public Session ToLevel() { return ToMainMenu().Do("press A", "wait 3"); }
+
 		/// <summary>No script threw while the session ran.</summary>
 		public void NoErrors() { Assert.Empty(Debug.Exceptions); }
 	}

@@ -106,7 +106,7 @@ namespace Host
 		/// <summary>The options window of the main menu.</summary>
 		static GameObject OptionsWindow(GameObject menu, GameObject sound)
 		{
-			return Build.Inactive("Options", menu.transform);
+			return MainMenuOptionsWindow(menu, sound);
 		}
 
 		[Scene("Loading")]

@@ -20,6 +20,7 @@ namespace UnityEngine
 		static AsyncOperation pendingOperation;
 		static bool building;
 		static float fixedClock;
+		static int fixedStep;
 
 		/// <summary>The scene now shown.</summary>
 		public static string SceneName { get; private set; } = "";
@@ -167,6 +168,8 @@ namespace UnityEngine
 			if (!more) { co.done = true; coroutines.Remove(co); return; }
 			object y = co.routine.Current;
 			co.waitingOn = y;
+			co.advancedFrame = Time.frameCount;
+			co.advancedStep = fixedStep;
 			if (y is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
 			else if (y is IEnumerator nested) co.waitingOn = StartCoroutine(co.owner, nested);
 		}
@@ -174,9 +177,10 @@ namespace UnityEngine
 		static bool Ready(Coroutine co, string phase)
 		{
 			object y = co.waitingOn;
-			if (y is WaitForFixedUpdate) return phase == "fixed";
+			// A coroutine waits for the next fixed step or frame after the one that it yielded in.
+			if (y is WaitForFixedUpdate) return phase == "fixed" && co.advancedStep < fixedStep;
 			if (y is WaitForEndOfFrame) return phase == "end";
-			if (phase != "update") return false;
+			if (phase != "update" || co.advancedFrame == Time.frameCount) return false;
 			if (y is WaitForSeconds) return Time.time >= co.resumeAt;
 			if (y is Coroutine child) return child.done;
 			if (y is AsyncOperation op) return op.isDone;
@@ -314,12 +318,16 @@ namespace UnityEngine
 			while (fixedClock >= Time.fixedDeltaTime)
 			{
 				fixedClock -= Time.fixedDeltaTime;
+				fixedStep++;
 				Time.inFixed = true;
 				Each("FixedUpdate");
 				Physics2D.Step();
 				Time.inFixed = false;
 				RunCoroutines("fixed");
 			}
+			// The engine sends the frame's queued input events to OnGUI before Update; layout and
+			// repaint draw nothing here.
+			Each("OnGUI");
 			Each("Update");
 			RunInvokes();
 			RunCoroutines("update");
@@ -355,13 +363,19 @@ namespace UnityEngine
 
 		static void Each(string message)
 		{
+			// Like the engine, a behaviour enabled during this pass gets the message from the next
+			// frame on.
+			List<MonoBehaviour> due = new List<MonoBehaviour>();
 			foreach (GameObject go in Objects())
 			{
 				if (!go.activeInHierarchy) continue;
-				foreach (Component c in go.components.ToArray())
-					if (c is MonoBehaviour mb && mb.started && mb.isEnabled && !mb.destroyed && go.activeInHierarchy)
-						Call(mb, message);
+				foreach (Component c in go.components)
+					if (c is MonoBehaviour mb && mb.started && mb.isEnabled && !mb.destroyed)
+						due.Add(mb);
 			}
+			foreach (MonoBehaviour mb in due)
+				if (mb.isEnabled && !mb.destroyed && mb.gameObject.activeInHierarchy)
+					Call(mb, message);
 		}
 
 		// ---- Instantiate ----

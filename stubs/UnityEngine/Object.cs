@@ -278,6 +278,7 @@ namespace UnityEngine
 		internal readonly MonoBehaviour owner;
 		internal object waitingOn;
 		internal float resumeAt;
+		internal int advancedFrame, advancedStep;
 		internal bool done;
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; }
 	}

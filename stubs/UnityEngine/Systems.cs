@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's services: Input fed by the host, Time, Application, Screen,
-// QualitySettings, Cursor, AudioListener and Debug.
+// QualitySettings, Cursor, AudioListener and Debug. Screen keeps the chosen resolution and full
+// screen in the file Screen.txt in persistentDataPath, as the engine keeps them for the next start.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -101,18 +102,41 @@ namespace UnityEngine
 
 	public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, MaximizedWindow, Windowed }
 
-	/// <summary>Holds the display's values and nothing more: no window is opened.</summary>
+	/// <summary>Holds the display's values and nothing more: no window is opened. The engine keeps the
+	/// chosen resolution and full screen for the next start by itself; here they are kept in the small
+	/// file Screen.txt in persistentDataPath.</summary>
 	public static class Screen
 	{
-		public static Resolution[] resolutions = new Resolution[0];
+		static Resolution[] list = new Resolution[0];
+		static bool full = true;
+		/// <summary>A new array on each read, in ascending order, as the engine gives it.</summary>
+		public static Resolution[] resolutions { get { return (Resolution[])list.Clone(); } }
 		public static Resolution currentResolution;
-		public static bool fullScreen = true;
+		public static bool fullScreen { get { return full; } set { full = value; Keep(); } }
 		public static int width { get { return currentResolution.width; } }
 		public static int height { get { return currentResolution.height; } }
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
 			currentResolution = new Resolution { width = width, height = height, refreshRate = currentResolution.refreshRate };
-			fullScreen = fullscreen;
+			full = fullscreen;
+			Keep();
+		}
+
+		static string KeptFile { get { return System.IO.Path.Combine(Application.persistentDataPath, "Screen.txt"); } }
+		static void Keep() { System.IO.File.WriteAllText(KeptFile, width + " " + height + " " + (full ? 1 : 0)); }
+
+		/// <summary>The host: the display's resolutions and the mode at start, or the choice kept by an
+		/// earlier start.</summary>
+		public static void Start(Resolution[] all, Resolution current, bool fullscreen)
+		{
+			list = all;
+			currentResolution = current;
+			full = fullscreen;
+			if (!System.IO.File.Exists(KeptFile)) return;
+			string[] kept = System.IO.File.ReadAllText(KeptFile).Split(' ');
+			currentResolution.width = int.Parse(kept[0]);
+			currentResolution.height = int.Parse(kept[1]);
+			full = kept[2] == "1";
 		}
 	}
 
