@@ -16,7 +16,7 @@ namespace Host
 
 		/// <summary>The ground's top (GameData's first player position stands on it), its ends, and the
 		/// exits' places with the arrival points they save.</summary>
-		public const float GroundTop = -0.17f, GroundLeft = -10, GroundRight = 70;
+		public const float GroundTop = -0.17f, GroundLeft = -200, GroundRight = 70;
 		public const float LeftExitX = 1, RightExitX = 49, ArriveFromLeftX = 5, ArriveFromRightX = 45;
 
 		/// <summary>A solid box on the Ground layer, tagged Ground, from x0 to x1 and bottom to top.</summary>
