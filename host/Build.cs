@@ -114,7 +114,7 @@ namespace Host
 		{
 			GameObject go = Obj("MenuSoundEffect", parent);
 			go.AddComponent<AudioSource>();
-			go.AddComponent<MenuSoundEffect>().Sounds = Clips("MenuSound", 8);
+			go.AddComponent<MenuSoundEffect>().Sounds = Clips("MenuSound", 11);
 			return go;
 		}
 	}

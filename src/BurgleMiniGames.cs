@@ -53,8 +53,8 @@ public class BurgleMiniGames : MonoBehaviour
 	public virtual  void Update ()
 	{
 		// A zero-length linecast acts as a point test against the KeyHole layer at the pick's
-		// local position.
-		PicklockSensor = Physics2D.Linecast (Picklock.localPosition, Picklock.localPosition, 1 << LayerMask.NameToLayer ("KeyHole"));
+		// position.
+		PicklockSensor = Physics2D.Linecast (Picklock.position, Picklock.position, 1 << LayerMask.NameToLayer ("KeyHole"));
 
 		if (Direction == 1) {
 			Picklock.localPosition = Vector3.MoveTowards (Picklock.localPosition, new Vector3 (Max.localPosition.x, Picklock.localPosition.y, 0.1f), SPD * Time.deltaTime);

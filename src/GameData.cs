@@ -125,8 +125,12 @@ public class GameData
 
     public Int32 IllusionEquipID, IllusionActiveHP, IllusionActiveDMG , IllusionActiveDMGLink;
 
-    public Int32[] IllusionLV = new Int32[10], IllusionExp = new Int32[10], IllusionNextExp = new Int32[10],
-        IllusionMaxHP = new Int32[10];
+    /// <summary>
+    /// An illusion starts at level 1 with 100 experience to the next level and 100 health.
+    /// </summary>
+    public Int32[] IllusionLV = { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 }, IllusionExp = new Int32[10],
+        IllusionNextExp = { 100, 100, 100, 100, 100, 100, 100, 100, 100, 100 },
+        IllusionMaxHP = { 100, 100, 100, 100, 100, 100, 100, 100, 100, 100 };
     
     public float IllusionActiveX,IllusionActiveY;
     

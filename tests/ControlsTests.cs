@@ -128,7 +128,7 @@ namespace Tests
 			s.Do("wait 0.1");
 			string screen = s.Show();
 			Assert.Contains("Name1: \"Attack\"", screen);
-			Assert.Contains("Description5: \"The energy that the weapon's skill uses.\"", screen);
+			Assert.Contains("Description5: \"The extra damage of a critical hit.\"", screen);
 			Assert.False(pageTip.activeSelf);
 			s.Do("joystick Pad");
 			Assert.Contains("Joypad\n          Button1: \"(B)\"", s.Show().Replace("\r", ""));

@@ -211,7 +211,7 @@ namespace Host
 			Transform cam = level.Camera;
 			GameObject hud = Build.Obj("HUD", cam, 0, 0);
 
-			GameObject bars = Build.Obj("HPSPEnergy", hud.transform, 0, 4.3f);
+			GameObject bars = Build.Obj("HPSPEnergyHUD", hud.transform, 0, 4.3f);
 			string[] names = { "HP", "SP", "EN" };
 			for (int i = 0; i < names.Length; i++)
 			{
@@ -222,7 +222,9 @@ namespace Host
 			Build.Picture("PercivalFace", Build.Picture("PercivalFaceBG", bars.transform).transform);
 			bars.AddComponent<HPSPEnergyHUD>().FaceImages = Build.Sprites("PercivalFace", 3);
 
-			GameObject souls = Build.Obj("Souls", hud.transform, 0, 4.3f);
+			// The player's tomb plays its sound when the souls come back (PlayerTomb).
+			GameObject souls = Build.Obj("SoulsCountHUD", hud.transform, 0, 4.3f);
+			souls.AddComponent<AudioSource>().clip = new AudioClip("SoulsBack");
 			Build.Picture("Light", Build.Picture("BG", souls.transform).transform, 0);
 			Build.Label("NewSoul", souls.transform, "", -1, -0.4f);
 			Build.Label("SoulText", souls.transform, "", -1, 0);
@@ -240,11 +242,13 @@ namespace Host
 			statusHud.StatusSlots = slots;
 			statusHud.BarSprite = Build.Sprites("StatusBar", 2);
 
-			GameObject bonus = Build.Obj("BonusIcons", hud.transform, 0, 3.5f);
+			// The consumables and illusions switch the icons on by these names (BonusIcon's IDs 1-17).
+			GameObject bonus = Build.Obj("BonusHUD", hud.transform, 0, 3.5f);
 			BonusIconsHUD bonusHud = bonus.AddComponent<BonusIconsHUD>();
+			string[] bonusNames = { "ENRegen", "PBBImmunity", "DoomImmunity", "DmgAbsorb", "FireAbsorb", "Attack", "FireAttack", "DrainAttack", "PoisonAttack", "CorrosiveAttack", "AttackToFire", "ItemDiscovery", "MalusHP", "MalusStopItem", "MalusSlow", "MalusDMG", "MalusAttack" };
 			for (int id = 1; id <= 17; id++)
 			{
-				GameObject icon = Build.Picture("Bonus" + id, bonus.transform, 1, 1.652f, 0).gameObject;
+				GameObject icon = Build.Picture("Bonus" + bonusNames[id - 1], bonus.transform, 1, 1.652f, 0).gameObject;
 				Build.Picture("Bar", Build.Picture("BarBG", icon.transform, 1, 0, -0.3f).transform);
 				icon.SetActive(false);
 				BonusIcon b = icon.AddComponent<BonusIcon>();
@@ -257,7 +261,8 @@ namespace Host
 			foreach (string container in new[] { "ShortcutContainer1Keyboard", "ShortcutContainer2Keyboard", "ShortcutContainer1Joystick", "ShortcutContainer2Joystick" })
 				Build.Obj(container, shortcut.transform, 1.5f, 0);
 			shortcut.AddComponent<AudioSource>();
-			shortcut.AddComponent<ItemsShortcut>().Audios = Build.Clips("Shortcut", 2);
+			// ItemsShortcut plays 0 (change row), 1 (use) and 2 (refused).
+			shortcut.AddComponent<ItemsShortcut>().Audios = Build.Clips("Shortcut", 3);
 			level.Player.GetComponent<PlayerControl>().ShortcutItems = shortcut;
 
 			GameObject tip = Build.Obj("TelescopeTip", hud.transform, 7, -4.2f);

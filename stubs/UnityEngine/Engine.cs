@@ -84,9 +84,11 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children.ToArray()) WakeTree(child.gameObject);
 		}
 
-		static void SleepTree(GameObject go)
+		/// <summary>OnDisable down the tree; the root is sent it even though it is already switched off,
+		/// as the engine reads activeSelf false during OnDisable.</summary>
+		static void SleepTree(GameObject go, bool root = false)
 		{
-			if (go.destroyed || !go.active) return;
+			if (go.destroyed || !go.active && !root) return;
 			foreach (Component c in go.components.ToArray())
 				if (c is MonoBehaviour mb && mb.awoken && mb.isEnabled) Call(mb, "OnDisable");
 			coroutines.RemoveAll(co => co.owner.gameObject == go);
@@ -98,13 +100,7 @@ namespace UnityEngine
 			if (building || !objects.Contains(go)) return;
 			bool now = go.activeInHierarchy;
 			if (now && !was) WakeTree(go);
-			else if (!now && was)
-			{
-				bool keep = go.active;
-				go.active = true;
-				SleepTree(go);
-				go.active = keep;
-			}
+			else if (!now && was) SleepTree(go, true);
 		}
 
 		internal static void EnabledChanged(Behaviour b)
@@ -325,12 +321,18 @@ namespace UnityEngine
 				Time.inFixed = false;
 				RunCoroutines("fixed");
 			}
+			// Like the engine, a behaviour switched on during the physics step (a trigger message) is
+			// started before the frame's Update.
+			RunStarts();
 			// The engine sends the frame's queued input events to OnGUI before Update; layout and
 			// repaint draw nothing here.
 			Each("OnGUI");
 			Each("Update");
 			RunInvokes();
 			RunCoroutines("update");
+			// Like the engine, a behaviour enabled during Update is started before LateUpdate and the
+			// end of the frame, though its first Update comes in the next frame.
+			RunStarts();
 			Each("LateUpdate");
 			global::LeanTween.Tick();
 			RunCoroutines("end");

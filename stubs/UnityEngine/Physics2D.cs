@@ -116,7 +116,7 @@ namespace UnityEngine
 	{
 		public static Vector2 gravity = new Vector2(0, -9.81f);
 		public const int DefaultRaycastLayers = ~(1 << 2);
-		const float Skin = 0.01f;
+		const float Skin = 0.01f, RestGap = 0.001f;
 		static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
 		internal static void Reset() { touching.Clear(); }
@@ -150,6 +150,13 @@ namespace UnityEngine
 		{
 			float dt = Time.fixedDeltaTime;
 			List<Collider2D> all = Colliders();
+			// Kinematic bodies move by their velocity alone, through everything, before the others.
+			foreach (GameObject go in Engine.Objects())
+			{
+				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
+				if (body == null || !go.activeInHierarchy || !body.simulated || body.bodyType != RigidbodyType2D.Kinematic) continue;
+				go.transform.position += new Vector3(body.velocity.x * dt, body.velocity.y * dt, 0);
+			}
 			foreach (GameObject go in Engine.Objects())
 			{
 				Rigidbody2D body = go.GetComponent<Rigidbody2D>();
@@ -173,14 +180,20 @@ namespace UnityEngine
 			foreach (Collider2D mine in own)
 				foreach (Collider2D c in all)
 				{
-					if (!Blocks(c, body)) continue;
+					if (!Blocks(c, body) || GetIgnoreLayerCollision(mine.gameObject.layer, c.gameObject.layer)) continue;
 					Bounds a = mine.bounds, b = c.bounds;
 					if (!Overlap(a, b, -0.0001f)) continue;
+					// Pushed out the shorter way: a collider that came up or down into the body (a lift) is met by the y pass.
+					if (alongX && Math.Min(a.max.y - b.min.y, b.max.y - a.min.y) < Math.Min(a.max.x - b.min.x, b.max.x - a.min.x)) continue;
 					Vector3 p = body.transform.position;
-					float v = alongX ? body.velocity.x : body.velocity.y;
+					// The direction of the hit comes from the motion relative to the collider, which may be moving (kinematic).
+					Vector2 rel = body.velocity - (c.attachedRigidbody != null ? c.attachedRigidbody.velocity : Vector2.zero);
+					float v = alongX ? rel.x : rel.y;
 					float push;
 					if (alongX) push = v > 0 || (v == 0 && a.center.x < b.center.x) ? b.min.x - a.max.x : b.max.x - a.min.x;
 					else push = v > 0 || (v == 0 && a.center.y < b.center.y) ? b.min.y - a.max.y : b.max.y - a.min.y;
+					// Like the engine's contact offset, a body landing on a collider rests a hair above its top.
+					if (!alongX && push > 0) push += RestGap;
 					body.transform.position = alongX ? new Vector3(p.x + push, p.y, p.z) : new Vector3(p.x, p.y + push, p.z);
 					hit = true;
 				}
@@ -195,7 +208,7 @@ namespace UnityEngine
 				{
 					Collider2D a = all[i], b = all[j];
 					Rigidbody2D ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if (ra == null && rb == null || ra == rb) continue;
+					if (ra == null && rb == null || ra == rb || GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
 					if (Overlap(a.bounds, b.bounds, a.isTrigger || b.isTrigger ? 0 : Skin)) now.Add((a, b));
 				}
 			foreach ((Collider2D a, Collider2D b) in now)
@@ -284,6 +297,13 @@ namespace UnityEngine
 			Collider2D[] all = OverlapCircleAll(point, radius, layerMask);
 			return all.Length > 0 ? all[0] : null;
 		}
-		public static void IgnoreLayerCollision(int a, int b, bool ignore) { }
+		/// <summary>The project's layer collision matrix: pairs of layers whose colliders neither block nor touch.</summary>
+		static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
+		public static void IgnoreLayerCollision(int a, int b, bool ignore = true)
+		{
+			if (ignore) ignoredLayers.Add((Math.Min(a, b), Math.Max(a, b)));
+			else ignoredLayers.Remove((Math.Min(a, b), Math.Max(a, b)));
+		}
+		public static bool GetIgnoreLayerCollision(int a, int b) { return ignoredLayers.Contains((Math.Min(a, b), Math.Max(a, b))); }
 	}
 }

@@ -1,0 +1,223 @@
+// Scene data for job 10: the death pit, the defeat screen, the player's tomb, the boss trigger with
+// the Boneworm behind it, the boss bar and the defeat banner; builders for the other bosses.
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		/// <summary>Job 10's places (its zone runs from -55 to -100): the pit between two raised banks,
+		/// the Boneworm, its trigger and the ground it holds.</summary>
+		public const float PitBankRightX = -55, PitRightX = -57, PitLeftX = -57.9f, PitBankLeftX = -60, BankHeight = 0.5f;
+		public const float BonewormX = -64, BossTriggerX = -74, BossGroundX0 = -62, BossGroundX1 = -80;
+
+		static partial void LevelBosses(LevelScene level)
+		{
+			if (!Describers.Contains(DescribeBoss)) Describers.Add(DescribeBoss);
+			Transform cam = level.Camera;
+			Transform hud = cam.Find("HUD");
+			DialogBars(level);
+			BossBar(hud);
+			DefeatBanner(hud);
+			DefeatScreen(cam.Find("PlayerDefeated").gameObject);
+
+			Transform world = Build.Obj("Bosses").transform;
+			// The pit, a hole between two raised banks: the player who walks off a bank falls in, or
+			// jumps it.
+			Ground("PitBankRight", world, PitRightX, PitBankRightX, GroundTop, GroundTop + BankHeight);
+			Ground("PitBankLeft", world, PitBankLeftX, PitLeftX, GroundTop, GroundTop + BankHeight);
+			DeathTerrain(world, PitLeftX, PitRightX, GroundTop + 0.2f);
+
+			GameObject tombs = Build.Obj("PlayerTombSystem", world);
+			tombs.AddComponent<PlayerTombSystem>().PlayerSoul = TombPrefab();
+
+			// The Boneworm waits behind the player's back: it wakes when he reaches the trigger.
+			BossTrigger trigger = Trigger(world, BossTriggerX);
+			BonewormBoss worm = Boneworm(world, BonewormX, trigger.gameObject);
+			trigger.Boss = worm.gameObject;
+			BossGround(world, BossGroundX1, BossGroundX0, worm.gameObject);
+		}
+
+		// ---- Under the camera ----
+
+		/// <summary>The boss bar: the name, the bar that shrinks with the boss's HP, its hit flash and
+		/// the attack-buff mark; it hides itself on waking (BossHUD.Awake).</summary>
+		static void BossBar(Transform hud)
+		{
+			GameObject bar = Build.Obj("BossHUD", hud, 0, -3.6f);
+			Transform container = Build.Obj("Container", bar.transform).transform;
+			Build.Picture("Bar", Build.Picture("BarContainer", container).transform, 1, -3, 0);
+			Build.Picture("Effect", bar.transform).gameObject.SetActive(false);
+			Build.Label("Name", bar.transform, "", 0, 0.4f);
+			Build.Picture("ATKBuff", bar.transform, 1, 3.5f, 0.4f).gameObject.SetActive(false);
+			bar.AddComponent<BossHUD>();
+		}
+
+		/// <summary>The banner a boss's death shows: its text and background fade in and out.</summary>
+		static void DefeatBanner(Transform hud)
+		{
+			TextMesh text = Build.Label("BossDefeated", hud, "", 0, 1);
+			text.color = new Color(1, 1, 1, 0);
+			Build.Picture("BG", text.transform, 0);
+			text.gameObject.AddComponent<BossDefeated>().TextID = 1;
+			text.gameObject.SetActive(false);
+		}
+
+		/// <summary>The defeat screen in job 5's placeholder: the text, its background and the black
+		/// screen that closes before Loading.</summary>
+		static void DefeatScreen(GameObject screen)
+		{
+			Build.Label("Text", screen.transform).color = new Color(1, 1, 1, 0);
+			Build.Picture("BG", screen.transform, 0);
+			Build.Picture("BS", screen.transform, 0).color = new Color(0, 0, 0, 0);
+			screen.AddComponent<PlayerDefeated>();
+		}
+
+		// ---- In the level ----
+
+		/// <summary>A trigger that starts the pit fall (PlayerControl.FallInDeathTerrian) and kills the
+		/// enemies that fall in (the tag).</summary>
+		public static DeathTerrian DeathTerrain(Transform parent, float x0, float x1, float top)
+		{
+			GameObject go = Build.Obj("DeathTerrian", parent, (x0 + x1) / 2, GroundTop);
+			go.tag = "DeathTerrian";
+			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+			box.isTrigger = true;
+			box.size = new Vector2(x1 - x0, top - GroundTop);
+			box.offset = new Vector2(0, (top - GroundTop) / 2);
+			return go.AddComponent<DeathTerrian>();
+		}
+
+		/// <summary>The tomb that holds the souls of the last death.</summary>
+		static GameObject TombPrefab()
+		{
+			GameObject go = Build.Prefab("PlayerTomb");
+			go.AddComponent<SpriteRenderer>().sprite = new Sprite("PlayerTomb");
+			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+			box.isTrigger = true;
+			box.size = new Vector2(0.8f, 1.2f);
+			box.offset = new Vector2(0, 0.6f);
+			go.AddComponent<PlayerTomb>().SoulImage = new Sprite("SoulIcon");
+			return go;
+		}
+
+		/// <summary>The trigger of a boss fight; its box is switched on by BossTrigger.Start.</summary>
+		public static BossTrigger Trigger(Transform parent, float x)
+		{
+			GameObject go = Build.Obj("BossTrigger", parent, x, GroundTop);
+			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+			box.isTrigger = true;
+			box.size = new Vector2(1, 4);
+			box.offset = new Vector2(0, 2);
+			box.enabled = false;
+			BossTrigger trigger = go.AddComponent<BossTrigger>();
+			trigger.EnemyBlock = new GameObject[0];
+			trigger.VideoDuration = 3;
+			trigger.BossMusic = new AudioClip("BossMusic");
+			trigger.AreaMusic = new AudioClip("AreaMusic");
+			return trigger;
+		}
+
+		/// <summary>The ground of the boss's lair, gone once the boss dies.</summary>
+		public static BossGround BossGround(Transform parent, float x0, float x1, GameObject boss)
+		{
+			GameObject go = Ground("BossGround", parent, x0, x1, GroundTop - 0.5f, GroundTop);
+			BossGround ground = go.AddComponent<BossGround>();
+			ground.Boss = boss;
+			return ground;
+		}
+
+		/// <summary>A boss as the enemies are built (job 9's Enemy), without the small enemy bar, with
+		/// its Evade sensor, its smoke and its drool.</summary>
+		static T Boss<T>(string name, int id, Transform parent, float x, float width, float height, GameObject trigger) where T : MonoBehaviour
+		{
+			T boss = Enemy<T>(name, id, parent, x, GroundTop, width, height);
+			Transform t = boss.transform;
+			Object.DestroyImmediate(t.Find("HUD").gameObject);
+			Build.Obj("Evade", t, width / 2 + 0.5f, -0.05f);
+			Build.Obj("Smoke", t, 0, 0.2f).AddComponent<ParticleSystem>();
+			Build.Obj("Droll", t, -width / 2, height * 0.6f).AddComponent<ParticleSystem>().gameObject.AddComponent<BossDroll>();
+			t.Find("Foot").gameObject.AddComponent<AudioSource>();
+			Set(boss, "BossTrigger", trigger);
+			Set(boss, "Stone", ParticlesPrefab("Stone"));
+			Set(boss, "Smoke", Effect("BossSmoke"));
+			Set(boss, "Spirits", 3000);
+			return boss;
+		}
+
+		/// <summary>The Boneworm (boss 1): it crawls, lunges and spits bones both ways.</summary>
+		public static BonewormBoss Boneworm(Transform parent, float x, GameObject trigger)
+		{
+			BonewormBoss worm = Boss<BonewormBoss>("Boneworm", 1, parent, x, 2.4f, 1.4f, trigger);
+			worm.HP = 2000;
+			worm.Bone = ParticlesPrefab("BoneBits");
+			GameObject bullet = Build.Prefab("BoneBullet");
+			bullet.tag = "EnemyAttack";
+			bullet.AddComponent<SpriteRenderer>().sprite = new Sprite("BoneBullet");
+			bullet.AddComponent<Rigidbody2D>();
+			BoxCollider2D box = bullet.AddComponent<BoxCollider2D>();
+			box.isTrigger = true;
+			box.size = new Vector2(0.3f, 0.3f);
+			bullet.AddComponent<AudioSource>().clip = new AudioClip("BoneBreak");
+			bullet.AddComponent<EnemyDMG>();
+			bullet.AddComponent<BoneBullet>().ParticlesEffect = ParticlesPrefab("BoneBulletBits");
+			worm.BoneBullet = bullet;
+			return worm;
+		}
+
+		/// <summary>The Twisted Abomination (boss 2): it walks between its MinX and MaxX, charges, grows
+		/// stronger below 30% HP and calls up to a dozen will-o'-wisps.</summary>
+		public static TwistedAbomination TwistedAbomination(Transform parent, float x, GameObject trigger)
+		{
+			TwistedAbomination boss = Boss<TwistedAbomination>("TwistedAbomination", 2, parent, x, 2, 2.4f, trigger);
+			Transform t = boss.transform;
+			Build.Obj("MaxX", t, 6, 0);
+			Build.Obj("MinX", t, -6, 0);
+			Build.Obj("SS", t, -1.5f, 0.2f);
+			boss.HP = 3000;
+			boss.WillOWisp = WillOWispPrefab();
+			boss.WillOWispArray = new List<GameObject>(new GameObject[12]);
+			return boss;
+		}
+
+		/// <summary>The boss's will-o'-wisp: it floats, blinks, and flies at the player when sent.</summary>
+		static GameObject WillOWispPrefab()
+		{
+			GameObject go = Build.Prefab("WillOWispBoss");
+			go.tag = "Enemy";
+			go.layer = LayerMask.NameToLayer("Enemy");
+			go.AddComponent<SpriteRenderer>().sprite = new Sprite("WillOWispBoss");
+			go.AddComponent<Animator>().Play("WillOWispIdle");
+			go.AddComponent<Rigidbody2D>().gravityScale = 0;
+			go.AddComponent<CircleCollider2D>().radius = 0.3f;
+			go.AddComponent<AudioSource>();
+			go.AddComponent<AudioDistance>().EveryFrame = false;
+			Build.Picture("Eye", go.transform);
+			Build.Obj("Foot", go.transform, 0, -0.3f);
+			GameObject attack = Build.Obj("EnemyAttack", go.transform);
+			attack.tag = "EnemyAttack";
+			attack.AddComponent<EnemyDMG>();
+			HitBox(attack, Vector2.zero, new Vector2(0.5f, 0.5f), true);
+			WillOWispBoss wisp = go.AddComponent<WillOWispBoss>();
+			wisp.DMGBanner = DamageBanner();
+			wisp.HitEffect = Effect("WispHitEffect");
+			wisp.Fire = ParticlesPrefab("WispFire");
+			wisp.Sounds = Build.Clips("WillOWispSound", 4);
+			wisp.HP = 100;
+			wisp.SPD = 6;
+			return go;
+		}
+
+		/// <summary>For `show`: a boss's HP.</summary>
+		static string DescribeBoss(Transform t)
+		{
+			BonewormBoss worm = t.GetComponent<BonewormBoss>();
+			if (worm != null) return "HP " + worm.HP.ToString(CultureInfo.InvariantCulture);
+			TwistedAbomination twisted = t.GetComponent<TwistedAbomination>();
+			if (twisted != null) return "HP " + twisted.HP.ToString(CultureInfo.InvariantCulture);
+			return null;
+		}
+	}
+}

@@ -1,0 +1,408 @@
+// Scene data for job 9: the enemies, their sensors, hit boxes and HP bars, and the prefabs they
+// spawn (damage numbers, souls, spirits, blood, hit effects, drops). One builder serves every kind.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		/// <summary>The Zombie's place in the first level (job 9's zone runs from -20 to -45).</summary>
+		public const float ZombieX = -30;
+
+		static partial void LevelEnemies(LevelScene level)
+		{
+			Zombie(null, ZombieX);
+		}
+
+		// ---- Prefabs (public: the bosses reuse them) ----
+
+		/// <summary>The soul that flies to the player and adds its value to his souls.</summary>
+		public static GameObject SoulPrefab()
+		{
+			GameObject go = Build.Prefab("Soul");
+			go.AddComponent<SpriteRenderer>().sprite = new Sprite("Soul");
+			CircleCollider2D circle = go.AddComponent<CircleCollider2D>();
+			circle.isTrigger = true;
+			circle.radius = 0.2f;
+			go.AddComponent<AudioSource>().clip = new AudioClip("SoulTaken");
+			go.AddComponent<Soul>();
+			return go;
+		}
+
+		/// <summary>The enemy's spirit that rises and fades when it dies.</summary>
+		public static GameObject SpiritPrefab()
+		{
+			GameObject go = Build.Prefab("EnemySpirit");
+			go.AddComponent<SpriteRenderer>().sprite = new Sprite("EnemySpirit");
+			go.AddComponent<EnemySpirit>();
+			return go;
+		}
+
+		/// <summary>The blood spray that its hit sets going away from the attacker.</summary>
+		public static GameObject BloodPrefab()
+		{
+			GameObject go = Build.Prefab("Blood");
+			go.AddComponent<ParticleSystem>().startLifetime = 0.5f;
+			go.AddComponent<Blood>();
+			return go;
+		}
+
+		/// <summary>A burst of particles that removes itself after one particle lifetime.</summary>
+		public static GameObject ParticlesPrefab(string name)
+		{
+			GameObject go = Build.Prefab(name);
+			go.AddComponent<ParticleSystem>().startLifetime = 0.5f;
+			go.AddComponent<Particles>();
+			return go;
+		}
+
+		/// <summary>An item that jumps out of a dead enemy and is picked up when the player stands on it.
+		/// It lies on the Items layer, which (the project's layer matrix) passes through the player's
+		/// and the enemies' bodies, so that a drop flying to the player does not shove him.</summary>
+		public static GameObject DropPrefab(string name, int itemID, bool material)
+		{
+			int items = LayerMask.NameToLayer("Items");
+			Physics2D.IgnoreLayerCollision(items, 0);
+			Physics2D.IgnoreLayerCollision(items, LayerMask.NameToLayer("Enemy"));
+			GameObject go = Build.Prefab(name);
+			go.layer = items;
+			go.AddComponent<SpriteRenderer>().sprite = new Sprite(name);
+			go.AddComponent<Rigidbody2D>().gravityScale = 2;
+			go.AddComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
+			Build.Picture("Light", go.transform).gameObject.SetActive(false);
+			ItemsDrop drop = go.AddComponent<ItemsDrop>();
+			drop.ConsumableItem = !material;
+			drop.MaterialItem = material;
+			drop.ItemID = itemID;
+			drop.TextColor = new Color32(255, 255, 255, 255);
+			return go;
+		}
+
+		/// <summary>A thrown or spat attack: a body that flies, a box that hurts on the EnemyAttack tag.</summary>
+		static GameObject Missile(string name, bool solid)
+		{
+			GameObject go = Build.Prefab(name);
+			go.tag = "EnemyAttack";
+			go.AddComponent<SpriteRenderer>().sprite = new Sprite(name);
+			go.AddComponent<Rigidbody2D>();
+			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+			box.size = new Vector2(0.3f, 0.3f);
+			box.isTrigger = !solid;
+			go.AddComponent<EnemyDMG>();
+			return go;
+		}
+
+		/// <summary>The prefabs every enemy of a level shares, made once per level.</summary>
+		class EnemyKit
+		{
+			public GameObject DMGBanner, Soul, EnemySpirit, HitEffect, Blood, Flesh, Fire, Bones, Rock, Smoke, Defend;
+			public GameObject[] Items;
+		}
+		static EnemyKit kit;
+
+		static EnemyKit Kit()
+		{
+			if (kit != null && kit.Soul != null) return kit;
+			kit = new EnemyKit
+			{
+				DMGBanner = DamageBanner(),
+				Soul = SoulPrefab(),
+				EnemySpirit = SpiritPrefab(),
+				HitEffect = Effect("EnemyHitEffect"),
+				Blood = BloodPrefab(),
+				Flesh = ParticlesPrefab("Flesh"),
+				Fire = ParticlesPrefab("FireHit"),
+				Bones = ParticlesPrefab("Bones"),
+				Rock = ParticlesPrefab("Rock"),
+				Smoke = Effect("EnemySmoke"),
+				Defend = Effect("EnemyDefendParticles"),
+				Items = new[] { DropPrefab("DropItem1", 1, false), DropPrefab("DropMaterial1", 1, true) },
+			};
+			return kit;
+		}
+
+		/// <summary>One enemy as the scenes hold them: a body standing at its feet (scale x 1 faces
+		/// left), its sensors (Ground and Wall ahead, BGround and BWall behind), Foot and Center, the
+		/// Warning flash, the EnemyAttack box (off until its clip swings it), poison and burn effects,
+		/// the HP bar (HUD/BarBG/HPBar), and the Inspector fields the script has, set by name.</summary>
+		public static T Enemy<T>(string name, int id, Transform parent, float x, float y, float width, float height, bool flying = false, bool prefab = false, int hp = 600) where T : MonoBehaviour
+		{
+			EnemyKit k = Kit();
+			GameObject go = parent == null && prefab ? Build.Prefab(name) : Build.Obj(name, parent, x, y);
+			go.tag = "Enemy";
+			go.layer = LayerMask.NameToLayer("Enemy");
+			Transform t = go.transform;
+			go.AddComponent<SpriteRenderer>().sprite = new Sprite(name);
+			go.AddComponent<Animator>().Play(name + "Idle");
+			Rigidbody2D body = go.AddComponent<Rigidbody2D>();
+			body.gravityScale = flying ? 0 : 3;
+			body.freezeRotation = true;
+			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+			box.size = new Vector2(width, height);
+			box.offset = new Vector2(0, flying ? 0 : height / 2);
+			go.AddComponent<AudioSource>();
+			go.AddComponent<AudioDistance>().EveryFrame = false;
+
+			float mid = flying ? 0 : height / 2;
+			Build.Obj("Ground", t, -width / 2 - 0.1f, -0.05f);
+			Build.Obj("BGround", t, width / 2 + 0.1f, -0.05f);
+			Build.Obj("Wall", t, -width / 2 - 0.15f, mid);
+			Build.Obj("BWall", t, width / 2 + 0.15f, mid);
+			Build.Obj("Foot", t, 0, flying ? -height / 2 : 0);
+			Build.Obj("Center", t, 0, mid);
+			Build.Picture("Warning", t, 1, 0, height + 0.3f).gameObject.SetActive(false);
+			GameObject attack = Build.Obj("EnemyAttack", t);
+			attack.tag = "EnemyAttack";
+			attack.AddComponent<AudioSource>();
+			attack.AddComponent<EnemyDMG>();
+			HitBox(attack, new Vector2(-width / 2 - 0.5f, mid), new Vector2(1.2f, height), false);
+			Build.Picture("PoisonEffect", t, 1, 0, mid).gameObject.SetActive(false);
+			Build.Picture("BurnEffect", t, 1, 0, mid).gameObject.SetActive(false);
+			GameObject hud = Build.Obj("HUD", t, 0, (flying ? height / 2 : height) + 0.4f);
+			GameObject bar = Build.Picture("BarBG", hud.transform).gameObject;
+			Build.Picture("HPBar", bar.transform);
+			bar.AddComponent<EnemyHUD>();
+
+			T enemy = go.AddComponent<T>();
+			Set(enemy, "ID", id);
+			Set(enemy, "HP", hp);
+			Set(enemy, "DMGBanner", k.DMGBanner);
+			Set(enemy, "Soul", k.Soul);
+			Set(enemy, "EnemySpirit", k.EnemySpirit);
+			Set(enemy, "HitEffect", k.HitEffect);
+			Set(enemy, "Blood", k.Blood);
+			Set(enemy, "Flesh", k.Flesh);
+			Set(enemy, "Fire", k.Fire);
+			Set(enemy, "Bones", k.Bones);
+			Set(enemy, "Rock", k.Rock);
+			Set(enemy, "JumpSmoke", k.Smoke);
+			Set(enemy, "RunningSmoke", k.Smoke);
+			Set(enemy, "DefendParticleEffect", k.Defend);
+			Set(enemy, "Items", k.Items);
+			Set(enemy, "ItemsDropPerc", new List<int> { 30, 50 });
+			Set(enemy, "Sounds", Build.Clips(name + "Sound", 10));
+			Set(enemy, "Spirits", 100);
+			return enemy;
+		}
+
+		/// <summary>A kinematic body of its own, so that a sensing trigger under an enemy tells only
+		/// its own script what enters it, not the enemy's (which would take the player's hit twice).</summary>
+		static void OwnBody(GameObject go)
+		{
+			Rigidbody2D body = go.AddComponent<Rigidbody2D>();
+			body.isKinematic = true;
+			body.gravityScale = 0;
+		}
+
+		/// <summary>Sets the Inspector field of that name, when the script has one.</summary>
+		static void Set(object script, string field, object value)
+		{
+			FieldInfo f = script.GetType().GetField(field, BindingFlags.Public | BindingFlags.Instance);
+			if (f != null) f.SetValue(script, value);
+		}
+
+		/// <summary>The enemy's ID in GameData.Enemys (1-based, one per enemy of the game).</summary>
+		public static int EnemyID(MonoBehaviour enemy)
+		{
+			return (int)enemy.GetType().GetField("ID").GetValue(enemy);
+		}
+
+		// ---- The kinds ----
+
+		public static Zombie Zombie(Transform parent, float x)
+		{
+			Zombie z = Enemy<Zombie>("Zombie", 1, parent, x, GroundTop, 0.8f, 1.6f);
+			Build.Obj("Puke", z.transform, -0.5f, 1.3f);
+			GameObject puke = Missile("ZombiePuke", true);
+			ZombiePuke p = puke.AddComponent<ZombiePuke>();
+			p.ParticlesEffect = ParticlesPrefab("PukeParticles");
+			GameObject remain = Build.Prefab("ZombiePukeRemain");
+			BoxCollider2D box = remain.AddComponent<BoxCollider2D>();
+			box.isTrigger = true;
+			box.size = new Vector2(1, 0.2f);
+			remain.AddComponent<ZombiePukeRemain>();
+			p.PukeRemains = remain;
+			z.Puke = puke;
+			z.Spirits = 120;
+			return z;
+		}
+
+		public static GameObject BoneBulletPrefab()
+		{
+			GameObject go = Missile("BoneBullet", true);
+			go.AddComponent<AudioSource>().clip = new AudioClip("BoneBreak");
+			go.AddComponent<BoneBullet>().ParticlesEffect = ParticlesPrefab("BoneParticles");
+			return go;
+		}
+
+		public static DeformedZombie DeformedZombie(Transform parent, float x)
+		{
+			return Enemy<DeformedZombie>("DeformedZombie", 2, parent, x, GroundTop, 1, 2);
+		}
+
+		public static CarrionFeeder CarrionFeeder(Transform parent, float x)
+		{
+			return Enemy<CarrionFeeder>("CarrionFeeder", 3, parent, x, GroundTop, 1.4f, 1);
+		}
+
+		public static IronHead IronHead(Transform parent, float x)
+		{
+			return Enemy<IronHead>("IronHead", 4, parent, x, GroundTop, 1, 1.8f);
+		}
+
+		public static LittleSkeleton LittleSkeleton(Transform parent, float x, bool prefab = false)
+		{
+			return Enemy<LittleSkeleton>("LittleSkeleton", 0, parent, x, GroundTop, 0.6f, 1, false, prefab, 300);
+		}
+
+		public static PaleBawig PaleBawig(Transform parent, float x)
+		{
+			PaleBawig bawig = Enemy<PaleBawig>("PaleBawig", 6, parent, x, GroundTop + 1.5f, 1, 1, true);
+			Build.Obj("PukePoint", bawig.transform, -0.3f, -0.3f);
+			GameObject puke = Missile("PaleBawigPuke", true);
+			puke.AddComponent<PaleBawigPuke>().ParticlesEffect = ParticlesPrefab("BawigPukeParticles");
+			bawig.BawigPuke = puke;
+			return bawig;
+		}
+
+		public static ShinyMiniGolem ShinyMiniGolem(Transform parent, float x)
+		{
+			return Enemy<ShinyMiniGolem>("ShinyMiniGolem", 0, parent, x, GroundTop, 0.8f, 0.8f, false, false, 40);
+		}
+
+		public static SkeletonLancer SkeletonLancer(Transform parent, float x)
+		{
+			SkeletonLancer lancer = Enemy<SkeletonLancer>("SkeletonLancer", 8, parent, x, GroundTop, 0.8f, 1.8f);
+			Build.Obj("Evade", lancer.transform, 1.5f, -0.05f);
+			return lancer;
+		}
+
+		public static SkeletonSoldier SkeletonSoldier(Transform parent, float x)
+		{
+			return Enemy<SkeletonSoldier>("SkeletonSoldier", 9, parent, x, GroundTop, 0.8f, 1.8f);
+		}
+
+		public static Slime Slime(Transform parent, float x)
+		{
+			Slime slime = Enemy<Slime>("Slime", 10, parent, x, GroundTop, 0.8f, 0.6f);
+			Build.Picture("Body", slime.transform, 1, 0, 0.3f);
+			return slime;
+		}
+
+		public static WickedIncubator WickedIncubator(Transform parent, float x)
+		{
+			WickedIncubator incubator = Enemy<WickedIncubator>("WickedIncubator", 11, parent, x, GroundTop, 1.5f, 2);
+			GameObject area = Build.Obj("ActiveArea", incubator.transform, 0, 1);
+			area.AddComponent<AudioSource>();
+			HitBox(area, Vector2.zero, new Vector2(12, 4), true);
+			OwnBody(area);
+			area.AddComponent<WIActiveArea>();
+			Build.Obj("SpawnPos", incubator.transform, -1, 0.5f);
+			incubator.LittleSkeleton = LittleSkeleton(null, 0, true).gameObject;
+			return incubator;
+		}
+
+		public static WillOWisp WillOWisp(Transform parent, float x)
+		{
+			WillOWisp wisp = Enemy<WillOWisp>("WillOWisp", 12, parent, x, GroundTop + 1.5f, 0.8f, 0.8f, true, false, 200);
+			// The wisp burns on touch: its fire box is always on.
+			BoxCollider2D fire = wisp.transform.Find("EnemyAttack").GetComponent<BoxCollider2D>();
+			fire.offset = Vector2.zero;
+			fire.size = new Vector2(0.8f, 0.8f);
+			fire.enabled = true;
+			OwnBody(fire.gameObject);
+			Build.Picture("Eye", wisp.transform);
+			GameObject touch = Build.Obj("CollisionDeath", wisp.transform);
+			HitBox(touch, Vector2.zero, new Vector2(0.6f, 0.6f), true);
+			touch.AddComponent<EnemyCollisionDeath>();
+			OwnBody(touch);
+			return wisp;
+		}
+
+		public static Fly Fly(Transform parent, float x)
+		{
+			Fly fly = Enemy<Fly>("Fly", 13, parent, x, GroundTop + 1.5f, 0.5f, 0.5f, true, false, 400);
+			// It stings with its whole body, on while it flies.
+			BoxCollider2D sting = fly.transform.Find("EnemyAttack").GetComponent<BoxCollider2D>();
+			sting.offset = Vector2.zero;
+			sting.size = new Vector2(0.5f, 0.5f);
+			sting.enabled = true;
+			OwnBody(sting.gameObject);
+			return fly;
+		}
+
+		public static MadSack MadSack(Transform parent, float x)
+		{
+			return Enemy<MadSack>("MadSack", 14, parent, x, GroundTop, 1, 1.4f);
+		}
+
+		/// <summary>A hanging Zombie that the trap's trigger wakes.</summary>
+		public static ZombieTrap ZombieTrap(Transform parent, float x)
+		{
+			GameObject hook = Build.Obj("ZombieHook", parent, x, GroundTop + 4);
+			Zombie z = Zombie(hook.transform, 0);
+			z.ID = 15;
+			z.ZombieTrap = true;
+			z.transform.localPosition = Vector3.zero;
+			GameObject trigger = Build.Obj("ZombieTrap", parent, x + 3, GroundTop + 1.5f);
+			HitBox(trigger, Vector2.zero, new Vector2(1, 3), true);
+			ZombieTrap trap = trigger.AddComponent<ZombieTrap>();
+			trap.Zombie = z.gameObject;
+			return trap;
+		}
+
+		/// <summary>The camera's view edges that birds fly out of (BG/Min and BG/Max).</summary>
+		static void ViewEdges()
+		{
+			Transform cam = Camera.main.transform;
+			if (cam.Find("BG") != null) return;
+			GameObject bg = Build.Obj("BG", cam);
+			Build.Obj("Min", bg.transform, -9, 0);
+			Build.Obj("Max", bg.transform, 9, 0);
+		}
+
+		public static Bats Bats(Transform parent, float x, float y, int count)
+		{
+			ViewEdges();
+			GameObject go = Build.Obj("Bats", parent, x, y);
+			go.AddComponent<AudioSource>();
+			Transform[] bats = new Transform[count];
+			for (int i = 0; i < count; i++)
+			{
+				bats[i] = Build.Picture("Bat" + i, go.transform, 1, i * 0.4f, (i % 2) * 0.3f).transform;
+				bats[i].gameObject.AddComponent<Animator>();
+			}
+			Bats b = go.AddComponent<Bats>();
+			b.ka = bats;
+			return b;
+		}
+
+		public static Crow Crow(Transform parent, float x, float y)
+		{
+			ViewEdges();
+			GameObject go = Build.Picture("Crow", parent, 1, x, y).gameObject;
+			go.AddComponent<AudioSource>();
+			go.AddComponent<Animator>();
+			return go.AddComponent<Crow>();
+		}
+
+		public static BawigCocoonLoot BawigCocoon(Transform parent, float x)
+		{
+			EnemyKit k = Kit();
+			GameObject go = Build.Obj("BawigCocoon", parent, x, GroundTop);
+			Build.Picture("Cocoon", go.transform, 1, 0, 1.2f);
+			HitBox(go, new Vector2(0, 1.2f), new Vector2(0.8f, 1.2f), true);
+			go.AddComponent<AudioSource>();
+			BawigCocoonLoot loot = go.AddComponent<BawigCocoonLoot>();
+			loot.Items = k.Items;
+			loot.ItemsDropPerc = new List<int> { 30, 50 };
+			loot.Explosion = Effect("CocoonExplosion");
+			loot.Flesh = k.Flesh;
+			loot.Sounds = Build.Clips("CocoonHit", 2);
+			return loot;
+		}
+	}
+}

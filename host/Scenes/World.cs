@@ -1,0 +1,498 @@
+// Scene data for job 11: the world objects of the level (a tutorial block, a treasure, a breakable
+// loot object, a switch with its gear block, a pair of doors), the pickup and info logs under the
+// HUD, the tutorial window, the seeds window and the lock-picking game under the camera, and the
+// builders of the other kinds of world object.
+using UnityEngine;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		/// <summary>The places of the level's world objects (job 11's zone runs from -110 to -150).</summary>
+		public const float TutorialX = -112, TreasureX = -116, LootX = -120, BlockSwitchX = -124, DoorX = -130, ExitDoorX = -140, GearBlockX = -146;
+
+		static partial void LevelWorld(LevelScene level)
+		{
+			Transform cam = level.Camera;
+			GameSystem system = cam.Find("GameSystem").GetComponent<GameSystem>();
+			// The icons the world objects show (the pause menu sets them when it is built first).
+			if (system.KeyIcon == null) system.KeyIcon = Build.Sprites("KeyIcon", 40);
+			if (system.MaterialIcon == null) system.MaterialIcon = Build.Sprites("MaterialIcon", 40);
+			if (system.ItemIcon == null) system.ItemIcon = Build.Sprites("ItemIcon", 40);
+			DialogBars(level);
+
+			Transform hud = cam.Find("HUD");
+			ItemsLog(hud);
+			InfoLog(hud);
+			Build.Obj("EnigmaComplete", cam).AddComponent<AudioSource>();
+			TutorialWindow(cam, level.MenuSound);
+			SeedsWindow(cam, level.MenuSound);
+			LockPicking(cam.Find("BurgleMiniGame").gameObject, level.MenuSound);
+
+			Transform world = Build.Obj("World").transform;
+			TutorialBlock(world, TutorialX, 1);
+			// The drops: a consumable and a material of ID 1.
+			GameObject potion = Pickup("WorldPotion", 1, false), bone = Pickup("WorldBone", 1, true);
+			Treasure(world, TreasureX, 1, new[] { potion, potion, bone }, KeyDrop("Key1", 1));
+			ItemsLoot loot = LootObject("Urn", world, LootX, 1, new[] { potion, bone }, new[] { 50, 30 });
+			loot.Medium = true;
+			GearBlock block = GearBlock(world, GearBlockX, 1);
+			BlockSwitch(world, BlockSwitchX, 1, block.gameObject);
+			Door exit = Door(world, ExitDoorX, 2, null);
+			Door door = Door(world, DoorX, 1, exit.gameObject);
+			door.NormalDoor = false;
+			door.RequiredKey = true;
+			door.KeyItemID = 1;
+			exit.ExitDoor = door.gameObject;
+		}
+
+		// ---- Under the camera ----
+
+		/// <summary>The pickup log at the left of the HUD and its notice prefab.</summary>
+		static void ItemsLog(Transform hud)
+		{
+			GameObject log = Build.Prefab("ItemLog");
+			Build.Picture("Image", log.transform, 1, -0.5f, 0);
+			Build.Label("Text", log.transform);
+			log.AddComponent<AudioSource>().clip = new AudioClip("ItemLog");
+			log.AddComponent<ItemLog>();
+			Build.Obj("ItemsLogSystem", hud, 0, 1).AddComponent<ItemsLogSystem>().ItemLog = log;
+		}
+
+		/// <summary>The two "required" panels at the right of the HUD, parked off screen.</summary>
+		static void InfoLog(Transform hud)
+		{
+			GameObject info = Build.Obj("InfoLogSystem", hud, 0, 2);
+			for (int i = 1; i <= 2; i++)
+			{
+				Transform log = Build.Obj("Log" + i, info.transform, 5.5f, -0.6f * i).transform;
+				Build.Picture("Image", log, 1, -1.5f, 0);
+				Build.Label("Text", log, "", -1, 0);
+				if (i == 1) Build.Label("Title", log, "", -1, 0.4f);
+			}
+			info.AddComponent<InfoLogSystem>().Speed = 20;
+		}
+
+		/// <summary>The tutorial window: panel 1 has a title and a text for the two Tutorial1Text entries.</summary>
+		static void TutorialWindow(Transform cam, GameObject menuSound)
+		{
+			GameObject window = Build.Inactive("Tutorial", cam);
+			GameObject panel = Build.Inactive("Tutorial1", window.transform);
+			Build.Label("Title", panel.transform, "", 0, 2);
+			Build.Label("Text", panel.transform);
+			Build.Picture("BG", panel.transform);
+			Tutorial tutorial = window.AddComponent<Tutorial>();
+			tutorial.Tutorials = new[] { panel };
+			tutorial.MenuSoundEffect = menuSound;
+		}
+
+		/// <summary>The seeds a vase takes (material IDs 33 to 37; the last grows one of five plants).</summary>
+		public static readonly int[] SeedIDs = { 33, 34, 35, 36, 37 };
+
+		/// <summary>The window of seeds that a vase opens: the name, the cursor and one button a seed.</summary>
+		static void SeedsWindow(Transform cam, GameObject menuSound)
+		{
+			GameObject window = Build.Inactive("SeedsWindow", cam);
+			Build.Label("Name", window.transform, "", 0, 1);
+			Transform container = Build.Obj("Container", window.transform).transform;
+			Transform cursor = Build.Picture("Cursor", container, 1, -3, 0).transform;
+			GameObject[] plants = new GameObject[5];
+			for (int i = 0; i < plants.Length; i++)
+			{
+				ItemsLoot plant = LootObject("Plant" + (i + 1), null, 0, 0, new[] { Pickup("Seed" + SeedIDs[i], SeedIDs[i], true) }, new[] { 50 });
+				plants[i] = plant.gameObject;
+			}
+			for (int i = 0; i < SeedIDs.Length; i++)
+			{
+				GameObject button = Build.Obj("Seed" + (i + 1), container, -2.4f + 1.2f * i, 0);
+				Build.Picture("Icon", button.transform);
+				Build.Label("Quantity", button.transform, "", 0.3f, -0.3f);
+				Build.Picture("Light", button.transform).gameObject.SetActive(false);
+				SeedButton seed = button.AddComponent<SeedButton>();
+				seed.ID = i + 1;
+				seed.SeedID = SeedIDs[i];
+				seed.Cursor = cursor;
+				seed.LootPlants = SeedIDs[i] == 37 ? plants : new[] { plants[i] };
+			}
+			SeedsWindow seeds = window.AddComponent<SeedsWindow>();
+			seeds.IDCount = 1;
+			seeds.MenuSoundEffect = menuSound;
+		}
+
+		/// <summary>Fills job 5's hidden "BurgleMiniGame": the pick sweeps from Min to Max over a keyhole
+		/// box on the KeyHole layer.</summary>
+		static void LockPicking(GameObject game, GameObject menuSound)
+		{
+			Transform t = game.transform;
+			Build.Picture("BG", t);
+			Build.Obj("Min", t, -2, -1);
+			Build.Obj("Max", t, 2, -1);
+			Build.Picture("Picklock", t, 1, 2, -1);
+			GameObject hole = Build.Picture("KeyHole", t, 1, 0, -1).gameObject;
+			hole.layer = LayerMask.NameToLayer("KeyHole");
+			BoxCollider2D box = hole.AddComponent<BoxCollider2D>();
+			box.isTrigger = true;
+			box.size = new Vector2(0.3f, 0.5f);
+			BurgleMiniGames burgle = game.AddComponent<BurgleMiniGames>();
+			burgle.SPD = 4;
+			burgle.BurgleCount = 3;
+			burgle.MenuSoundEffect = menuSound;
+		}
+
+		// ---- Prefabs ----
+
+		/// <summary>Job 9's drop on the Items layer, which (the project's layer matrix) passes through bodies
+		/// on the Default layer, the player's: a pickup flying to him does not shove him.</summary>
+		public static GameObject Pickup(string name, int id, bool material)
+		{
+			int items = LayerMask.NameToLayer("Items");
+			Physics2D.IgnoreLayerCollision(items, 0);
+			GameObject go = DropPrefab(name, id, material);
+			go.layer = items;
+			return go;
+		}
+
+		/// <summary>A key (or, with a weapon flag set by the caller, an equipment) taken at once.</summary>
+		public static GameObject KeyDrop(string name, int id)
+		{
+			GameObject go = Build.Prefab(name);
+			go.AddComponent<SpriteRenderer>().sprite = new Sprite(name);
+			Equip_KeyDrop drop = go.AddComponent<Equip_KeyDrop>();
+			drop.ID = id;
+			drop.Key = true;
+			drop.KeyIcon = new Sprite(name);
+			drop.EquipIcon = new Sprite(name);
+			drop.TextColor = new Color32(208, 255, 120, 255);
+			drop.Lights = new[] { Build.Picture("Light", go.transform).transform };
+			drop.LightSpeed = new float[] { 90 };
+			return go;
+		}
+
+		/// <summary>A burst of particles (job 9's builder), made once a level.</summary>
+		static GameObject WorldEffect(string name)
+		{
+			foreach (GameObject root in Engine.Roots())
+				if (root.name == "Prefabs" && !root.activeSelf && root.transform.Find(name) != null)
+					return root.transform.Find(name).gameObject;
+			return ParticlesPrefab(name);
+		}
+
+		// ---- World objects ----
+
+		/// <summary>An object standing on the ground with a sprite, a sound, a trigger box and a hidden key tip.</summary>
+		public static GameObject Interactive(string name, Transform parent, float x, float width = 1.2f, float height = 1.6f, float y = GroundTop)
+		{
+			GameObject go = Build.Obj(name, parent, x, y);
+			go.AddComponent<SpriteRenderer>().sprite = new Sprite(name);
+			go.AddComponent<AudioSource>();
+			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+			box.isTrigger = true;
+			box.size = new Vector2(width, height);
+			box.offset = new Vector2(0, height / 2);
+			Build.Picture("Tip", go.transform, 1, 0, height + 0.4f).gameObject.SetActive(false);
+			return go;
+		}
+
+		public static TutoralBlock TutorialBlock(Transform parent, float x, int index)
+		{
+			TutoralBlock block = Interactive("TutorialBlock", parent, x).AddComponent<TutoralBlock>();
+			block.TutorialIndex = index;
+			return block;
+		}
+
+		public static Treasure Treasure(Transform parent, float x, int id, GameObject[] items, GameObject key = null)
+		{
+			GameObject go = Interactive("Treasure", parent, x, 1.4f, 1);
+			Build.Picture("Effect", go.transform, 1, 0, 0.5f).gameObject.SetActive(false);
+			Build.Picture("Keyhole", go.transform, 1, 0, 0.4f);
+			Treasure chest = go.AddComponent<Treasure>();
+			chest.ID = id;
+			chest.None = true;
+			chest.OtherItem = items;
+			chest.KeyItem = key;
+			chest.TresureOpen = new Sprite("TreasureOpen");
+			chest.FleshKeyhole = Build.Sprites("FleshKeyhole", 2);
+			chest.Audios = Build.Clips("Treasure", 2);
+			return chest;
+		}
+
+		/// <summary>A breakable loot object: at the ground in the level, or a prefab (a vase's plant) with no parent.</summary>
+		public static ItemsLoot LootObject(string name, Transform parent, float x, int id, GameObject[] items, int[] percents)
+		{
+			// The pivot is at the middle, where its drops start out.
+			GameObject go = parent == null ? Build.Prefab(name) : Build.Obj(name, parent, x, GroundTop + 0.6f);
+			go.AddComponent<Animator>();
+			go.AddComponent<AudioSource>().clip = new AudioClip(name);
+			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+			box.isTrigger = true;
+			box.size = new Vector2(1, 1.2f);
+			Build.Picture("Image", go.transform);
+			Build.Picture("Tip", go.transform, 1, 0, 1).gameObject.SetActive(false);
+			ItemsLoot loot = go.AddComponent<ItemsLoot>();
+			loot.ID = id;
+			loot.Items = items;
+			loot.ItemsDropPerc.AddRange(percents);
+			loot.Explosion = WorldEffect("LootExplosion");
+			loot.ParticleEffect = WorldEffect("LootParticles");
+			loot.Sounds = Build.Clips(name + "Hit", 3);
+			return loot;
+		}
+
+		/// <summary>A gate of two halves with three gears and chains, solid until it opens.</summary>
+		public static GearBlock GearBlock(Transform parent, float x, int id)
+		{
+			GameObject go = Build.Obj("GearBlock", parent, x, GroundTop);
+			go.AddComponent<AudioSource>();
+			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+			box.size = new Vector2(1, 4);
+			box.offset = new Vector2(0, 2);
+			Build.Picture("BlockUp", go.transform, 1, 0, 0);
+			Build.Picture("BlockDown", go.transform, 1, 0, 0);
+			for (int i = 1; i <= 3; i++) Build.Picture("Gear" + i, go.transform, 1, 0.8f, 0.5f * i);
+			Build.Picture("Chains", go.transform, 1, 0, 3);
+			GearBlock block = go.AddComponent<GearBlock>();
+			block.ID = id;
+			block.OpenDistance = 1.2f;
+			return block;
+		}
+
+		public static BlockSwitch BlockSwitch(Transform parent, float x, int id, GameObject gearBlock)
+		{
+			GameObject go = Interactive("BlockSwitch", parent, x, 1, 1.4f);
+			BlockSwitch lever = go.AddComponent<BlockSwitch>();
+			lever.ID = id;
+			lever.Image = new Sprite("BlockSwitchDown");
+			lever.GearBlock = gearBlock;
+			return lever;
+		}
+
+		/// <summary>A door with its light and the point where the player arrives through it.</summary>
+		public static Door Door(Transform parent, float x, int id, GameObject exit)
+		{
+			GameObject go = Interactive("Door" + id, parent, x, 1.4f, 2.4f);
+			Build.Picture("Light", go.transform, 1, 0, 1.2f).gameObject.SetActive(false);
+			Build.Obj("Point", go.transform, 0, 0);
+			Door door = go.AddComponent<Door>();
+			door.DoorID = id;
+			door.ExitDoor = exit;
+			door.VideoTime = 1;
+			door.DoorOpen = new Sprite("DoorOpen");
+			door.Audios = Build.Clips("Door", 2);
+			return door;
+		}
+			// ---- The other kinds (not in the first level; the tests build them here) ----
+
+		/// <summary>The spirit that rises from a spirit gate and fades.</summary>
+		static GameObject SpiritWisp()
+		{
+			foreach (GameObject root in Engine.Roots())
+				if (root.name == "Prefabs" && !root.activeSelf && root.transform.Find("GateSpirit") != null)
+					return root.transform.Find("GateSpirit").gameObject;
+			GameObject go = Build.Prefab("GateSpirit");
+			go.AddComponent<SpriteRenderer>().sprite = new Sprite("GateSpirit");
+			go.AddComponent<SpiritEffect>().SPD = 1;
+			return go;
+		}
+
+		/// <summary>A solid gate of fog, with the point its spirits rise from.</summary>
+		static GameObject Gate(string name, Transform parent, float x, int fogs)
+		{
+			GameObject go = Build.Obj(name, parent, x, GroundTop);
+			go.AddComponent<AudioSource>();
+			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+			box.size = new Vector2(1, 4);
+			box.offset = new Vector2(0, 2);
+			Build.Obj("SpawnPoint", go.transform);
+			return go;
+		}
+
+		/// <summary>A spirit gate that the candles' right flames open.</summary>
+		public static SpiritBlock SpiritBlock(Transform parent, float x, int id, GameObject[] candles, bool[] solution)
+		{
+			GameObject go = Gate("SpiritBlock", parent, x, 1);
+			SpiritBlock block = go.AddComponent<SpiritBlock>();
+			block.ID = id;
+			block.Spirit = SpiritWisp();
+			block.SpiritAlphaValue = 2;
+			block.CandleEnigma = true;
+			block.Candle = candles;
+			block.CandleSolution = solution;
+			block.Fog = new[] { Build.Picture("Fog", go.transform, 1, 0, 2).gameObject };
+			return block;
+		}
+
+		/// <summary>A spirit gate that stays while any of its enemies lives.</summary>
+		public static EnemyBlock EnemyBlock(Transform parent, float x, int id, GameObject[] enemies)
+		{
+			GameObject go = Gate("EnemyBlock", parent, x, 1);
+			EnemyBlock block = go.AddComponent<EnemyBlock>();
+			block.ID = id;
+			block.Enemys = enemies;
+			block.Spirit = SpiritWisp();
+			block.SpiritAlphaValue = 2;
+			block.Fog = new[] { Build.Picture("Fog", go.transform, 1, 0, 2).gameObject };
+			return block;
+		}
+
+		/// <summary>A candle that a fire attack lights and any other attack puts out.</summary>
+		public static EnigmaCandle Candle(Transform parent, float x)
+		{
+			GameObject go = Build.Obj("Candle", parent, x, GroundTop + 0.5f);
+			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+			box.isTrigger = true;
+			box.size = new Vector2(0.4f, 1);
+			Build.Picture("Flame", go.transform, 1, 0, 0.6f).gameObject.AddComponent<AudioSource>();
+			go.transform.Find("Flame").gameObject.SetActive(false);
+			Build.Picture("Smoke", go.transform, 1, 0, 0.8f).gameObject.SetActive(false);
+			return go.AddComponent<EnigmaCandle>();
+		}
+
+		/// <summary>A wall that looks like the cave's and breaks at the first blow, of its sprites.</summary>
+		public static InvisibleWall InvisibleWall(Transform parent, float x, int id)
+		{
+			GameObject go = Build.Obj("InvisibleWall", parent, x, GroundTop);
+			go.AddComponent<AudioSource>();
+			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+			box.isTrigger = true;
+			box.size = new Vector2(1, 3);
+			box.offset = new Vector2(0, 1.5f);
+			for (int i = 0; i < 2; i++) Build.Picture("Rock" + i, go.transform, 1, 0, 1 + i);
+			InvisibleWall wall = go.AddComponent<InvisibleWall>();
+			wall.ID = id;
+			return wall;
+		}
+
+		/// <summary>Brambles that only fire burns, dropping their items once they have faded.</summary>
+		public static PlantBlock PlantBlock(Transform parent, float x, int id, GameObject[] items, int[] percents)
+		{
+			GameObject go = Build.Obj("PlantBlock", parent, x, GroundTop + 1);
+			go.AddComponent<AudioSource>();
+			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+			box.isTrigger = true;
+			box.size = new Vector2(1.5f, 2);
+			Build.Obj("Smoke", go.transform).AddComponent<ParticleSystem>();
+			go.transform.Find("Smoke").gameObject.SetActive(false);
+			PlantBlock block = go.AddComponent<PlantBlock>();
+			block.ID = id;
+			block.Plants = new[] { Build.Picture("Plant1", go.transform).gameObject, Build.Picture("Plant2", go.transform, 1, 0.5f, 0).gameObject };
+			block.PlantsSprite = new SpriteRenderer[2];
+			block.Items = items;
+			block.ItemsDropPerc.AddRange(percents);
+			block.Explosion = WorldEffect("LootExplosion");
+			block.ParticleEffect = WorldEffect("LootParticles");
+			block.Sounds = Build.Clips("PlantHit", 3);
+			return block;
+		}
+
+		/// <summary>A glowing orb that one blow breaks, dropping its items by chance.</summary>
+		public static LifeBallLoot LifeBallLoot(Transform parent, float x, float y, GameObject[] items, int[] percents)
+		{
+			GameObject go = Build.Obj("LifeBallLoot", parent, x, y);
+			go.AddComponent<SpriteRenderer>().sprite = new Sprite("LifeBallLoot");
+			go.AddComponent<AudioSource>();
+			go.AddComponent<CircleCollider2D>().isTrigger = true;
+			LifeBallLoot loot = go.AddComponent<LifeBallLoot>();
+			loot.Items = items;
+			loot.ItemsDropPerc.AddRange(percents);
+			loot.Explosion = WorldEffect("LootExplosion");
+			loot.ParticleEffect = WorldEffect("LootParticles");
+			loot.Sounds = Build.Clips("LifeBallHit", 3);
+			return loot;
+		}
+
+		/// <summary>The stone of life that an orb drops: it flies to the player and heals him.</summary>
+		public static GameObject LifeBall()
+		{
+			GameObject go = Build.Prefab("LifeBall");
+			go.layer = LayerMask.NameToLayer("Items");
+			go.AddComponent<SpriteRenderer>().sprite = new Sprite("LifeBall");
+			go.AddComponent<Rigidbody2D>();
+			go.AddComponent<CircleCollider2D>().radius = 0.15f;
+			go.AddComponent<LifeBall>().HPBanner = GameObject.Find("Player").GetComponent<PlayerControl>().DMGBanner;
+			return go;
+		}
+
+		/// <summary>A vase where a seed from the seeds window grows into a plant at its Point.</summary>
+		public static Vases Vase(Transform parent, float x)
+		{
+			GameObject go = Interactive("Vase", parent, x, 1, 1);
+			Build.Obj("Point", go.transform, 0, 1.2f);
+			Vases vase = go.AddComponent<Vases>();
+			vase.SpawnEffect = WorldEffect("PlantSpawn");
+			return vase;
+		}
+
+		/// <summary>A spot where the player builds Build (a bridge here) from one or two materials.</summary>
+		public static Building Building(Transform parent, float x, int id, int material1, int quantity1, int material2, int quantity2, GameObject menuSound)
+		{
+			GameObject go = Interactive("Building", parent, x, 1.2f, 1.6f);
+			Build.Obj("Point", go.transform, -1, 0);
+			GameObject bridge = Build.Picture("Bridge", go.transform).gameObject;
+			bridge.AddComponent<AudioSource>();
+			Build.Picture("Effect", bridge.transform).gameObject.SetActive(false);
+			BoxCollider2D box = bridge.AddComponent<BoxCollider2D>();
+			box.isTrigger = true;
+			box.size = new Vector2(3, 0.3f);
+			bridge.AddComponent<BuildBox>();
+			bridge.SetActive(false);
+			Building spot = go.AddComponent<Building>();
+			spot.ID = id;
+			spot.Material1ID = material1;
+			spot.Request1Quantity = quantity1;
+			spot.Material2ID = material2;
+			spot.Request2Quantity = quantity2;
+			spot.Build = bridge;
+			spot.MenuSoundEffect = menuSound;
+			return spot;
+		}
+
+		/// <summary>A tomb that sends the player to its target tomb.</summary>
+		public static TombTeleport TombTeleport(Transform parent, float x, Transform target)
+		{
+			GameObject go = Interactive("TombTeleport", parent, x, 1.2f, 1.6f);
+			go.AddComponent<Animator>().Play("TombTeleportIdle");
+			Build.Picture("Effect", go.transform).gameObject.SetActive(false);
+			TombTeleport tomb = go.AddComponent<TombTeleport>();
+			tomb.Target = target;
+			tomb.VideoTime = 1;
+			return tomb;
+		}
+
+		/// <summary>A crystal of one colour: touching it shows its colour's platforms (the parent goes away).</summary>
+		public static PrismaCrystal PrismaCrystal(Transform parent, float x, string colour)
+		{
+			GameObject holder = Build.Obj(colour + "Crystals", parent, x, GroundTop);
+			GameObject go = Build.Picture("Crystal", holder.transform, 1, 0, 1).gameObject;
+			go.AddComponent<BoxCollider2D>().isTrigger = true;
+			PrismaCrystal crystal = go.AddComponent<PrismaCrystal>();
+			crystal.Yellow = colour == "Yellow";
+			crystal.Red = colour == "Red";
+			crystal.Blue = colour == "Blue";
+			return crystal;
+		}
+
+		/// <summary>A dark platform that an alchemy crystal lights and makes solid for a while.</summary>
+		public static CrystalPlatform CrystalPlatform(Transform parent, float x, float y)
+		{
+			GameObject go = Build.Picture("CrystalPlatform", parent, 1, x, y).gameObject;
+			Ground("Platform", go.transform, -1, 1, -0.2f, 0).SetActive(false);
+			go.transform.Find("Platform").localPosition = Vector3.zero;
+			CrystalPlatform platform = go.AddComponent<CrystalPlatform>();
+			platform.Sprites = Build.Sprites("CrystalPlatform", 2);
+			return platform;
+		}
+
+		public static AlchemyCrystal AlchemyCrystal(Transform parent, float x, int keyItemID, float duration)
+		{
+			GameObject go = Interactive("AlchemyCrystal", parent, x, 1.2f, 1.6f);
+			go.AddComponent<Animator>().Play("CrystalIdle");
+			Build.Obj("Crystal", go.transform).AddComponent<AudioSource>();
+			Build.Obj("Platforms", go.transform);
+			AlchemyCrystal crystal = go.AddComponent<AlchemyCrystal>();
+			crystal.KeyItemID = keyItemID;
+			crystal.Duration = duration;
+			crystal.Audios = Build.Clips("CrystalClock", 4);
+			return crystal;
+		}
+	}
+}

@@ -1,0 +1,170 @@
+using Host;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class BonfireTests
+	{
+		static GameData Data { get { return Session.Global.GameData; } }
+		static Transform Menu { get { return UnityEngine.Camera.main.transform.Find("BonfireMenu"); } }
+		static bool Open(string page) { return Menu.Find(page).gameObject.activeSelf; }
+
+		[Fact]
+		public void RestLevelUpAlchemyAndIllusionsAtTheBonfire()
+		{
+			Session s = new Session().ToLevel();
+			PlayerControl player = Session.Find<PlayerControl>("Player");
+			GameObject enemy = GameObject.FindGameObjectWithTag("Enemy");
+			enemy.SetActive(false);
+			Data.Enemys[0] = true;
+			Data.PlayerCurrHP = 100; Data.PlayerCurrSP = 10; Data.PlayerCurrEnergy = 20;
+			Data.ItemQuantity[0] = 0; Data.ItemQuantity[1] = 0;
+			Data.CurrSoulCount = 1500;
+
+			// Rest: walk to the bonfire and interact.
+			s.Do("hold RightArrow 1.4", "wait 0.5");
+			Assert.Contains("Tip", s.Show());
+			s.Do("press DownArrow");
+			Assert.True(player.Stop);
+			Assert.Equal(0, player.GetComponent<Rigidbody2D>().velocity.x);
+			Assert.Equal("500 70 100 3 1", Data.PlayerCurrHP + " " + Data.PlayerCurrSP + " " + Data.PlayerCurrEnergy + " " + Data.ItemQuantity[0] + " " + Data.ItemQuantity[1]);
+			Assert.Equal(player.transform.position.x, Data.BonFirePosX, 2);
+			Assert.True(Data.BonFires[0]);
+			s.Do("wait 2.5");
+			Assert.True(enemy.activeSelf);
+			Assert.False(Data.Enemys[0]);
+			Assert.True(Menu.gameObject.activeSelf);
+			Assert.Contains("Name: \"Level Up\"", s.Show());
+			Assert.DoesNotContain("HPText", s.Show());
+
+			// Level up: one point of Life for 1000 souls, then too few souls for the next.
+			s.Do("press A", "wait 0.2", "press RightArrow", "wait 0.1");
+			Assert.Contains("Souls: \"500\"", s.Show());
+			s.Do("press A", "wait 0.1");
+			Assert.Equal("2 6 530 500 2000", Data.PlayerLV + " " + Data.Life + " " + Data.PlayerMaxHP + " " + Data.CurrSoulCount + " " + Data.RequiredSouls);
+			Assert.Contains("Desc: \"Percival LV 2\"", s.Show());
+			s.Do("press RightArrow", "wait 0.1", "press RightArrow", "wait 0.1", "press A", "wait 0.1");
+			Assert.Equal("2 6 500", Data.PlayerLV + " " + Data.Life + " " + Data.CurrSoulCount);
+			s.Do("press D", "wait 0.2");
+			Assert.False(Open("LevelUp"));
+
+			// Alchemy: the Healing Potion needs two Healing Herbs and Clean Water.
+			Data.KeyQuantity[15] = 1;
+			s.Do("press DownArrow", "press A", "wait 0.2");
+			Assert.Contains("Name: \"Healing Potion\"", s.Show());
+			s.Do("press A", "wait 0.1");
+			Assert.Equal("0 3", Data.ItemQuantity[5] + " " + Data.ItemQuantity[0]);
+			Data.MaterialQuantity[23] = 1;
+			s.Do("press A", "wait 0.1");
+			Assert.Equal("1 1 0", Data.ItemQuantity[5] + " " + Data.ItemQuantity[0] + " " + Data.MaterialQuantity[23]);
+			Assert.Contains("Name: \"Healing Potion (+1)\"", s.Show());
+			s.Do("press D", "wait 0.1", "press D", "wait 0.2");
+			Assert.False(Open("Alchemy"));
+
+			// Illusions: equip the Shade, feed it Spirit Dust (60 experience each) past its 100.
+			Data.KeyQuantity[Scenes.IllusionKey - 1] = 1;
+			Data.MaterialQuantity[31] = 2;
+			s.Do("press DownArrow", "press A", "wait 0.2", "press A", "wait 0.1");
+			Assert.Equal(1, Data.IllusionEquipID);
+			Assert.Contains("Name: \"Shade\"", s.Show());
+			s.Do("press S", "wait 0.2", "press A", "wait 0.1");
+			Assert.Equal("60 1 1", Data.IllusionExp[0] + " " + Data.IllusionLV[0] + " " + Data.MaterialQuantity[31]);
+			s.Do("press A", "wait 0.1");
+			Assert.Equal("20 2 200 110", Data.IllusionExp[0] + " " + Data.IllusionLV[0] + " " + Data.IllusionNextExp[0] + " " + Data.IllusionMaxHP[0]);
+			Assert.Contains("Desc: \"Shade LV 2\"", s.Show());
+			s.Do("press D", "wait 0.1", "press D", "wait 0.1", "press D", "wait 0.2");
+			Assert.False(Open("IllusionMenu"));
+
+			// Leave: control comes back.
+			s.Do("press D", "wait 0.3");
+			Assert.False(Menu.gameObject.activeSelf);
+			Assert.False(player.Stop);
+			Assert.False(Session.Global.BonFireActive);
+			Assert.Contains("HPText", s.Show());
+
+			// Summon, as the Illusion Bell does: the illusion appears by the player with its HUD.
+			UnityEngine.Camera.main.transform.Find("IllusionSpawner").GetComponent<IllusionSpawner>().SummonIllusion();
+			s.Do("wait 0.5");
+			Assert.True(Data.IllusionIsSummoned);
+			Assert.NotNull(GameObject.Find("Illusion1(Clone)"));
+			Assert.Contains("HPText: \"110\"", s.Show());
+			s.Do("wait 1");
+			Assert.Equal(105, Data.IllusionActiveHP);
+			s.NoErrors();
+		}
+
+		/// <summary>From the start into the level and the bonfire's menu, with these souls.</summary>
+		static Session AtBonfire(int souls)
+		{
+			Session s = new Session().ToLevel();
+			Data.CurrSoulCount = souls;
+			return s.Do("hold RightArrow 1.4", "wait 0.5", "press DownArrow", "wait 2.5");
+		}
+
+		static string Text(string path) { return Menu.Find(path).GetComponent<TextMesh>().text; }
+
+		[Fact]
+		public void LevelUpCostsRiseByAThousandUndoRefundsAndOnlyConfirmSpends()
+		{
+			Session s = AtBonfire(3000).Do("press A", "wait 0.2", "press RightArrow", "wait 0.1", "press RightArrow", "wait 0.1");
+			Assert.Equal("0 3000 7", Text("LevelUp/LVSection/LblSoul/Souls") + " " + Text("LevelUp/LVSection/LblRequiredSouls/Souls") + " " + Text("LevelUp/AttributeSection/LblLife/Next"));
+			s.Do("press LeftArrow", "wait 0.1");
+			Assert.Equal("2000 2000 6", Text("LevelUp/LVSection/LblSoul/Souls") + " " + Text("LevelUp/LVSection/LblRequiredSouls/Souls") + " " + Text("LevelUp/AttributeSection/LblLife/Next"));
+			s.Do("press D", "wait 0.2");
+			Assert.Equal("3000 1000 5 1", Data.CurrSoulCount + " " + Data.RequiredSouls + " " + Data.Life + " " + Data.PlayerLV);
+
+			// An attribute stops at 99: nothing is spent.
+			Data.Life = 99;
+			s.Do("press A", "wait 0.2", "press RightArrow", "wait 0.1", "press A", "wait 0.1");
+			Assert.Equal("3000 ", Text("LevelUp/LVSection/LblSoul/Souls") + " " + Text("LevelUp/AttributeSection/LblLife/Next"));
+			Assert.Equal("3000 99 1", Data.CurrSoulCount + " " + Data.Life + " " + Data.PlayerLV);
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void AlchemyRefusesLockedRecipesShortIngredientsAndFullStacksAndCraftsBatches()
+		{
+			Session s = AtBonfire(0);
+			Data.KeyQuantity[17] = 1; Data.MaterialQuantity[11] = 4; Data.MaterialQuantity[14] = 2; Data.MaterialQuantity[25] = 2;
+			s.Do("press DownArrow", "press A", "wait 0.2");
+			Assert.Equal(" ? ? ?", Text("Alchemy/ScrollView/AlchemyButton1/Container/Name"));
+			Assert.Equal("Required: Healing Recipe", Text("Alchemy/AlchemyDescription/LockedItem/Name"));
+			s.Do("press A", "wait 0.1");
+			Assert.Equal(0, Data.ItemQuantity[5]);
+
+			// The Fire Bomb: two Sulfur, Coal and a Glass Vial each; the batch stops at what they allow.
+			s.Do("press DownArrow", "wait 0.1", "press DownArrow", "wait 0.1", "press RightArrow", "wait 0.1", "press RightArrow", "wait 0.1");
+			Assert.Equal("2", Text("Alchemy/ScrollView/AlchemyButton3/Container/Quantity"));
+			s.Do("press A", "wait 0.1");
+			Assert.Equal("2 0 0 0", Data.ItemQuantity[13] + " " + Data.MaterialQuantity[11] + " " + Data.MaterialQuantity[14] + " " + Data.MaterialQuantity[25]);
+			s.Do("press D", "wait 0.1", "press A", "wait 0.1");
+			Assert.Equal(2, Data.ItemQuantity[13]);
+
+			// A full stack of 99 takes no more.
+			Data.ItemQuantity[13] = 99; Data.MaterialQuantity[11] = 2; Data.MaterialQuantity[14] = 1; Data.MaterialQuantity[25] = 1;
+			s.Do("press A", "wait 0.1");
+			Assert.Equal("99 2", Data.ItemQuantity[13] + " " + Data.MaterialQuantity[11]);
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void IllusionLevelsOnceAThresholdIsPassedGainsHealthAtThreeAndStopsAtTen()
+		{
+			Session s = AtBonfire(0);
+			Data.KeyQuantity[Scenes.IllusionKey - 1] = 1; Data.MaterialQuantity[31] = 5;
+			Data.IllusionLV[0] = 2; Data.IllusionNextExp[0] = 200; Data.IllusionMaxHP[0] = 110;
+			s.Do("press DownArrow", "press DownArrow", "press A", "wait 0.2", "press A", "wait 0.1", "press S", "wait 0.2");
+			Assert.Contains("FeedValue: \"EXP + 60\"", s.Show());
+			s.Do("press A", "wait 0.1", "press A", "wait 0.1", "press A", "wait 0.1");
+			Assert.Equal("180 2", Data.IllusionExp[0] + " " + Data.IllusionLV[0]);
+			s.Do("press A", "wait 0.1");
+			Assert.Equal("40 3 300 170", Data.IllusionExp[0] + " " + Data.IllusionLV[0] + " " + Data.IllusionNextExp[0] + " " + Data.IllusionMaxHP[0]);
+			s.Do("press D", "wait 0.1");
+			Data.IllusionLV[0] = 10;
+			s.Do("press A", "wait 0.1");
+			Assert.Equal("40 10 1", Data.IllusionExp[0] + " " + Data.IllusionLV[0] + " " + Data.MaterialQuantity[31]);
+			s.NoErrors();
+		}
+	}
+}
