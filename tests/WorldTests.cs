@@ -138,10 +138,10 @@ namespace Tests
 		public void OrbsDropByChanceAndDiscoveryAndTheLifeStoneHeals()
 		{
 			Session s = new Session().ToLevel();
-			Random.InitState(4);
+			Random.InitState(1);
 			GameObject potion = Scenes.Pickup("TestPotion", 1, false);
-			Put(s, -120);
-			Scenes.LifeBallLoot(null, -119.4f, 0.6f, new[] { potion, potion, Scenes.LifeBall() }, new[] { 100, 0, 100 });
+			Put(s, -106);
+			Scenes.LifeBallLoot(null, -105.4f, 0.6f, new[] { potion, potion, Scenes.LifeBall() }, new[] { 100, 0, 100 });
 			Data.PlayerCurrHP = 400;
 			s.Do("wait 0.1");
 			Hit(s);
@@ -153,7 +153,7 @@ namespace Tests
 			// Discovery adds its points: the 0% entry drops too.
 			Data.EffectItemDiscovery = 100;
 			int before = Object.FindObjectsOfType<ItemsDrop>().Length;
-			Scenes.LifeBallLoot(null, -119.4f, 0.6f, new[] { potion, potion }, new[] { 100, 0 });
+			Scenes.LifeBallLoot(null, -105.4f, 0.6f, new[] { potion, potion }, new[] { 100, 0 });
 			s.Do("wait 0.1");
 			Hit(s);
 			Assert.Equal(before + 2, Object.FindObjectsOfType<ItemsDrop>().Length);
