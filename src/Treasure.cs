@@ -135,6 +135,7 @@ public class Treasure : MonoBehaviour
                         PlayerControl.Animator.Play("Idle", -1, 0);
                         PlayerControl.Rigidbody2D.velocity = new Vector2(0, PlayerControl.Rigidbody2D.velocity.y);
                         PlayerControl.Stop = true;
+                        Camera.main.transform.Find("BurgleMiniGame").gameObject.SetActive(true);
                     }
                 }     
     }

@@ -101,6 +101,16 @@ namespace Tests
 			s.Do("wait 1.5");
 			s.Do("hold RightArrow 0.6", "wait 0.5");
 			Assert.Equal(dropped, Data.ItemQuantity[0] + Data.MaterialQuantity[0]);
+
+			// Its timer (240 s, medium) clears the mark; the next rest at the bonfire brings it back.
+			Data.LootsTimeCount[0] = 239.8f;
+			s.Do("wait 0.3");
+			Assert.False(Data.Loots[0]);
+			Assert.False(Find("Urn").GetComponent<Collider2D>().enabled);
+			Put(s, Scenes.BonfireX);
+			s.Do("press DownArrow", "wait 1");
+			Assert.True(Find("Urn").GetComponent<Collider2D>().enabled);
+			Assert.Equal(0, Data.LootsTimeCount[0]);
 			s.NoErrors();
 		}
 
@@ -131,6 +141,29 @@ namespace Tests
 			Assert.True(Data.InvisibleWalls[1]);
 			s.Do("wait 2.1");
 			Assert.True(wall == null);
+
+			// Brambles shrug off a plain blow; a fiery one burns them, and once faded they drop their items.
+			PlantBlock brambles = Scenes.PlantBlock(null, -126, 3, new[] { Scenes.Pickup("TestHerb", 1, false) }, new[] { 100 });
+			Put(s, -126.8f);
+			Hit(s);
+			Assert.False(Data.Blocks[2]);
+			Data.EffectAttackToFire = true;
+			Hit(s);
+			Assert.True(Data.Blocks[2]);
+			s.Do("wait 9.2");
+			Assert.True(brambles == null);
+			Assert.False(GameObject.Find("PlantBlock").GetComponent<Collider2D>().enabled);
+			Assert.Single(Object.FindObjectsOfType<ItemsDrop>());
+
+			// A skull box opens once, only to the player standing at it.
+			GameObject box = Scenes.SkullBox(null, -134).gameObject;
+			s.Do("press DownArrow", "wait 0.1");
+			Assert.NotNull(box.GetComponent<SkullBox>());
+			Put(s, -134);
+			Assert.True(box.transform.Find("Tip").gameObject.activeSelf);
+			s.Do("press DownArrow", "wait 0.1");
+			Assert.Null(box.GetComponent<SkullBox>());
+			Assert.False(box.GetComponent<Collider2D>().enabled);
 			s.NoErrors();
 		}
 
@@ -168,8 +201,12 @@ namespace Tests
 			GameObject game = UnityEngine.Camera.main.transform.Find("BurgleMiniGame").gameObject;
 			Transform pick = game.transform.Find("Picklock"), hole = game.transform.Find("KeyHole");
 			BurgleMiniGames burgle = game.GetComponent<BurgleMiniGames>();
-			Player.Stop = true;
-			game.SetActive(true);
+			Treasure chest = Scenes.Treasure(null, -134, 2, new GameObject[0]);
+			chest.MiniGame = true;
+			Put(s, -134);
+			s.Do("press DownArrow");
+			Assert.True(game.activeSelf);
+			Assert.True(Player.Stop);
 			for (int success = 0; success < 3; success++)
 			{
 				for (int i = 0; i < 300 && Mathf.Abs(pick.localPosition.x - hole.localPosition.x) < 0.5f; i++) Engine.Frame();
@@ -264,6 +301,25 @@ namespace Tests
 			Assert.True(platform.transform.Find("Platform").gameObject.activeSelf);
 			s.Do("wait 2");
 			Assert.False(platform.transform.Find("Platform").gameObject.activeSelf);
+
+			// The lever refuses while inactive; active, it sends its cage up and springs back when it stops.
+			CagePlatform lift = Scenes.CagePlatform(null, -138, 3);
+			Switch lever = Scenes.Switch(null, -134, 1, new[] { lift.transform }, true);
+			lever.IsActive = false;
+			Put(s, -134);
+			s.Do("press DownArrow", "wait 0.1");
+			Assert.False(lift.CanMove);
+			Assert.Equal("Switch1", lever.GetComponent<AudioSource>().clip.name);
+			lever.IsActive = true;
+			s.Do("press DownArrow", "wait 0.1");
+			Assert.True(lift.CanMove);
+			Assert.Equal("Switch1", lever.GetComponent<SpriteRenderer>().sprite.name);
+			Assert.False(lever.transform.Find("Tip").gameObject.activeSelf);
+			s.Do("wait 2");
+			Assert.False(lift.CanMove);
+			Assert.Equal(Scenes.GroundTop + 3, lift.transform.Find("Platform").position.y, 1);
+			Assert.Equal("Switch0", lever.GetComponent<SpriteRenderer>().sprite.name);
+			Assert.True(lever.transform.Find("Tip").gameObject.activeSelf);
 
 			// The tomb sends the player to its target; the target's appear clip hands control back.
 			Transform target = Scenes.TombTeleport(null, -145, null).transform;

@@ -228,6 +228,7 @@ namespace Host
 			box.size = new Vector2(1, 1.2f);
 			Build.Picture("Image", go.transform);
 			Build.Picture("Tip", go.transform, 1, 0, 1).gameObject.SetActive(false);
+			go.tag = "Loot";	// the bonfire's rest finds it by its tag and respawns it
 			ItemsLoot loot = go.AddComponent<ItemsLoot>();
 			loot.ID = id;
 			loot.Items = items;
@@ -444,6 +445,26 @@ namespace Host
 			spot.Build = bridge;
 			spot.MenuSoundEffect = menuSound;
 			return spot;
+		}
+
+		/// <summary>The lever of cage lifts (platforms true) or of elevators: each platform has a "Gear" with a sound.</summary>
+		public static Switch Switch(Transform parent, float x, int id, Transform[] platforms, bool platformsSwitch)
+		{
+			GameObject go = Interactive("Switch", parent, x, 1, 1.4f);
+			Switch lever = go.AddComponent<Switch>();
+			lever.ID = id;
+			lever.Platforms = platforms;
+			lever.PlatformsSwitch = platformsSwitch;
+			lever.ElevatorSwitch = !platformsSwitch;
+			lever.Images = Build.Sprites("Switch", 2);
+			lever.Audios = Build.Clips("Switch", 2);
+			return lever;
+		}
+
+		/// <summary>A box of bones that the player (his body) opens once with the interact key.</summary>
+		public static SkullBox SkullBox(Transform parent, float x)
+		{
+			return Interactive("SkullBox", parent, x, 1, 1).AddComponent<SkullBox>();
 		}
 
 		/// <summary>A tomb that sends the player to its target tomb.</summary>
