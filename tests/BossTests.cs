@@ -160,6 +160,31 @@ namespace Tests
 			s.NoErrors();
 		}
 
+		[Fact]
+		public void TheIronMaidenCarriesThePlayerUpAndLetsHimGoAtTheTop()
+		{
+			Session s = new Session().ToLevel();
+			IronMaiden lift = Session.Find<IronMaiden>("IronMaiden");
+			Transform platform = lift.transform.Find("Platform");
+			Put(Scenes.IronMaidenX + 0.3f, Scenes.GroundTop + 0.3f);
+			s.Do("wait 0.5");
+			Assert.True(platform.Find("Tip").gameObject.activeSelf);	// he stands on it
+			s.Do("press DownArrow");
+			Assert.True(lift.CanMove);
+			Assert.True(Player.Stop);
+			Assert.Equal(Scenes.IronMaidenX, Player.transform.position.x, 2);	// in the middle, hidden, riding
+			Assert.Equal(0, Player.GetComponent<SpriteRenderer>().color.a);
+			s.Do("wait 1.6");
+			Assert.False(lift.CanMove);
+			Assert.Equal(Scenes.GroundTop + Scenes.IronMaidenRise, platform.position.y, 1);
+			Assert.Equal(platform.position.y, Player.transform.position.y, 1);
+			s.Do("wait 0.4");
+			Assert.False(Player.Stop);
+			Assert.False(Player.GetComponent<Rigidbody2D>().isKinematic);
+			Assert.Equal(1, Player.GetComponent<SpriteRenderer>().color.a);
+			s.NoErrors();
+		}
+
 		/// <summary>Death at 0 HP, then the defeat screen's time and Loading's back to the bonfire.</summary>
 		static void Die(Session s)
 		{
@@ -180,6 +205,7 @@ namespace Tests
 			Assert.Equal(10, GameObject.Find("PlayerTomb(Clone)").transform.position.x, 1);
 			Assert.Null(Object.FindObjectOfType<BonewormBoss>());	// the beaten Boneworm is not set up again
 			Assert.Null(GameObject.Find("BossGround"));
+			Assert.Null(GameObject.Find("BossTrigger"));	// its trigger sees it gone and stays quiet
 
 			s.Do("hold RightArrow 6", "wait 3");
 			Assert.Equal("TheForgottenCrypt_Antechamber", Engine.SceneName);

@@ -1,5 +1,6 @@
 // Scene data for job 10: the death pit, the defeat screen, the player's tomb, the boss trigger with
-// the Boneworm behind it, the boss bar and the defeat banner; builders for the other bosses.
+// the Boneworm behind it, the boss bar and the defeat banner, the Iron Maiden lift; builders for the
+// other bosses.
 using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
@@ -12,6 +13,7 @@ namespace Host
 		/// the Boneworm, its trigger and the ground it holds.</summary>
 		public const float PitBankRightX = -55, PitRightX = -57, PitLeftX = -57.9f, PitBankLeftX = -60, BankHeight = 0.5f;
 		public const float BonewormX = -64, BossTriggerX = -74, BossGroundX0 = -62, BossGroundX1 = -80;
+		public const float IronMaidenX = -90, IronMaidenRise = 3;
 
 		static partial void LevelBosses(LevelScene level)
 		{
@@ -38,6 +40,9 @@ namespace Host
 			BonewormBoss worm = Boneworm(world, BonewormX, trigger.gameObject);
 			trigger.Boss = worm.gameObject;
 			BossGround(world, BossGroundX1, BossGroundX0, worm.gameObject);
+
+			// Past the Boneworm's lair, a lift up from the floor.
+			IronMaiden(world, IronMaidenX, IronMaidenRise);
 		}
 
 		// ---- Under the camera ----
@@ -127,6 +132,41 @@ namespace Host
 			BossGround ground = go.AddComponent<BossGround>();
 			ground.Boss = boss;
 			return ground;
+		}
+
+		/// <summary>The Iron Maiden, a lift from its "ST" on the floor to "ET" above: its platform sits
+		/// flush with the floor, with the chains over it that hide as they pass the gear (LimitY). The
+		/// body on the root hands the platform's contacts to the script. Its Speed is moved each physics
+		/// step as Speed * Time.deltaTime, so it is in units a second.</summary>
+		public static IronMaiden IronMaiden(Transform parent, float x, float rise)
+		{
+			GameObject go = Build.Obj("IronMaiden", parent, x, GroundTop);
+			go.AddComponent<Rigidbody2D>().isKinematic = true;
+			Build.Obj("ST", go.transform);
+			Build.Obj("ET", go.transform, 0, rise);
+			GameObject platform = Build.Obj("Platform", go.transform);
+			platform.layer = LayerMask.NameToLayer("Ground");
+			platform.tag = "Ground";
+			BoxCollider2D box = platform.AddComponent<BoxCollider2D>();
+			box.size = new Vector2(2, 0.3f);
+			box.offset = new Vector2(0, -0.15f);
+			Sprite[] images = Build.Sprites("IronMaiden", 2);
+			platform.AddComponent<SpriteRenderer>().sprite = images[0];
+			platform.AddComponent<AudioSource>();
+			Build.Picture("Effect", platform.transform).gameObject.SetActive(false);
+			Build.Picture("Tip", platform.transform, 1, 0, 2.3f).gameObject.SetActive(false);
+			Transform chains = Build.Obj("Chains", platform.transform).transform;
+			for (int i = 0; i < 8; i++) Build.Picture("Chain" + i, chains, 1, 0, 2.5f + 0.5f * i);
+			GameObject gear = Build.Obj("Gear", go.transform, 0, rise + 2.5f);
+			gear.AddComponent<AudioSource>();
+			Build.Picture("Image", gear.transform);
+			IronMaiden lift = go.AddComponent<IronMaiden>();
+			lift.Speed = 2;
+			lift.StartTarget = go.transform.Find("ET");
+			lift.LimitY = gear.transform;
+			lift.Chains = chains;
+			lift.Images = images;
+			return lift;
 		}
 
 		/// <summary>A boss as the enemies are built (job 9's Enemy), without the small enemy bar, with

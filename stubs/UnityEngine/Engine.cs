@@ -335,8 +335,10 @@ namespace UnityEngine
 			RunStarts();
 			Each("LateUpdate");
 			global::LeanTween.Tick();
-			RunCoroutines("end");
+			// Like the engine, the frame's queued destruction comes after LateUpdate, before the end of
+			// the frame (rendering, then WaitForEndOfFrame).
 			RunDestroys();
+			RunCoroutines("end");
 			if (pendingScene != null)
 			{
 				string name = pendingScene;

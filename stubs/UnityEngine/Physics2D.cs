@@ -213,8 +213,10 @@ namespace UnityEngine
 				}
 			foreach ((Collider2D a, Collider2D b) in now)
 				Send(a, b, touching.Contains((a, b)) ? "Stay" : "Enter");
+			// A contact ended by switching a collider off ends silently, as in the engine the game was
+			// made with (IronMaiden rides on that: it switches its platform off under the player).
 			foreach ((Collider2D a, Collider2D b) in new List<(Collider2D, Collider2D)>(touching))
-				if (!now.Contains((a, b))) Send(a, b, "Exit");
+				if (!now.Contains((a, b)) && a.enabled && b.enabled) Send(a, b, "Exit");
 			touching.Clear();
 			touching.UnionWith(now);
 		}
