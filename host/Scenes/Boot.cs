@@ -75,12 +75,10 @@ namespace Host
 			return tip;
 		}
 
-		/// <summary>The YES / NO question before a new game overwrites the save.</summary>
-		static GameObject ConfirmWindow(Transform parent, GameObject sound)
+		/// <summary>The YES / NO box: its cursor and two buttons that light when chosen.</summary>
+		public static GameObject ConfirmBox(Transform parent, GameObject sound, float x = 0, float y = 0)
 		{
-			GameObject window = Build.Inactive("ConfirmWindow", parent);
-			GameObject confirm = Build.Obj("Confirm", window.transform);
-			Build.Label("Question", confirm.transform, "", 0, 1).gameObject.AddComponent<TextMeshText>();
+			GameObject confirm = Build.Obj("Confirm", parent, x, y);
 			Build.Picture("Cursor", confirm.transform, 1, -1, -0.36f);
 			for (int i = 1; i <= 2; i++)
 			{
@@ -90,6 +88,15 @@ namespace Host
 				button.AddComponent<DialogConfirmButton>().ID = i;
 			}
 			confirm.AddComponent<DialogConfirm>().MenuSoundEffect = sound;
+			return confirm;
+		}
+
+		/// <summary>The YES / NO question before a new game overwrites the save.</summary>
+		static GameObject ConfirmWindow(Transform parent, GameObject sound)
+		{
+			GameObject window = Build.Inactive("ConfirmWindow", parent);
+			GameObject confirm = ConfirmBox(window.transform, sound);
+			Build.Label("Question", confirm.transform, "", 0, 1).gameObject.AddComponent<TextMeshText>();
 			return window;
 		}
 

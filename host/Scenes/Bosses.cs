@@ -155,11 +155,8 @@ namespace Host
 			platform.AddComponent<AudioSource>();
 			Build.Picture("Effect", platform.transform).gameObject.SetActive(false);
 			Build.Picture("Tip", platform.transform, 1, 0, 2.3f).gameObject.SetActive(false);
-			Transform chains = Build.Obj("Chains", platform.transform).transform;
-			for (int i = 0; i < 8; i++) Build.Picture("Chain" + i, chains, 1, 0, 2.5f + 0.5f * i);
-			GameObject gear = Build.Obj("Gear", go.transform, 0, rise + 2.5f);
-			gear.AddComponent<AudioSource>();
-			Build.Picture("Image", gear.transform);
+			Transform chains = LiftChains(platform.transform);
+			GameObject gear = LiftGear(go.transform, rise);
 			IronMaiden lift = go.AddComponent<IronMaiden>();
 			lift.Speed = 2;
 			lift.StartTarget = go.transform.Find("ET");

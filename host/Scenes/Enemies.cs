@@ -309,11 +309,7 @@ namespace Host
 		{
 			WillOWisp wisp = Enemy<WillOWisp>("WillOWisp", 12, parent, x, GroundTop + 1.5f, 0.8f, 0.8f, true, false, 200);
 			// The wisp burns on touch: its fire box is always on.
-			BoxCollider2D fire = wisp.transform.Find("EnemyAttack").GetComponent<BoxCollider2D>();
-			fire.offset = Vector2.zero;
-			fire.size = new Vector2(0.8f, 0.8f);
-			fire.enabled = true;
-			OwnBody(fire.gameObject);
+			AlwaysOnAttack(wisp, 0.8f);
 			Build.Picture("Eye", wisp.transform);
 			GameObject touch = Build.Obj("CollisionDeath", wisp.transform);
 			HitBox(touch, Vector2.zero, new Vector2(0.6f, 0.6f), true);
@@ -326,12 +322,18 @@ namespace Host
 		{
 			Fly fly = Enemy<Fly>("Fly", 13, parent, x, GroundTop + 1.5f, 0.5f, 0.5f, true, false, 400);
 			// It stings with its whole body, on while it flies.
-			BoxCollider2D sting = fly.transform.Find("EnemyAttack").GetComponent<BoxCollider2D>();
-			sting.offset = Vector2.zero;
-			sting.size = new Vector2(0.5f, 0.5f);
-			sting.enabled = true;
-			OwnBody(sting.gameObject);
+			AlwaysOnAttack(fly, 0.5f);
 			return fly;
+		}
+
+		/// <summary>An attack box the size of the body that is always on, with a body of its own.</summary>
+		static void AlwaysOnAttack(Component enemy, float size)
+		{
+			BoxCollider2D box = enemy.transform.Find("EnemyAttack").GetComponent<BoxCollider2D>();
+			box.offset = Vector2.zero;
+			box.size = new Vector2(size, size);
+			box.enabled = true;
+			OwnBody(box.gameObject);
 		}
 
 		public static MadSack MadSack(Transform parent, float x)

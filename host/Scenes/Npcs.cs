@@ -77,16 +77,8 @@ namespace Host
 			GameObject bar2 = Build.Inactive("Bar2", go.transform, 0, 7);
 			Build.Picture("BG", bar2.transform);
 
-			GameObject confirm = Build.Inactive("Confirm", go.transform, 6, -2.5f);
-			Build.Picture("Cursor", confirm.transform, 1, -1, -0.36f);
-			for (int i = 1; i <= 2; i++)
-			{
-				GameObject button = Build.Obj("Button" + i, confirm.transform, 0, i == 1 ? 0 : -0.36f);
-				Build.Inactive("Light", button.transform);
-				Build.Label("Text", button.transform);
-				button.AddComponent<DialogConfirmButton>().ID = i;
-			}
-			confirm.AddComponent<DialogConfirm>().MenuSoundEffect = level.MenuSound;
+			GameObject confirm = ConfirmBox(go.transform, level.MenuSound, 6, -2.5f);
+			confirm.SetActive(false);
 
 			DialogUI bars = go.AddComponent<DialogUI>();
 			bars.Bar1 = bar1;

@@ -114,6 +114,23 @@ namespace Host
 			return platform;
 		}
 
+		/// <summary>A lift's eight chain links over its platform.</summary>
+		public static Transform LiftChains(Transform platform)
+		{
+			Transform chains = Build.Obj("Chains", platform).transform;
+			for (int i = 0; i < 8; i++) Build.Picture("Chain" + i, chains, 1, 0, 2.5f + 0.5f * i);
+			return chains;
+		}
+
+		/// <summary>The gear with its sound at the top of a lift's run.</summary>
+		public static GameObject LiftGear(Transform lift, float rise)
+		{
+			GameObject gear = Build.Obj("Gear", lift, 0, rise + 2.5f);
+			gear.AddComponent<AudioSource>();
+			Build.Picture("Image", gear.transform);
+			return gear;
+		}
+
 		/// <summary>A cage lift from its "ST" on the ground up to "ET", with the gear above it and the
 		/// chain links over the cage that hide as they pass the gear.</summary>
 		public static CagePlatform CagePlatform(Transform parent, float x, float rise)
@@ -122,11 +139,8 @@ namespace Host
 			Transform start = Build.Obj("ST", go.transform).transform;
 			Transform end = Build.Obj("ET", go.transform, 0, rise).transform;
 			GameObject cage = CarryingPlatform("Platform", go.transform, 0, 0, 2);
-			Transform chains = Build.Obj("Chains", cage.transform).transform;
-			for (int i = 0; i < 8; i++) Build.Picture("Chain" + i, chains, 1, 0, 2.5f + 0.5f * i);
-			GameObject gear = Build.Obj("Gear", go.transform, 0, rise + 2.5f);
-			gear.AddComponent<AudioSource>();
-			Build.Picture("Image", gear.transform);
+			Transform chains = LiftChains(cage.transform);
+			GameObject gear = LiftGear(go.transform, rise);
 			CagePlatform lift = go.AddComponent<CagePlatform>();
 			lift.Speed = 100;
 			lift.StartTarget = end;
