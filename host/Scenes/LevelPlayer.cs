@@ -54,6 +54,8 @@ namespace Host
 			int i = Array.IndexOf(LevelChain, level.Name);
 			if (i > 0) Exit("ExitLeft", world, LeftExitX, LevelChain[i - 1], ArriveFromRightX, -1);
 			if (i >= 0 && i < LevelChain.Length - 1) Exit("ExitRight", world, RightExitX, LevelChain[i + 1], ArriveFromLeftX, 1);
+			// The last area of the demo leads to its end screen.
+			if (i == LevelChain.Length - 1) Exit("ExitRight", world, RightExitX, "End", ArriveFromLeftX, 1);
 		}
 
 		/// <summary>A blank effect that its clip's end removes (RemoveEndAnim.Remove).</summary>
