@@ -95,9 +95,13 @@ namespace Tests
 		[Fact]
 		public void TheEndShowsItsTextsAndConfirmGoesThroughLoadingToItsScene()
 		{
-			Session s = Menu(new Session());
-			ApplicationX.LoadLevel("End");
-			s.Do("wait 0.5", "press A");
+			// The last area's exit leads there.
+			Session s = new Session().ToLevel();
+			Session.Global.GameData.SceneName = "Alusia'sOldGraveyard_GardenOfSkulls";
+			ApplicationX.LoadLevel("Loading");
+			s.Do("wait 1");
+			GameObject.Find("Player").transform.position = new Vector3(44, Scenes.GroundTop, 0);
+			s.Do("hold RightArrow 2", "wait 3", "press A");
 			Assert.Equal("End", Engine.SceneName);
 			string screen = s.Show();
 			Assert.Contains("Thanks: \"Thank you for playing the demo!\"", screen);
