@@ -19,6 +19,8 @@ namespace Tests
 		{
 			Data = data ?? Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 			Debug.Exceptions.Clear();
+			// The same chances on every run; a test that rests on one seeds its own.
+			UnityEngine.Random.InitState(1);
 			Game = new Game(Data, Output);
 		}
 

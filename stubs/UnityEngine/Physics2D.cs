@@ -118,8 +118,10 @@ namespace UnityEngine
 		public const int DefaultRaycastLayers = ~(1 << 2);
 		const float Skin = 0.01f, RestGap = 0.001f;
 		static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+		// The same contacts in the order the colliders were made, so that messages go out in a fixed order.
+		static List<(Collider2D, Collider2D)> touchingInOrder = new List<(Collider2D, Collider2D)>();
 
-		internal static void Reset() { touching.Clear(); }
+		internal static void Reset() { touching.Clear(); touchingInOrder.Clear(); }
 
 		static List<Collider2D> Colliders()
 		{
@@ -202,7 +204,7 @@ namespace UnityEngine
 
 		static void Contacts(List<Collider2D> all)
 		{
-			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
+			List<(Collider2D, Collider2D)> now = new List<(Collider2D, Collider2D)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
@@ -211,14 +213,16 @@ namespace UnityEngine
 					if (ra == null && rb == null || ra == rb || GetIgnoreLayerCollision(a.gameObject.layer, b.gameObject.layer)) continue;
 					if (Overlap(a.bounds, b.bounds, a.isTrigger || b.isTrigger ? 0 : Skin)) now.Add((a, b));
 				}
+			HashSet<(Collider2D, Collider2D)> nowSet = new HashSet<(Collider2D, Collider2D)>(now);
 			foreach ((Collider2D a, Collider2D b) in now)
 				Send(a, b, touching.Contains((a, b)) ? "Stay" : "Enter");
 			// A contact ended by switching a collider off ends silently, as in the engine the game was
 			// made with (IronMaiden rides on that: it switches its platform off under the player).
-			foreach ((Collider2D a, Collider2D b) in new List<(Collider2D, Collider2D)>(touching))
-				if (!now.Contains((a, b)) && a.enabled && b.enabled) Send(a, b, "Exit");
+			foreach ((Collider2D a, Collider2D b) in touchingInOrder)
+				if (!nowSet.Contains((a, b)) && a.enabled && b.enabled) Send(a, b, "Exit");
 			touching.Clear();
 			touching.UnionWith(now);
+			touchingInOrder = now;
 		}
 
 		static void Send(Collider2D a, Collider2D b, string phase)
