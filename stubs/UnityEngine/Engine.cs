@@ -81,6 +81,7 @@ namespace UnityEngine
 			go.awakened = true;
 			foreach (Component c in go.components.ToArray())
 				if (c is MonoBehaviour mb && !c.destroyed) Wake(mb);
+				else if (c is Animator animator) animator.Rebind();
 			foreach (Transform child in go.transform.children.ToArray()) WakeTree(child.gameObject);
 		}
 
@@ -330,6 +331,8 @@ namespace UnityEngine
 			Each("Update");
 			RunInvokes();
 			RunCoroutines("update");
+			// Like the engine, the animators run their clips after Update, before LateUpdate.
+			RunAnimators();
 			// Like the engine, a behaviour enabled during Update is started before LateUpdate and the
 			// end of the frame, though its first Update comes in the next frame.
 			RunStarts();
@@ -349,6 +352,17 @@ namespace UnityEngine
 				if (op != null) op.Finish();
 			}
 			Input.EndFrame();
+		}
+
+		static void RunAnimators()
+		{
+			List<Animator> due = new List<Animator>();
+			foreach (GameObject go in Objects())
+				if (go.activeInHierarchy)
+					foreach (Component c in go.components)
+						if (c is Animator a && a.isEnabled) due.Add(a);
+			foreach (Animator a in due)
+				if (!a.destroyed && a.isActiveAndEnabled) a.Tick(Time.deltaTime);
 		}
 
 		static void RunStarts()

@@ -1,6 +1,6 @@
-// Stand-in for the Unity engine's renderer, animation, sound and camera components. Nothing is
-// drawn or played: each holds its values (and, for Animator and AudioSource, what was last asked
-// of it) so that the scripts run and a test can read them.
+// Stand-in for the Unity engine's renderer, sound and camera components. Nothing is drawn or
+// played: each holds its values (and, for AudioSource, what was last asked of it) so that the
+// scripts run and a test can read them.
 using System;
 using System.Collections.Generic;
 
@@ -28,8 +28,6 @@ namespace UnityEngine
 		public void SetFloat(string name, float value) { floats[name] = value; }
 		public float GetFloat(string name) { return floats.TryGetValue(name, out float v) ? v : 0; }
 	}
-
-	public class RuntimeAnimatorController : Object { }
 
 	public class Renderer : Component
 	{
@@ -67,38 +65,6 @@ namespace UnityEngine
 		public TextAlignment alignment;
 		public FontStyle fontStyle;
 		public Font font;
-	}
-
-	public struct AnimatorStateInfo
-	{
-		internal string state;
-		internal float time;
-		public bool IsName(string name) { return state == name || (state != null && state.EndsWith("." + name)); }
-		public float normalizedTime { get { return time; } }
-		public float length { get { return 1; } }
-	}
-
-	/// <summary>Holds its parameters and the state last played; no clip runs.</summary>
-	public class Animator : Behaviour
-	{
-		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-		public float speed = 1;
-		public RuntimeAnimatorController runtimeAnimatorController;
-		public string CurrentState { get; private set; }
-		float playedAt;
-
-		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0; }
-		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) && v is int i ? i : 0; }
-		public void SetTrigger(string name) { parameters[name] = true; }
-		public void ResetTrigger(string name) { parameters.Remove(name); }
-		public void Play(string stateName) { Play(stateName, -1, 0); }
-		public void Play(string stateName, int layer) { Play(stateName, layer, 0); }
-		public void Play(string stateName, int layer, float normalizedTime) { CurrentState = stateName; playedAt = Time.time - normalizedTime; }
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer) { return new AnimatorStateInfo { state = CurrentState, time = Time.time - playedAt }; }
 	}
 
 	/// <summary>Holds its clip and volume and what it was asked to play.</summary>
