@@ -354,7 +354,9 @@ namespace Host
 			entryScript.ID = 1;
 			entryScript.UpLimit = view.transform.Find("UpLimit");
 			entryScript.DownLimit = view.transform.Find("DownLimit");
+			// The illusion's picture on the description panel, which SetDescription gives its Image.
 			entryScript.Animation = new RuntimeAnimatorController();
+			entryScript.Animation.State("Illusion" + IllusionEquip + "Picture", 1, true);
 			entryScript.DMGSecond = 5;
 			entryScript.DMGLink = 20;
 
@@ -376,12 +378,17 @@ namespace Host
 			spawner.AddComponent<SummonSystem>();
 			GameObject prefab = Build.Prefab("Illusion" + IllusionEquip);
 			prefab.AddComponent<SpriteRenderer>().sprite = new Sprite("Illusion");
-			prefab.AddComponent<Animator>();
+			// It floats; on the Attack bool its clip swings the IllusionAttack box with its sound, and
+			// EndAttack clears the bool.
+			RuntimeAnimatorController clips = new RuntimeAnimatorController();
+			clips.State("IllusionIdle", 1, true).When("Attack", true, "IllusionAttack");
+			clips.State("IllusionAttack", 0.6f).Event(0.2f, "PlayAudio").Box("IllusionAttack", 0.2f, 0.4f)
+				.Event(0.55f, "EndAttack").When("Attack", false, "IllusionIdle");
+			prefab.AddComponent<Animator>().runtimeAnimatorController = clips;
 			Build.Obj("Point", prefab.transform, 0, 0.5f);
 			GameObject attack = Build.Obj("IllusionAttack", prefab.transform);
 			attack.tag = "IllusionAttack";
 			attack.AddComponent<AudioSource>().clip = new AudioClip("IllusionAttack");
-			// Its clip switches the hit box on.
 			HitBox(attack, new Vector2(-0.5f, 0.5f), new Vector2(1, 1), false);
 			attack.AddComponent<IllusionAttack>();
 			Illusion script = prefab.AddComponent<Illusion>();

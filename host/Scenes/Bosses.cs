@@ -188,6 +188,7 @@ namespace Host
 		public static BonewormBoss Boneworm(Transform parent, float x, GameObject trigger)
 		{
 			BonewormBoss worm = Boss<BonewormBoss>("Boneworm", 1, parent, x, 2.4f, 1.4f, trigger);
+			worm.GetComponent<Animator>().runtimeAnimatorController = BonewormClips();
 			worm.HP = 2000;
 			worm.Bone = ParticlesPrefab("BoneBits");
 			GameObject bullet = Build.Prefab("BoneBullet");
@@ -204,11 +205,29 @@ namespace Host
 			return worm;
 		}
 
+		/// <summary>The Boneworm's clips: it crawls; its lunge (Attack1) swings the EnemyAttack box and
+		/// its spit (Attack2) throws the bones, each replayed by its Cycle event until the attack's count
+		/// is done, then EndAttack clears the bool; its death ends with Death, which shows the banner.</summary>
+		static RuntimeAnimatorController BonewormClips()
+		{
+			RuntimeAnimatorController c = new RuntimeAnimatorController();
+			c.State("BoneWormIdle", 1, true).When("Attack1", true, "BoneWormAttack1").When("Attack2", true, "BoneWormAttack2");
+			c.State("BoneWormEntry", 1).Then("BoneWormIdle");
+			c.State("BoneWormAttack1", 0.8f).Event(0.2f, "StartSpeedAttack", 1).Event(0.2f, "PlayAttackAudio", 4)
+				.Box("EnemyAttack", 0.2f, 0.45f).Event(0.45f, "StopSpeedAttack").Event(0.5f, "SpawnStoneEffect")
+				.Event(0.7f, "Attack1Cycle").Event(0.75f, "EndAttack").When("Attack1", false, "BoneWormIdle");
+			c.State("BoneWormAttack2", 0.8f).Event(0.3f, "SpawnBoneBullet").Event(0.3f, "SpawnBoneEffect")
+				.Event(0.7f, "Attack2Cycle").Event(0.75f, "EndAttack").When("Attack2", false, "BoneWormIdle");
+			c.State("BoneWormDeath", 1).Event(0.1f, "ApplyDeathForce").Event(0.6f, "SpawnSpiritAndSoul").Event(0.9f, "Death");
+			return c;
+		}
+
 		/// <summary>The Twisted Abomination (boss 2): it walks between its MinX and MaxX, charges, grows
 		/// stronger below 30% HP and calls up to a dozen will-o'-wisps.</summary>
 		public static TwistedAbomination TwistedAbomination(Transform parent, float x, GameObject trigger)
 		{
 			TwistedAbomination boss = Boss<TwistedAbomination>("TwistedAbomination", 2, parent, x, 2, 2.4f, trigger);
+			boss.GetComponent<Animator>().runtimeAnimatorController = TwistedAbominationClips();
 			Transform t = boss.transform;
 			Build.Obj("MaxX", t, 6, 0);
 			Build.Obj("MinX", t, -6, 0);
@@ -219,6 +238,35 @@ namespace Host
 			return boss;
 		}
 
+		/// <summary>The Twisted Abomination's clips: it stands or walks (Move); its dashes (Attack1,
+		/// Attack2, Attack4) swing the EnemyAttack box, Attack3 calls or sends the wisps, Buff roars;
+		/// each ends with EndAttack, which clears the bools; its death ends with Death.</summary>
+		static RuntimeAnimatorController TwistedAbominationClips()
+		{
+			RuntimeAnimatorController c = new RuntimeAnimatorController();
+			string[] attacks = { "Attack1", "Attack2", "Attack3", "Attack4", "Buff" };
+			AnimatorState idle = c.State("TwistedAbominationIdle", 1, true).When("Move", true, "TwistedAbominationMove");
+			AnimatorState move = c.State("TwistedAbominationMove", 1, true);
+			foreach (string a in attacks)
+			{
+				idle.When(a, true, "TwistedAbomination" + a);
+				move.When(a, true, "TwistedAbomination" + a);
+			}
+			move.When("Move", false, "TwistedAbominationIdle");
+			c.State("TwistedAbominationGrowl", 1).Then("TwistedAbominationIdle");
+			c.State("TwistedAbominationAttack1", 0.7f).Event(0.2f, "StartSpeedAttack", 1).Event(0.2f, "PlayAttackAudio", 4)
+				.Box("EnemyAttack", 0.2f, 0.45f).Event(0.45f, "StopSpeedAttack").Event(0.65f, "EndAttack");
+			c.State("TwistedAbominationAttack2", 0.8f).Event(0.3f, "StartSpeedAttack", 2).Event(0.3f, "PlayAttackAudio", 5)
+				.Box("EnemyAttack", 0.3f, 0.5f).Event(0.5f, "StopSpeedAttack").Event(0.5f, "SpawnStoneEffect").Event(0.75f, "EndAttack");
+			c.State("TwistedAbominationAttack3", 0.8f).Event(0.4f, "SpawnWillOWisp").Event(0.75f, "EndAttack");
+			c.State("TwistedAbominationAttack4", 0.8f).Event(0.2f, "StartSpeedAttack", 3).Event(0.2f, "PlayAttackAudio", 6)
+				.Box("EnemyAttack", 0.2f, 0.5f).Event(0.5f, "StopSpeedAttack").Event(0.5f, "SpawnStoneEffectGround").Event(0.75f, "EndAttack");
+			c.State("TwistedAbominationBuff", 1).Event(0.95f, "EndAttack");
+			foreach (string a in attacks) c["TwistedAbomination" + a].When(a, false, "TwistedAbominationIdle");
+			c.State("TwistedAbominationDeath", 1).Event(0.1f, "ApplyDeathForce").Event(0.6f, "SpawnSpiritAndSoul").Event(0.9f, "Death");
+			return c;
+		}
+
 		/// <summary>The boss's will-o'-wisp: it floats, blinks, and flies at the player when sent.</summary>
 		static GameObject WillOWispPrefab()
 		{
@@ -226,7 +274,11 @@ namespace Host
 			go.tag = "Enemy";
 			go.layer = LayerMask.NameToLayer("Enemy");
 			go.AddComponent<SpriteRenderer>().sprite = new Sprite("WillOWispBoss");
-			go.AddComponent<Animator>().Play("WillOWispIdle");
+			RuntimeAnimatorController clips = new RuntimeAnimatorController();
+			clips.State("WillOWispIdle", 1, true);
+			// Its death clip ends with Death, which destroys it; Respawn (the bonfire) calls it back.
+			clips.State("WillOWispDeath", 0.5f).Event(0.45f, "Death").When("Death", false, "WillOWispIdle");
+			go.AddComponent<Animator>().runtimeAnimatorController = clips;
 			go.AddComponent<Rigidbody2D>().gravityScale = 0;
 			go.AddComponent<CircleCollider2D>().radius = 0.3f;
 			go.AddComponent<AudioSource>();
