@@ -91,6 +91,9 @@ namespace Tests
 			Assert.Contains("HPText: \"110\"", s.Show());
 			s.Do("wait 1");
 			Assert.Equal(105, Data.IllusionActiveHP);
+			// By the Zombie it flies at it and strikes with its clip's box: 100, less the Zombie's 30%.
+			s.Do("hold LeftArrow 9", "wait 1");
+			Assert.Equal(530, enemy.GetComponent<Zombie>().HP);
 			s.NoErrors();
 		}
 

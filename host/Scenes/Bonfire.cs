@@ -389,7 +389,8 @@ namespace Host
 			GameObject attack = Build.Obj("IllusionAttack", prefab.transform);
 			attack.tag = "IllusionAttack";
 			attack.AddComponent<AudioSource>().clip = new AudioClip("IllusionAttack");
-			HitBox(attack, new Vector2(-0.5f, 0.5f), new Vector2(1, 1), false);
+			// In front of it: it faces right at scale 1 (Illusion.FlipX).
+			HitBox(attack, new Vector2(0.5f, 0.5f), new Vector2(1, 1), false);
 			attack.AddComponent<IllusionAttack>();
 			Illusion script = prefab.AddComponent<Illusion>();
 			script.PoofEffect = Effect("IllusionPoof");
