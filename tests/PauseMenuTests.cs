@@ -10,16 +10,6 @@ namespace Tests
 		static GameObject Menu { get { return Camera.main.transform.Find("Menu").gameObject; } }
 		static GameObject Page(string name) { return Menu.transform.Find(name).gameObject; }
 
-		/// <summary>The use clip's events: the item comes out, then the player is idle again.</summary>
-		static void EndUseClip(Session s)
-		{
-			Player.EndUseItem(1);
-			s.Do("wait 0.1");
-			Player.ResetMove();
-			Player.ReturnIdle();
-			s.Do("wait 0.8");
-		}
-
 		[Fact]
 		public void MenuUsesAnItemFromTheListAndBySlotKeyEquipsAWeaponAndShowsTheStatus()
 		{
@@ -45,13 +35,13 @@ namespace Tests
 			s.Do("press A", "wait 0.2");
 			Assert.False(Menu.activeSelf);
 			Assert.Equal(1, Data.ItemQuantity[0]);
-			EndUseClip(s);
+			s.Do("wait 1");		// the use clip brings the item out
 			Assert.Equal(350, Data.PlayerCurrHP);
 
 			Data.PlayerCurrHP = 100;
 			s.Do("press Q", "wait 0.2");
 			Assert.Equal(0, Data.ItemQuantity[0]);
-			EndUseClip(s);
+			s.Do("wait 1");		// the use clip brings the item out
 			Assert.Equal(350, Data.PlayerCurrHP);
 			s.Do("press Space", "wait 0.3", "press A", "wait 0.3");
 			Assert.Contains("ButtonCount: \"0/0\"", s.Show());

@@ -29,29 +29,25 @@ namespace Tests
 			s.Do("press UpArrow", "wait 0.1");
 			Assert.True(Player.transform.position.y > 0.5f);
 			Assert.False(Player.Grounded);
+			Assert.Equal(95, Data.PlayerCurrEnergy);
 			s.Do("wait 1");
 			Assert.Equal(-0.17f, Player.transform.position.y, 2);
 			Assert.True(Player.Grounded);
-			Assert.Equal(95, Data.PlayerCurrEnergy);
-			Player.EndJumpAction();		// the Jump clip ends in Fall, where energy refills
-			s.Do("wait 0.5");
+			Assert.Equal("Idle", State);		// the Jump clip ends in Fall, which lands in Idle
 			Assert.Equal(100, Data.PlayerCurrEnergy);
 
 			s.Do("press A");
-			Assert.True(Player.Attack);
 			Assert.Equal("AttackFist1", State);
-			Player.CanAttack(0);		// the attack clip's events
 			s.Do("wait 0.1");
 			Assert.Contains("ENText: \"85/100\"", s.Show());
-			Player.ResetMove();
-			Player.ReturnIdle();
-			s.Do("wait 0.5");
+			s.Do("wait 0.8");
+			Assert.Equal("Idle", State);
 			Assert.Equal(100, Data.PlayerCurrEnergy);
 			s.Do("press S");
 			Assert.True(Player.Evade);
 			Assert.Equal("EvadeJump", State);
-			Player.ResetMove();
-			Player.ReturnIdle();
+			s.Do("wait 0.5");
+			Assert.False(Player.Evade);
 			s.Game.Hold("D", 0.3f);
 			Assert.True(Player.Defend);
 			Assert.Equal("DefendFist", State);
@@ -62,8 +58,7 @@ namespace Tests
 			x = Player.transform.position.x;
 			s.Do("press X");
 			Assert.True(Player.Stop);
-			Player.ShowTelescopeHUD();	// the Telescope clip's event
-			s.Do("hold RightArrow 1");
+			s.Do("wait 0.4", "hold RightArrow 1");
 			Assert.InRange(Camera.position.x, x + 5, x + 7);
 			Assert.Equal(x, Player.transform.position.x, 2);
 			Assert.DoesNotContain("HPText", s.Show());
@@ -106,27 +101,29 @@ namespace Tests
 			Session s = new Session().ToLevel();
 			s.Do("press UpArrow");
 			Data.PlayerCurrEnergy = 40;
-			s.Do("wait 1");
+			s.Do("wait 0.2");
 			Assert.Equal(40, Data.PlayerCurrEnergy);	// no refill in Jump
-			Player.EndJumpAction();
 			s.Do("wait 0.5");
-			Assert.InRange(Data.PlayerCurrEnergy, 64, 66);	// half the maximum a second in Fall
+			Assert.InRange(Data.PlayerCurrEnergy, 60, 64);	// half the maximum a second once the clip ends
+			s.Do("wait 1");
 
 			Data.PlayerCurrEnergy = 10;
-			s.Do("press A");
-			Player.CanAttack(0);	// the weapon's 15, with no floor; the HUD then shows 0
-			Assert.InRange(Data.PlayerCurrEnergy, -5, -4);
+			s.Do("press A");	// the fist's 15 leaves -5, which the HUD clamps to 0
+			Assert.Equal(0, Data.PlayerCurrEnergy);
 			s.Do("wait 0.1");
 			Assert.False(Player.Weak);
 			s.Do("press A");	// the combo's next press with nothing left
 			Assert.True(Player.Weak);
 			Assert.True(Player.Animator.GetBool("Weak"));
-			Player.ReturnIdle();
+			float weak = Data.PlayerCurrEnergy;
 			s.Do("wait 0.3");
-			Assert.InRange(Data.PlayerCurrEnergy, 29, 31);	// the whole maximum a second while weak
-			Player.EndWeak();
+			Assert.InRange(Data.PlayerCurrEnergy - weak, 29, 31);	// the whole maximum a second while weak
+			s.Do("wait 1.5");
+			Assert.False(Player.Weak);	// the Weak clip ends it
+			Assert.Equal("Idle", State);
+			Data.PlayerCurrEnergy = 50;
 			s.Do("wait 0.2");
-			Assert.InRange(Data.PlayerCurrEnergy, 39, 41);
+			Assert.InRange(Data.PlayerCurrEnergy, 59, 61);	// half the maximum a second again
 			s.NoErrors();
 		}
 
@@ -144,8 +141,7 @@ namespace Tests
 			Input.SetKey(KeyCode.RightArrow, false);
 			Assert.Equal(-1, Player.transform.localScale.x);
 			Assert.Equal("Evade", State);
-			Player.StartEvade();	// the Evade clip's push: 2.5 times the run speed, ahead
-			Assert.Equal(15, Player.Rigidbody2D.velocity.x, 2);
+			Assert.Equal(15, Player.Rigidbody2D.velocity.x, 2);	// the Evade clip's push: 2.5 times the run speed, ahead
 			s.NoErrors();
 		}
 

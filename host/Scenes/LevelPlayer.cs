@@ -64,7 +64,80 @@ namespace Host
 			GameObject go = Build.Prefab(name);
 			go.AddComponent<SpriteRenderer>().sprite = new Sprite(name);
 			go.AddComponent<RemoveEndAnim>();
+			RuntimeAnimatorController clip = new RuntimeAnimatorController();
+			clip.State(name, 0.5f).Event(0.5f, "Remove");
+			go.AddComponent<Animator>().runtimeAnimatorController = clip;
 			return go;
+		}
+
+		/// <summary>The player's controller: the states that PlayerControl and the menus play, the
+		/// events of their clips and the hit boxes that the attack and skill clips switch on.</summary>
+		static RuntimeAnimatorController PlayerClips()
+		{
+			RuntimeAnimatorController c = new RuntimeAnimatorController();
+			c.State("Idle", 1, true).When("Move", true, "Move").When("Fall", true, "Fall").When("Menu", true, "Menu").When("Telescope", true, "Telescope");
+			c.State("Move", 0.6f, true).Event(0.15f, "SpawnRunningSmoke").When("Move", false, "Idle").When("Fall", true, "Fall");
+			c.State("Fall", 0.5f, true).When("Fall", false, "Idle").When("WallSlide", true, "WallSlide");
+			c.State("WallSlide", 0.3f, true).Event(0, "SpawnWallSlideSmoke", 0f).When("WallSlide", false, "Fall").When("Fall", false, "Idle");
+			c.State("Jump", 0.3f).Event(0.3f, "EndJumpAction");
+			c.State("AirJump", 0.3f).Event(0.3f, "EndJumpAction");
+			c.State("HeadHit", 0.3f).Event(0.3f, "EndStun");
+			c.State("Stun", 0.4f).Event(0.4f, "EndStun");
+			c.Any("Weak", true, "Weak");
+			c.State("Weak", 1.5f).Event(1.5f, "ResetMove").Event(1.5f, "EndWeak").When("Weak", false, "Idle");
+			c.State("Evade", 0.35f).Event(0, "ImmortalEvadeActive").Event(0.02f, "StartEvade").Event(0.3f, "ImmortalEvadeDeactive").Event(0.35f, "ResetMove").Event(0.35f, "ReturnIdle");
+			c.State("EvadeJump", 0.4f).Event(0, "ImmortalEvadeActive").Event(0.02f, "StartEvadeJump").Event(0.3f, "ImmortalEvadeDeactive").Event(0.4f, "ResetMove").Event(0.4f, "ReturnIdle");
+			c.State("Telescope", 0.3f).Event(0.3f, "ShowTelescopeHUD").When("Telescope", false, "Idle");
+			c.State("Menu", 1, true).When("Menu", false, "Idle");
+			foreach (string use in new[] { "UseItem", "ThrowItem" })
+				c.State(use, 0.6f).Event(0.3f, "EndUseItem", 1).Event(0.6f, "EndUseItem", 0).Event(0.6f, "ResetMove").Event(0.6f, "ReturnIdle");
+			c.State("Reborn", 0.6f).Event(0.6f, "ActiveAfterReborn").Then("Idle");
+			c.State("Build", 1.7f).Then("Idle");
+			c.State("SitDown", 1, true);
+			c.State("Death", 1);
+			c.State("WallHang", 1, true);
+			c.State("RopeHang", 1, true).When("Move", true, "RopeHangMove");
+			c.State("RopeHangMove", 0.6f, true).When("Move", false, "RopeHang");
+			// Each step of a combo opens the next press (CanAttack), hits, and goes on to the next
+			// step when it was pressed (the concat), else ends; the last step leads back to the first.
+			AttackClip(c, "AttackFist1", 0).Event(0.3f, "AttackFistConcat", 2);
+			AttackClip(c, "AttackFist2", 1).Event(0.3f, "AttackFistConcat", 1);
+			JumpAttackClip(c, "JumpAttackFist");
+			DefendClips(c, "Fist");
+			foreach (string weapon in WeaponNames)
+			{
+				for (int step = 1; step <= 3; step++)
+					AttackClip(c, "Attack" + weapon + step, step - 1).Event(0.35f, "AttackConcat", step % 3 + 1);
+				JumpAttackClip(c, "JumpAttack" + weapon);
+				DefendClips(c, weapon);
+				for (int skill = 1; skill <= 2; skill++)
+					c.State("SpecialSkill" + weapon + skill, 0.7f).Event(0, "SetSkillsPower").Event(0.1f, "StartSkillSpeedAttack", 1f).Box("SkillAttack", 0.15f, 0.5f)
+						.Event(0.5f, "StopSpeedAttack").Event(0.7f, "ResetMove").Event(0.7f, "ReturnIdle");
+			}
+			// The spear and the hammer drop straight down and strike on landing.
+			foreach (string weapon in new[] { "Spear", "Hammer" })
+			{
+				c["JumpAttack" + weapon].When("Grounded", true, "JumpAttack" + weapon + "End");
+				c.State("JumpAttack" + weapon + "End", 0.3f).Box("Attack", 0, 0.15f).Event(0.3f, "ResetMove").Event(0.3f, "ReturnIdle");
+			}
+			return c;
+		}
+
+		static AnimatorState AttackClip(RuntimeAnimatorController c, string name, int sound)
+		{
+			return c.State(name, 0.45f).Event(0, "CanAttack", 0).Event(0.05f, "StartSpeedAttack").Event(0.1f, "PlayActionSound", sound).Box("Attack", 0.1f, 0.25f)
+				.Event(0.2f, "StopSpeedAttack").Event(0.45f, "ResetMove").Event(0.45f, "ReturnIdle");
+		}
+
+		static void JumpAttackClip(RuntimeAnimatorController c, string name)
+		{
+			c.State(name, 0.45f).Event(0.05f, "PlayActionSound", 3).Box("Attack", 0.05f, 0.35f).Event(0.45f, "ResetMove").Event(0.45f, "EndJumpAttack");
+		}
+
+		static void DefendClips(RuntimeAnimatorController c, string weapon)
+		{
+			c.State("Defend" + weapon, 1, true);
+			c.State("DefendHit" + weapon, 0.3f).Event(0, "SpawnDefendParticles").Then("Defend" + weapon);
 		}
 
 		/// <summary>A falling part with a body and a box, so that it lands on the ground.</summary>
@@ -103,8 +176,7 @@ namespace Host
 			Transform p = player.transform;
 			player.tag = "Player";
 			player.AddComponent<SpriteRenderer>().sprite = new Sprite("Percival");
-			// The controller's entry state.
-			player.AddComponent<Animator>().Play("Idle");
+			player.AddComponent<Animator>().runtimeAnimatorController = PlayerClips();
 			Rigidbody2D body = player.AddComponent<Rigidbody2D>();
 			body.gravityScale = 5;
 			body.mass = 2;
@@ -157,7 +229,12 @@ namespace Host
 
 			// Status effects shown on the player.
 			StatusEffect(p, "PoisonEffect").Poison = true;
-			StatusEffect(p, "BurnEffect").Burn = true;
+			StatusEffect burn = StatusEffect(p, "BurnEffect");
+			burn.Burn = true;
+			// The burn's clip ends it.
+			RuntimeAnimatorController flames = new RuntimeAnimatorController();
+			flames.State("Burn", 1).Event(1, "ResetBurn");
+			burn.gameObject.AddComponent<Animator>().runtimeAnimatorController = flames;
 			StatusEffect(p, "BlindEffect");
 			StatusEffect(p, "LifeEffect").Life = true;
 			StatusEffect(p, "SPEffect").Life = true;

@@ -25,8 +25,10 @@ namespace UnityEngine
 		/// <summary>At this time the clip calls the method on its object's scripts, with the event's argument.</summary>
 		public AnimatorState Event(float time, string function, object argument = null)
 		{
-			events.Add(Tuple.Create(time, function, argument));
-			events.Sort((a, b) => a.Item1.CompareTo(b.Item1));
+			// Events of the same time keep the order they were added in.
+			int i = events.Count;
+			while (i > 0 && events[i - 1].Item1 > time) i--;
+			events.Insert(i, Tuple.Create(time, function, argument));
 			return this;
 		}
 		/// <summary>The clip's curve switches on the collider of the child at this path ("" for its own
@@ -42,7 +44,11 @@ namespace UnityEngine
 	public class RuntimeAnimatorController : Object
 	{
 		internal readonly Dictionary<string, AnimatorState> states = new Dictionary<string, AnimatorState>();
+		internal readonly List<Tuple<string, bool, string>> anyState = new List<Tuple<string, bool, string>>();
 		public string entry;
+
+		/// <summary>From any other state, goes to that state as soon as the bool parameter has this value.</summary>
+		public void Any(string parameter, bool value, string to) { anyState.Add(Tuple.Create(parameter, value, to)); }
 
 		public AnimatorState State(string name, float length, bool loop = false)
 		{
@@ -159,6 +165,8 @@ namespace UnityEngine
 				firedEvents = 0;
 			}
 			SwitchBoxes(state, Math.Min(time, state.length));
+			foreach (Tuple<string, bool, string> tr in controller.anyState)
+				if (GetBool(tr.Item1) == tr.Item2 && tr.Item3 != CurrentState) { Play(tr.Item3, -1, 0); return; }
 			foreach (Tuple<string, bool, string> tr in state.transitions)
 				if (GetBool(tr.Item1) == tr.Item2) { Play(tr.Item3, -1, 0); return; }
 			if (!state.loop && time >= state.length && state.next != null) Play(state.next, -1, 0);
