@@ -70,7 +70,7 @@ namespace Tests
 			s.Do("hold RightArrow 4.5", "wait 3");
 			Assert.Equal("TheForgottenCrypt_Antechamber", Engine.SceneName);
 			Assert.Contains("scene: Loading\nscene: TheForgottenCrypt_Antechamber", s.Output.ToString().Replace("\r", ""));
-			Assert.Contains("Player at (5.00, -0.17)", s.Show());
+			Assert.Contains("Player at (-195.00, -0.17)", s.Show());
 			Assert.Contains("SubName: \"Antechamber\"", s.Show());
 			s.NoErrors();
 		}

@@ -7,6 +7,8 @@ namespace Host
 	public class LevelScene
 	{
 		public string Name;
+		/// <summary>The area's place in the order its exits join them (0 to 3): each builds its own layout.</summary>
+		public int Area;
 		public Transform Camera;
 		public GameObject MenuSound;
 		public GameObject Player;
@@ -21,7 +23,7 @@ namespace Host
 		static void Level()
 		{
 			GlobalVar global = Build.Global();
-			LevelScene level = new LevelScene { Name = Engine.SceneName };
+			LevelScene level = new LevelScene { Name = Engine.SceneName, Area = System.Array.IndexOf(LevelChain, Engine.SceneName) };
 			level.Camera = Build.MainCamera(global.GameData.PlayerPosX, global.GameData.PlayerPosY);
 			level.MenuSound = Build.MenuSound(level.Camera);
 			LevelGround(level);

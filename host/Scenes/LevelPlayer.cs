@@ -15,9 +15,10 @@ namespace Host
 			"Alusia'sOldGraveyard_TheLowerDepths", "Alusia'sOldGraveyard_GardenOfSkulls" };
 
 		/// <summary>The ground's top (GameData's first player position stands on it), its ends, and the
-		/// exits' places with the arrival points they save.</summary>
+		/// exits' places with the arrival points they save: an area is crossed from its left end to
+		/// the right exit.</summary>
 		public const float GroundTop = -0.17f, GroundLeft = -200, GroundRight = 70;
-		public const float LeftExitX = 1, RightExitX = 49, ArriveFromLeftX = 5, ArriveFromRightX = 45;
+		public const float LeftExitX = GroundLeft + 1, RightExitX = 49, ArriveFromLeftX = GroundLeft + 5, ArriveFromRightX = 45;
 
 		/// <summary>A solid box on the Ground layer, tagged Ground, from x0 to x1 and bottom to top.</summary>
 		public static GameObject Ground(string name, Transform parent, float x0, float x1, float bottom, float top)
@@ -51,7 +52,7 @@ namespace Host
 			Ground("Ground", world, GroundLeft, GroundRight, GroundTop - 2, GroundTop);
 			Ground("WallLeft", world, GroundLeft - 1, GroundLeft, GroundTop, GroundTop + 20);
 			Ground("WallRight", world, GroundRight, GroundRight + 1, GroundTop, GroundTop + 20);
-			int i = Array.IndexOf(LevelChain, level.Name);
+			int i = level.Area;
 			if (i > 0) Exit("ExitLeft", world, LeftExitX, LevelChain[i - 1], ArriveFromRightX, -1);
 			if (i >= 0 && i < LevelChain.Length - 1) Exit("ExitRight", world, RightExitX, LevelChain[i + 1], ArriveFromLeftX, 1);
 			// The last area of the demo leads to its end screen.
