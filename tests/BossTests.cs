@@ -1,4 +1,3 @@
-using System.Linq;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -26,7 +25,8 @@ namespace Tests
 			Assert.Equal(250, Data.PlayerCurrHP);	// half his HP, and back on the bank
 			Assert.Equal("Reborn", Player.Animator.CurrentState);
 			Assert.InRange(Player.transform.position.x, -57, -56);
-			Player.ActiveAfterReborn();		// the Reborn clip's event
+			s.Do("wait 0.4");
+			Assert.False(Player.Stop);		// the Reborn clip gave him back his moves
 			s.Do("hold LeftArrow 0.4", "wait 0.5");
 			Assert.True(Session.Global.PlayerDeath);
 			Assert.Contains("PlayerDefeated\n      Text: \"You Have Fallen\"", s.Show().Replace("\r", ""));
@@ -55,50 +55,59 @@ namespace Tests
 			s.NoErrors();
 		}
 
-		/// <summary>Swings the player's attack box as the attack clip switches it on and off.</summary>
-		static void Swing(Session s)
-		{
-			BoxCollider2D attack = Player.transform.Find("Attack").GetComponent<BoxCollider2D>();
-			attack.enabled = true;
-			s.Do("wait 0.05");
-			attack.enabled = false;
-			s.Do("wait 0.05");
-		}
-
 		[Fact]
-		public void TheTriggerWakesTheBonewormWhoseDefeatIsKeptAndAnnounced()
+		public void TheBonewormWokenByItsTriggerAttacksAgainAndAgainAndFallsToThePlayersBlows()
 		{
 			Session s = new Session().ToLevel();
-			UnityEngine.Random.InitState(3);
 			BossTrigger trigger = Session.Find<BossTrigger>("BossTrigger");
 			BonewormBoss worm = trigger.Boss.GetComponent<BonewormBoss>();
-			Assert.False(worm.gameObject.activeSelf);
-			Put(-70);
-			s.Do("hold LeftArrow 1");
+			Animator clips = worm.GetComponent<Animator>();
+			// Left, over the Zombie and over the pit, to the trigger: the Boneworm wakes behind him and
+			// the lair's gates shut.
+			s.Do("axis Horizontal -1", "wait 7", "press UpArrow", "wait 4.8", "press UpArrow", "wait 3.4", "axis Horizontal 0");
 			Assert.True(worm.gameObject.activeSelf);
 			Assert.True(trigger.StartVideo);
 			Assert.True(Player.Stop);
+			Assert.Equal(2, Object.FindObjectsOfType<EnemyBlock>().Length);
 			s.Do("wait 3.5");
 			Assert.False(Player.Stop);
 			Assert.Equal("BossMusic", Camera.GetComponent<AudioSource>().clip.name);
 			Assert.Contains("Name: \"Boneworm\"", s.Show());
-			Assert.InRange(worm.transform.position.x - Player.transform.position.x, 0, 5);	// it crawled up behind him
+			// It crawls up to him and lunges: its clip's box takes 200.
+			s.Do("wait 1");
+			Assert.Equal(300, Data.PlayerCurrHP);
 
-			s.Do("hold RightArrow 0.6");
-			Swing(s);
-			Assert.InRange(worm.HP, 1, 1999);
-			Assert.Equal(2000 - worm.HP, Object.FindObjectsOfType<Damage>().Last().DMG);
-			worm.HP = 1;
-			Swing(s);
+			// The fight as a player fights it: he turns to it and strikes while it crawls, dashes
+			// through it (an evade towards it) when it lunges at him, and runs from its spit.
+			int attacks = 0;
+			bool attacking = true;
+			for (int i = 0; i < 300 && worm; i++)
+			{
+				float dx = worm.transform.position.x - Player.transform.position.x;
+				string toward = dx > 0 ? "RightArrow" : "LeftArrow";
+				bool now = clips.CurrentState.StartsWith("BoneWormAttack");
+				if (now && !attacking) attacks++;
+				attacking = now;
+				// It faces left at scale 1.
+				if (clips.CurrentState == "BoneWormAttack1" && (dx > 0) == (worm.transform.localScale.x > 0) && Mathf.Abs(dx) < 4)
+					s.Do("axis Horizontal " + Mathf.Sign(dx), "press S", "axis Horizontal 0", "wait 0.3");
+				else if (clips.CurrentState == "BoneWormAttack2" && Mathf.Abs(dx) < 6)
+					s.Do("hold " + (dx > 0 ? "LeftArrow" : "RightArrow") + " 0.15");
+				else if (Mathf.Abs(dx) > 2.4f) s.Do("hold " + toward + " 0.15");
+				else if ((dx > 0) != (Player.transform.localScale.x < 0)) s.Do("press " + toward);
+				else s.Do(Data.PlayerCurrEnergy >= 20 ? "press A" : "wait 0.1");
+				s.Do("wait 0.05");
+			}
+			Assert.InRange(attacks, 1, 10);		// its clips end each attack, and it attacks again
 			Assert.True(Data.Bosses[0]);
-			Assert.True(worm.GetComponent<Animator>().GetBool("Death"));
+			Assert.False(Session.Global.PlayerDeath);
+			Assert.True(clips.GetBool("Death"));
 			Assert.DoesNotContain("BossHUD", s.Show());
-			worm.SpawnSpiritAndSoul();	// the death clip's events
-			worm.Death();
 			s.Do("wait 2");
 			Assert.Contains("BossDefeated: \"Foe Vanquished\"", s.Show());
 			Assert.Equal(3000, Data.CurrSoulCount);
 			Assert.Null(GameObject.Find("BossGround"));
+			Assert.All(Object.FindObjectsOfType<EnemyBlock>(), g => Assert.False(g.GetComponent<Collider2D>().enabled));	// the gates open
 			Assert.Equal("AreaMusic", Camera.GetComponent<AudioSource>().clip.name);
 			s.Do("wait 5");
 			Assert.DoesNotContain("BossDefeated", s.Show());
@@ -106,7 +115,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheTwistedAbominationWakesCallsItsWispsTakesHitsAndFallsWithThem()
+		public void TheTwistedAbominationCallsItsWispsOnItsClipAndTheyFallWithIt()
 		{
 			Session s = new Session().ToLevel();
 			UnityEngine.Random.InitState(5);
@@ -114,48 +123,47 @@ namespace Tests
 			BossTrigger trigger = Scenes.Trigger(null, -88);
 			TwistedAbomination boss = Scenes.TwistedAbomination(null, -95, trigger.gameObject);
 			trigger.Boss = boss.gameObject;
+			Animator clips = boss.GetComponent<Animator>();
+			Data.PlayerMaxHP = Data.PlayerCurrHP = 10000;	// he stands its blows; they are not this test's subject
 			s.Do("wait 0.1");
 			Assert.False(boss.gameObject.activeSelf);
 			s.Do("hold LeftArrow 0.6");
 			Assert.True(boss.gameObject.activeSelf);
 			s.Do("wait 0.5");
-			Assert.Equal("TwistedAbominationGrowl", boss.GetComponent<Animator>().CurrentState);
+			Assert.Equal("TwistedAbominationGrowl", clips.CurrentState);
 			s.Do("wait 3");
 			Assert.Contains("Name: \"Twisted Abomination\"", s.Show());
 
-			boss.SpawnWillOWisp();	// the summoning clip's event
+			// Below three quarters of its HP its next attack is the summoning, whose clip calls the wisps.
+			boss.HP = 2200;
+			s.Do("wait 2");
 			WillOWispBoss[] wisps = Object.FindObjectsOfType<WillOWispBoss>();
 			Assert.InRange(wisps.Length, 10, 11);
+			// One blow of his puts a wisp out, and its death clip ends it.
 			Vector3 p = Player.transform.position;
-			wisps[0].transform.position = new Vector3(p.x - 0.7f, p.y + 0.8f, p.z);
-			Swing(s);
-			Assert.True(wisps[0].HP < 100);
-			s.Do("wait 0.05");
-			Assert.True(wisps[0].GetComponent<Animator>().GetBool("Death"));	// one blow puts it out
-			boss.SpawnWillOWisp();	// the next summoning sends them at the player, one by one
-			s.Do("wait 5");
-			Assert.True(Data.PlayerCurrHP < 500);	// their fire reached him
-			Assert.All(wisps, w => Assert.True(w.GetComponent<Animator>().GetBool("Death")));	// spent on reaching him
-			foreach (WillOWispBoss w in wisps) w.Death();	// the wisps' death clip
-			s.Do("wait 0.1");
-			boss.SpawnWillOWisp();	// with the last ones gone, a new summoning calls new ones
+			wisps[0].transform.position = new Vector3(p.x - 0.7f * Player.transform.localScale.x, p.y + 0.8f, p.z);
+			s.Do("press A", "wait 0.6");
+			Assert.True(wisps[0] == null);
+			// Its next summonings, while wisps are left, send them at him one by one: each is spent on
+			// reaching him. With the last ones gone, a summoning calls new ones.
+			s.Do("wait 13");
+			Assert.All(wisps, w => Assert.True(w == null));
 			wisps = Object.FindObjectsOfType<WillOWispBoss>();
 			Assert.InRange(wisps.Length, 10, 11);
 
-			Player.EndStun();	// the Stun clip's end, after the wisps' blows threw him back
+			// His blows hurt it; at its last HP one more fells it, its death clip ends it, and the wisps
+			// fall with it.
 			Put(boss.transform.position.x + 2);
-			s.Do("press LeftArrow");
-			Swing(s);
-			Assert.InRange(boss.HP, 1, 2999);
+			s.Do("press LeftArrow", "press A", "wait 0.4");
+			Assert.InRange(boss.HP, 1, 2199);
 			boss.HP = 1;
-			Swing(s);
-			s.Do("wait 0.1");
+			Put(boss.transform.position.x + 2);
+			s.Do("press LeftArrow", "press A", "wait 0.4");
 			Assert.True(Data.Bosses[1]);
-			Assert.All(wisps, w => Assert.True(w.GetComponent<Animator>().GetBool("Death")));	// they fall with it
-			foreach (WillOWispBoss w in wisps) w.Death();
-			boss.Death();
+			Assert.Equal("TwistedAbominationDeath", clips.CurrentState);
 			s.Do("wait 2");
 			Assert.Empty(Object.FindObjectsOfType<WillOWispBoss>());
+			Assert.True(boss == null);		// the death clip's end leaves only its body
 			Assert.Contains("BossDefeated: \"Foe Vanquished\"", s.Show());
 			s.NoErrors();
 		}

@@ -40,6 +40,9 @@ namespace Host
 			BonewormBoss worm = Boneworm(world, BonewormX, trigger.gameObject);
 			trigger.Boss = worm.gameObject;
 			BossGround(world, BossGroundX1, BossGroundX0, worm.gameObject);
+			// The lair's gates, which the trigger shuts behind him and the Boneworm's death opens; on
+			// the Ground layer, so that it turns at them as at a wall.
+			trigger.EnemyBlock = new[] { LairGate(world, BossGroundX1 - 1, 5, worm.gameObject), LairGate(world, BossGroundX0 + 1, 6, worm.gameObject) };
 
 			// Past the Boneworm's lair, a lift up from the floor.
 			IronMaiden(world, IronMaidenX, IronMaidenRise);
@@ -123,6 +126,15 @@ namespace Host
 			trigger.BossMusic = new AudioClip("BossMusic");
 			trigger.AreaMusic = new AudioClip("AreaMusic");
 			return trigger;
+		}
+
+		/// <summary>A spirit gate of a boss's lair (job 11's EnemyBlock), shut until its trigger opens the fight.</summary>
+		static GameObject LairGate(Transform parent, float x, int id, GameObject boss)
+		{
+			GameObject gate = EnemyBlock(parent, x, id, new[] { boss }).gameObject;
+			gate.layer = LayerMask.NameToLayer("Ground");
+			gate.SetActive(false);
+			return gate;
 		}
 
 		/// <summary>The ground of the boss's lair, gone once the boss dies.</summary>
