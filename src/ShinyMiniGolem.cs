@@ -86,6 +86,7 @@ public class ShinyMiniGolem : MonoBehaviour {
 		Global = (GlobalVar)GameObject.Find("GlobalVar").GetComponent(typeof(GlobalVar));
 		Player = GameObject.Find("Player");
 		Wall = transform.Find("Wall");
+		EnemyAttack = transform.Find("EnemyAttack").gameObject;
 		Foot = transform.Find("Foot");
 		PoisonEffect = transform.Find("PoisonEffect").gameObject;
 		BurnEffect = transform.Find("BurnEffect").gameObject;
