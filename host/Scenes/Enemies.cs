@@ -1,5 +1,6 @@
-// Scene data for job 9: the enemies, their sensors, hit boxes and HP bars, and the prefabs they
-// spawn (damage numbers, souls, spirits, blood, hit effects, drops). One builder serves every kind.
+// Scene data for job 9: the enemies, their sensors, hit boxes, HP bars and controllers, and the
+// prefabs they spawn (damage numbers, souls, spirits, blood, hit effects, drops). One builder serves
+// every kind.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -126,8 +127,9 @@ namespace Host
 
 		/// <summary>One enemy as the scenes hold them: a body standing at its feet (scale x 1 faces
 		/// left), its sensors (Ground and Wall ahead, BGround and BWall behind), Foot and Center, the
-		/// Warning flash, the EnemyAttack box (off until its clip swings it), poison and burn effects,
-		/// the HP bar (HUD/BarBG/HPBar), and the Inspector fields the script has, set by name.</summary>
+		/// Warning flash, the EnemyAttack box (off until its clip swings it, with a body of its own),
+		/// poison and burn effects, the HP bar (HUD/BarBG/HPBar), and the Inspector fields the script
+		/// has, set by name.</summary>
 		public static T Enemy<T>(string name, int id, Transform parent, float x, float y, float width, float height, bool flying = false, bool prefab = false, int hp = 600) where T : MonoBehaviour
 		{
 			EnemyKit k = Kit();
@@ -159,6 +161,7 @@ namespace Host
 			attack.AddComponent<AudioSource>();
 			attack.AddComponent<EnemyDMG>();
 			HitBox(attack, new Vector2(-width / 2 - 0.5f, mid), new Vector2(1.2f, height), false);
+			OwnBody(attack);
 			Build.Picture("PoisonEffect", t, 1, 0, mid).gameObject.SetActive(false);
 			Build.Picture("BurnEffect", t, 1, 0, mid).gameObject.SetActive(false);
 			GameObject hud = Build.Obj("HUD", t, 0, (flying ? height / 2 : height) + 0.4f);
@@ -188,8 +191,9 @@ namespace Host
 			return enemy;
 		}
 
-		/// <summary>A kinematic body of its own, so that a sensing trigger under an enemy tells only
-		/// its own script what enters it, not the enemy's (which would take the player's hit twice).</summary>
+		/// <summary>A kinematic body of its own, so that a sensing trigger or the attack box under an
+		/// enemy tells only its own script what enters it, not the enemy's (which would take the
+		/// player's hit twice).</summary>
 		static void OwnBody(GameObject go)
 		{
 			Rigidbody2D body = go.AddComponent<Rigidbody2D>();
@@ -210,6 +214,64 @@ namespace Host
 			return (int)enemy.GetType().GetField("ID").GetValue(enemy);
 		}
 
+		// ---- The kinds' controllers ----
+
+		/// <summary>The controller's part that the fighting kinds share, under the kind's own state
+		/// names: {kind}Idle (the entry), {kind}Move on the Move bool when the kind walks, {kind}Stun when
+		/// its code plays one (the clip ends the stun and goes back to idle), and {kind}Death with the
+		/// death clip's events (the first at its start, the last at its end), left for idle when a
+		/// respawn clears the Death bool.</summary>
+		static RuntimeAnimatorController Clips(Component enemy, bool walks, bool stuns, params string[] death)
+		{
+			string kind = enemy.GetType().Name;
+			RuntimeAnimatorController c = new RuntimeAnimatorController();
+			c.State(kind + "Idle", 1, true);
+			if (walks)
+			{
+				c[kind + "Idle"].When("Move", true, kind + "Move");
+				c.State(kind + "Move", 0.6f, true).When("Move", false, kind + "Idle");
+			}
+			if (stuns) c.State(kind + "Stun", 0.5f).Event(0.5f, "EndStun").Then(kind + "Idle");
+			AnimatorState dying = c.State(kind + "Death", 1).When("Death", false, kind + "Idle");
+			for (int i = 0; i < death.Length; i++)
+				dying.Event(death.Length == 1 ? 0.05f : 0.05f + 0.95f * i / (death.Length - 1), death[i]);
+			enemy.GetComponent<Animator>().runtimeAnimatorController = c;
+			return c;
+		}
+
+		/// <summary>A state that the bool leads to from idle and walking.</summary>
+		static AnimatorState From(RuntimeAnimatorController c, string kind, string parameter, AnimatorState state)
+		{
+			c[kind + "Idle"].When(parameter, true, state.name);
+			if (c[kind + "Move"] != null) c[kind + "Move"].When(parameter, true, state.name);
+			return state;
+		}
+
+		/// <summary>An attack that its bool starts: the clip ends with EndAttack, which clears the bool
+		/// and so leads back to idle.</summary>
+		static AnimatorState Attack(RuntimeAnimatorController c, string kind, string parameter, string name, float length)
+		{
+			return From(c, kind, parameter, c.State(name, length).Event(length, "EndAttack").When(parameter, false, kind + "Idle"));
+		}
+
+		/// <summary>The jump that the code plays: the clip rises into the fall, which lasts while the
+		/// Fall bool holds, and the landing ends the jump.</summary>
+		static void Jumps(RuntimeAnimatorController c, string kind)
+		{
+			c.State(kind + "Jump", 0.3f).Then(kind + "Fall");
+			c.State(kind + "Fall", 0.3f, true).When("Fall", false, kind + "Land");
+			c.State(kind + "Land", 0.2f).Event(0.1f, "EndJump").Then(kind + "Idle");
+		}
+
+		/// <summary>A bird that sits until the Fly bool sends it off.</summary>
+		static RuntimeAnimatorController Perch(string kind)
+		{
+			RuntimeAnimatorController c = new RuntimeAnimatorController();
+			c.State(kind + "Idle", 1, true).When("Fly", true, kind + "Fly");
+			c.State(kind + "Fly", 0.4f, true);
+			return c;
+		}
+
 		// ---- The kinds ----
 
 		public static Zombie Zombie(Transform parent, float x)
@@ -227,6 +289,10 @@ namespace Host
 			p.PukeRemains = remain;
 			z.Puke = puke;
 			z.Spirits = 120;
+			RuntimeAnimatorController c = Clips(z, true, true, "ApplyDeathForce", "SpawnSpiritAndSoul", "Death");
+			c.State("ZombieHang", 1, true);
+			Attack(c, "Zombie", "Attack", "ZombieAttack", 0.8f).Box("EnemyAttack", 0.3f, 0.5f);
+			Attack(c, "Zombie", "Attack2", "ZombieAttack2", 0.8f).Event(0.1f, "StopVelocityX").Event(0.4f, "PukeSpawn");
 			return z;
 		}
 
@@ -240,55 +306,109 @@ namespace Host
 
 		public static DeformedZombie DeformedZombie(Transform parent, float x)
 		{
-			return Enemy<DeformedZombie>("DeformedZombie", 2, parent, x, GroundTop, 1, 2);
+			DeformedZombie dz = Enemy<DeformedZombie>("DeformedZombie", 2, parent, x, GroundTop, 1, 2);
+			dz.transform.Find("Foot").gameObject.AddComponent<AudioSource>();
+			RuntimeAnimatorController c = Clips(dz, true, true, "ApplyDeathForce", "SpawnSpiritAndSoul", "Death");
+			// Each swing but the last of a burst starts the clip again (ContinueAttack).
+			Attack(c, "DeformedZombie", "Attack1", "DeformedZombieAttack", 0.6f).Event(0.05f, "PlayEnemyAudio", 5).Event(0.1f, "StartSpeedAttack", 1)
+				.Event(0.1f, "StartJump", 200).Event(0.15f, "PlayAttackAudio", 4).Box("EnemyAttack", 0.15f, 0.35f).Event(0.35f, "StopSpeedAttack").Event(0.55f, "ContinueAttack");
+			return dz;
 		}
 
 		public static CarrionFeeder CarrionFeeder(Transform parent, float x)
 		{
-			return Enemy<CarrionFeeder>("CarrionFeeder", 3, parent, x, GroundTop, 1.4f, 1);
+			CarrionFeeder feeder = Enemy<CarrionFeeder>("CarrionFeeder", 3, parent, x, GroundTop, 1.4f, 1);
+			RuntimeAnimatorController c = Clips(feeder, true, false, "ApplyDeathForce", "SpawnSpiritAndSoul", "Death");
+			// A lunge into a wall stuns it for four rounds of its stun clip.
+			c.State("CarrionFeederStun", 0.4f, true).Event(0.4f, "CountStunCycle");
+			Attack(c, "CarrionFeeder", "Attack1", "CarrionFeederAttack1", 0.6f).Event(0.15f, "StartSpeedAttack", 1f).Event(0.2f, "PlayAttackAudio", 4)
+				.Box("EnemyAttack", 0.2f, 0.4f).Event(0.35f, "StopSpeedAttack");
+			Attack(c, "CarrionFeeder", "Attack2", "CarrionFeederAttack2", 0.8f).Event(0.1f, "StartJump", 200).Event(0.1f, "StartSpeedAttack", 2f)
+				.Event(0.1f, "PlayAttackAudio", 4).Box("EnemyAttack", 0.1f, 0.6f).Event(0.6f, "StopSpeedAttack");
+			return feeder;
 		}
 
 		public static IronHead IronHead(Transform parent, float x)
 		{
-			return Enemy<IronHead>("IronHead", 4, parent, x, GroundTop, 1, 1.8f);
+			IronHead head = Enemy<IronHead>("IronHead", 4, parent, x, GroundTop, 1, 1.8f);
+			RuntimeAnimatorController c = Clips(head, false, true, "SpawnSpiritAndSoul", "Death");
+			// It leaps at the player and strikes where it lands (the Ground bool).
+			c["IronHeadIdle"].When("Attack1", true, "IronHeadAttack");
+			c.State("IronHeadAttack", 0.5f).Event(0, "FlipX").Event(0.05f, "PlayAttackAudio", 4).Event(0.05f, "StartSpeedAttack", 1)
+				.Event(0.05f, "StartJump", 600).Event(0.05f, "SpawnJumpSmoke").When("Ground", true, "IronHeadLand");
+			c.State("IronHeadLand", 0.5f).Event(0, "StopSpeedAttack").Box("EnemyAttack", 0, 0.2f).Event(0.5f, "EndAttack").When("Attack1", false, "IronHeadIdle");
+			return head;
 		}
 
 		public static LittleSkeleton LittleSkeleton(Transform parent, float x, bool prefab = false)
 		{
-			return Enemy<LittleSkeleton>("LittleSkeleton", 0, parent, x, GroundTop, 0.6f, 1, false, prefab, 300);
+			LittleSkeleton skeleton = Enemy<LittleSkeleton>("LittleSkeleton", 0, parent, x, GroundTop, 0.6f, 1, false, prefab, 300);
+			RuntimeAnimatorController c = Clips(skeleton, true, true, "SpawnSpiritAndSoul", "Death");
+			Attack(c, "LittleSkeleton", "Attack", "LittleSkeletonAttack", 0.6f).Event(0.15f, "PlayAttackAudio", 4).Event(0.15f, "StartSpeedAttack", 1)
+				.Box("EnemyAttack", 0.2f, 0.4f).Event(0.4f, "StopSpeedAttack");
+			return skeleton;
 		}
 
 		public static PaleBawig PaleBawig(Transform parent, float x)
 		{
 			PaleBawig bawig = Enemy<PaleBawig>("PaleBawig", 6, parent, x, GroundTop + 1.5f, 1, 1, true);
-			Build.Obj("PukePoint", bawig.transform, -0.3f, -0.3f);
+			Build.Obj("PukePoint", bawig.transform, 0.3f, -0.3f);
 			GameObject puke = Missile("PaleBawigPuke", true);
 			puke.AddComponent<PaleBawigPuke>().ParticlesEffect = ParticlesPrefab("BawigPukeParticles");
 			bawig.BawigPuke = puke;
+			bawig.transform.Find("Foot").gameObject.AddComponent<AudioSource>();
+			RuntimeAnimatorController c = Clips(bawig, false, true, "ApplyDeathForce");
+			Attack(c, "PaleBawig", "Attack1", "PaleBawigAttack", 0.8f).Event(0.1f, "PlayAttackAudio", 4).Event(0.3f, "SpawnPuke")
+				.Event(0.3f, "StartSpeedAttack", 1).Event(0.4f, "StopSpeedAttack");
+			// It falls dead and gives up its soul on the ground.
+			c["PaleBawigDeath"].When("Ground", true, "PaleBawigDeathGround");
+			c.State("PaleBawigDeathGround", 0.6f).Event(0.3f, "SpawnSpiritAndSoul").Event(0.6f, "Death").When("Death", false, "PaleBawigIdle");
 			return bawig;
 		}
 
 		public static ShinyMiniGolem ShinyMiniGolem(Transform parent, float x)
 		{
-			return Enemy<ShinyMiniGolem>("ShinyMiniGolem", 0, parent, x, GroundTop, 0.8f, 0.8f, false, false, 40);
+			ShinyMiniGolem golem = Enemy<ShinyMiniGolem>("ShinyMiniGolem", 0, parent, x, GroundTop, 0.8f, 0.8f, false, false, 40);
+			Clips(golem, true, false, "SpawnSpiritAndSoul", "Death")["ShinyMiniGolemMove"].Event(0.15f, "SpawnRunningSmoke").Event(0.45f, "SpawnRunningSmoke");
+			return golem;
 		}
 
 		public static SkeletonLancer SkeletonLancer(Transform parent, float x)
 		{
 			SkeletonLancer lancer = Enemy<SkeletonLancer>("SkeletonLancer", 8, parent, x, GroundTop, 0.8f, 1.8f);
 			Build.Obj("Evade", lancer.transform, 1.5f, -0.05f);
+			RuntimeAnimatorController c = Clips(lancer, true, true, "ApplyDeathForce", "SpawnSpiritAndSoul", "Death");
+			Attack(c, "SkeletonLancer", "Attack1", "SkeletonLancerAttack", 0.8f).Event(0.2f, "PlayAttackAudio", 4).Event(0.2f, "StartSpeedAttack", 1)
+				.Box("EnemyAttack", 0.25f, 0.5f).Event(0.5f, "StopSpeedAttack");
+			// It hops back from the fourth blow.
+			Attack(c, "SkeletonLancer", "Evade", "SkeletonLancerEvade", 0.5f).Event(0.05f, "StartSpeedAttack", -2).Event(0.05f, "StartJump", 300).Event(0.4f, "StopSpeedAttack");
+			Jumps(c, "SkeletonLancer");
 			return lancer;
 		}
 
 		public static SkeletonSoldier SkeletonSoldier(Transform parent, float x)
 		{
-			return Enemy<SkeletonSoldier>("SkeletonSoldier", 9, parent, x, GroundTop, 0.8f, 1.8f);
+			SkeletonSoldier soldier = Enemy<SkeletonSoldier>("SkeletonSoldier", 9, parent, x, GroundTop, 0.8f, 1.8f);
+			RuntimeAnimatorController c = Clips(soldier, true, true, "ApplyDeathForce", "SpawnSpiritAndSoul", "Death");
+			for (int i = 1; i <= 2; i++)
+				Attack(c, "SkeletonSoldier", "Attack" + i, "SkeletonSoldierAttack" + i, 0.7f).Event(0.15f, "PlayAttackAudio", 4).Event(0.2f, "StartSpeedAttack", i)
+					.Box("EnemyAttack", 0.25f, 0.45f).Event(0.45f, "StopSpeedAttack");
+			Jumps(c, "SkeletonSoldier");
+			// Its shield holds while the Defend bool does; a blow on it plays DefendHit.
+			From(c, "SkeletonSoldier", "Defend", c.State("SkeletonSoldierDefend", 0.5f, true))
+				.When("DefendHit", true, "SkeletonSoldierDefendHit").When("Defend", false, "SkeletonSoldierIdle");
+			c.State("SkeletonSoldierDefendHit", 0.4f).Event(0, "Immortal").Event(0.05f, "SpawnDefendParticles").Event(0.4f, "ResetDefendHit")
+				.When("DefendHit", false, "SkeletonSoldierDefend");
+			return soldier;
 		}
 
 		public static Slime Slime(Transform parent, float x)
 		{
 			Slime slime = Enemy<Slime>("Slime", 10, parent, x, GroundTop, 0.8f, 0.6f);
 			Build.Picture("Body", slime.transform, 1, 0, 0.3f);
+			RuntimeAnimatorController c = Clips(slime, false, true, "SpawnSpiritAndSoul", "Death");
+			c.State("SlimeAttack", 0.8f).Event(0.1f, "StopVelocityX").Event(0.2f, "PlayAttackAudio", 4).Event(0.3f, "HideWarning")
+				.Box("EnemyAttack", 0.3f, 0.5f).Event(0.8f, "EndAttack").Then("SlimeIdle");
 			return slime;
 		}
 
@@ -302,6 +422,8 @@ namespace Host
 			area.AddComponent<WIActiveArea>();
 			Build.Obj("SpawnPos", incubator.transform, -1, 0.5f);
 			incubator.LittleSkeleton = LittleSkeleton(null, 0, true).gameObject;
+			RuntimeAnimatorController c = Clips(incubator, false, false, "SpawnSpiritAndSoul", "Death");
+			Attack(c, "WickedIncubator", "Attack", "WickedIncubatorAttack", 0.8f).Event(0.1f, "FlipX").Event(0.3f, "PlayAttackAudio", 4).Event(0.4f, "SpawnLittleSkeleton");
 			return incubator;
 		}
 
@@ -315,6 +437,7 @@ namespace Host
 			HitBox(touch, Vector2.zero, new Vector2(0.6f, 0.6f), true);
 			touch.AddComponent<EnemyCollisionDeath>();
 			OwnBody(touch);
+			Clips(wisp, false, false, "SpawnSpiritAndSoul", "Death");
 			return wisp;
 		}
 
@@ -323,22 +446,34 @@ namespace Host
 			Fly fly = Enemy<Fly>("Fly", 13, parent, x, GroundTop + 1.5f, 0.5f, 0.5f, true, false, 400);
 			// It stings with its whole body, on while it flies.
 			AlwaysOnAttack(fly, 0.5f);
+			// Its flying clip flickers its body and sting (AttackActive); the Stun and Death bools lead
+			// to their clips.
+			RuntimeAnimatorController c = Clips(fly, false, true, "SpawnSpiritAndSoul", "SpawnDrops");
+			c["FlyIdle"].Event(0.25f, "AttackActive").Event(0.5f, "AttackActive").Event(0.75f, "AttackActive").Event(1, "AttackActive")
+				.When("Death", true, "FlyDeath").When("Stun", true, "FlyStun");
 			return fly;
 		}
 
-		/// <summary>An attack box the size of the body that is always on, with a body of its own.</summary>
+		/// <summary>An attack box the size of the body that is always on.</summary>
 		static void AlwaysOnAttack(Component enemy, float size)
 		{
 			BoxCollider2D box = enemy.transform.Find("EnemyAttack").GetComponent<BoxCollider2D>();
 			box.offset = Vector2.zero;
 			box.size = new Vector2(size, size);
 			box.enabled = true;
-			OwnBody(box.gameObject);
 		}
 
 		public static MadSack MadSack(Transform parent, float x)
 		{
-			return Enemy<MadSack>("MadSack", 14, parent, x, GroundTop, 1, 1.4f);
+			MadSack sack = Enemy<MadSack>("MadSack", 14, parent, x, GroundTop, 1, 1.4f);
+			RuntimeAnimatorController c = Clips(sack, true, true, "ApplyDeathForce", "SpawnSpiritAndSoul", "Death");
+			for (int i = 1; i <= 2; i++)
+				Attack(c, "MadSack", "Attack" + i, "MadSackAttack" + i, 0.6f + 0.2f * i).Event(0.15f, "PlayAttackAudio", 4).Event(0.2f, "StartSpeedAttack", i)
+					.Box("EnemyAttack", 0.25f, 0.45f).Event(0.45f, "StopSpeedAttack");
+			// Low on HP it laughs, then bursts (Explosion) with its attack box on.
+			From(c, "MadSack", "Laugh", c.State("MadSackLaugh", 1)).Then("MadSackAttack3");
+			c.State("MadSackAttack3", 0.8f).Box("EnemyAttack", 0.4f, 0.6f).Event(0.45f, "Explosion");
+			return sack;
 		}
 
 		/// <summary>A hanging Zombie that the trap's trigger wakes.</summary>
@@ -375,7 +510,7 @@ namespace Host
 			for (int i = 0; i < count; i++)
 			{
 				bats[i] = Build.Picture("Bat" + i, go.transform, 1, i * 0.4f, (i % 2) * 0.3f).transform;
-				bats[i].gameObject.AddComponent<Animator>();
+				bats[i].gameObject.AddComponent<Animator>().runtimeAnimatorController = Perch("Bat");
 			}
 			Bats b = go.AddComponent<Bats>();
 			b.ka = bats;
@@ -387,7 +522,7 @@ namespace Host
 			ViewEdges();
 			GameObject go = Build.Picture("Crow", parent, 1, x, y).gameObject;
 			go.AddComponent<AudioSource>();
-			go.AddComponent<Animator>();
+			go.AddComponent<Animator>().runtimeAnimatorController = Perch("Crow");
 			return go.AddComponent<Crow>();
 		}
 
