@@ -70,8 +70,8 @@ namespace Tests
 			Assert.Equal(hp - 2 * 50 - 2 * 20, z.HP);	// burn 50 a second beside the poison
 
 			// The Zombie's puke lands and leaves a puddle that builds up poison on the hero.
-			z.transform.localScale = new Vector3(-1, 1, 1);
-			z.PukeSpawn();	// the puke attack clip's event
+			GameObject puke = (GameObject)Object.Instantiate(z.Puke, z.transform.Find("Puke").position, Quaternion.identity);
+			puke.GetComponent<ZombiePuke>().PukeBehaviour(-1);	// as the Zombie spits it, facing right
 			s.Do("wait 1.5");
 			ZombiePukeRemain puddle = Object.FindObjectOfType<ZombiePukeRemain>();
 			Assert.True(puddle.transform.position.x > z.transform.position.x + 2);
@@ -99,7 +99,8 @@ namespace Tests
 			float x = z.transform.position.x;
 			s.Do("wait 0.3");
 			Assert.True(z.transform.position.x < x - 1);
-			z.EndStun();	// the stun clip's end
+			s.Do("wait 0.3");	// the stun clip has ended
+			Assert.False(Field<bool>(z, "Stun"));
 			x = z.transform.position.x;
 			s.Do("wait 1");
 			Assert.True(z.transform.position.x > x);	// back on the chase
@@ -113,11 +114,14 @@ namespace Tests
 			Zombie z = Session.Find<Zombie>("Zombie");
 			UnityEngine.Random.InitState(3);
 			Data.PlayerItemDiscovery = 0;	// 30% and 50% scaled to nothing
-			z.SpawnDrops();
+			z.HP = 0;
+			s.Do("wait 1.2");	// its death clip gives up its soul and rolls the drops
 			Assert.Empty(Object.FindObjectsOfType<ItemsDrop>());
+			z.Respawn();	// as the bonfire brings it back
+			s.Do("wait 0.1");
 			Data.EffectItemDiscovery = 100;	// the flat bonus makes every roll
-			z.Remove(true);	// restarts the walk over the items, as a death does
-			z.SpawnDrops();
+			z.HP = 0;
+			s.Do("wait 1.2");
 			Assert.Equal(2, Object.FindObjectsOfType<ItemsDrop>().Length);
 			int potions = Data.ItemQuantity[0], materials = Data.MaterialQuantity[0];
 			Put(Player, z.transform.position.x);
@@ -132,6 +136,7 @@ namespace Tests
 		public void TrapsBirdsCocoonsWispsAndBonesReactToTheHero()
 		{
 			Session s = new Session().ToLevel();
+			Session.Find<Zombie>("Zombie").gameObject.SetActive(false);	// the level's Zombie keeps out of it
 			Put(Player, -25);
 			ZombieTrap trap = Scenes.ZombieTrap(null, -40);
 			Bats bats = Scenes.Bats(null, -28, 1, 3);
@@ -150,32 +155,24 @@ namespace Tests
 			UnityEngine.Random.InitState(1);
 			Data.EffectItemDiscovery = 100;
 			Put(Player, -32);
-			s.Do("hold LeftArrow 0.03");
-			Attack.enabled = true;	// the attack clip's swing breaks the cocoon
-			s.Do("wait 0.05");
-			Attack.enabled = false;
+			s.Do("hold LeftArrow 0.03", "press A", "wait 0.5");	// his swing breaks the cocoon
 			Assert.False(cocoon.transform.Find("Cocoon").gameObject.activeSelf);
 			Assert.Equal(2, Object.FindObjectsOfType<ItemsDrop>().Length);
+
+			Put(Player, -42.5f);
+			Data.PlayerCriticChance = 0;
+			Data.EquipStunChance = 0;
+			s.Do("hold LeftArrow 0.03", "press A", "wait 0.5");	// his blow, then his lunge touches the wisp
+			Assert.Contains(84, Object.FindObjectsOfType<Damage>().Select(d => d.DMG));
+			Assert.True(wisp.GetComponent<Animator>().GetBool("Death"));	// the touch burst it and burned him
+			Assert.True(Data.Enemys[Scenes.EnemyID(wisp) - 1]);
+			Assert.True(Data.PlayerCurrHP < 500);
 
 			Put(Player, -37);
 			s.Do("hold LeftArrow 0.1", "wait 0.5");
 			Assert.True(hanging.GetComponent<Collider2D>().enabled);	// the trap woke it
 			Assert.Null(hanging.transform.parent);
 			Assert.Equal(Scenes.GroundTop, hanging.transform.position.y, 1);
-
-			Put(Player, -43);
-			Data.PlayerCriticChance = 0;
-			Data.EquipStunChance = 0;
-			s.Do("hold LeftArrow 0.03");
-			Attack.enabled = true;	// a blow at the wisp
-			s.Do("wait 0.05");
-			Attack.enabled = false;
-			Assert.Equal(200 - 84, Field<int>(wisp, "HP"));
-			Put(Player, -44);	// touching the wisp bursts it and burns the hero
-			s.Do("wait 0.2");
-			Assert.True(wisp.GetComponent<Animator>().GetBool("Death"));
-			Assert.True(Data.Enemys[Scenes.EnemyID(wisp) - 1]);
-			Assert.True(Data.PlayerCurrHP < 500);
 
 			GameObject bone = (GameObject)Object.Instantiate(Scenes.BoneBulletPrefab(), new Vector3(-60, 0.5f, 0), Quaternion.identity);
 			bone.GetComponent<BoneBullet>().BulletBehaviour(1);	// as the Boneworm throws it

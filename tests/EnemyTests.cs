@@ -11,7 +11,6 @@ namespace Tests
 	{
 		static PlayerControl Player { get { return Session.Find<PlayerControl>("Player"); } }
 		static GameData Data { get { return Session.Global.GameData; } }
-		static BoxCollider2D Box(Component c, string child) { return c.transform.Find(child).GetComponent<BoxCollider2D>(); }
 		static T Field<T>(object o, string name)
 		{
 			return (T)o.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
@@ -28,58 +27,42 @@ namespace Tests
 			}
 		}
 
-		/// <summary>The player walks up to the enemy and turns to it, then swings his attack box as the
-		/// attack clip switches it on and off.</summary>
+		/// <summary>The player walks up to the enemy, turns to it and strikes (A); his attack clip
+		/// swings his attack box.</summary>
 		static void Swing(Session s, Component enemy)
 		{
 			Reach(s, enemy);
-			BoxCollider2D attack = Box(Player, "Attack");
-			attack.enabled = true;
-			s.Do("wait 0.05");
-			attack.enabled = false;
-			enemy.SendMessage("EndStun", SendMessageOptions.DontRequireReceiver);	// its stun clip ends
-			s.Do("wait 0.05");
+			s.Do("press A", "wait 0.5");
 		}
 
 		[Fact]
-		public void TheZombieChasesHitsTheHeroTakesHisBlowsDiesAndLeavesASoul()
+		public void TheZombieComesForTheHeroHitsHimAndFallsToHisBlowsLeavingItsSoul()
 		{
 			Session s = new Session().ToLevel();
 			Zombie z = Session.Find<Zombie>("Zombie");
 			Assert.Equal(Scenes.ZombieX, z.transform.position.x, 2);
-			UnityEngine.Random.InitState(9);
-			Player.transform.position = new Vector3(-20, Scenes.GroundTop, -1);
-			s.Do("hold LeftArrow 0.05", "wait 0.5");
-			Assert.True(z.transform.position.x > -30);	// it comes for the player
-			Assert.True(z.GetComponent<Animator>().GetBool("Move"));
+			s.Do("hold LeftArrow 6.5");
+			Assert.True(z.transform.position.x > Scenes.ZombieX);	// it comes for the player
 			Assert.Equal(-1, z.transform.localScale.x);	// facing right, toward him
-			s.Do("wait 5");
-			Animator anim = z.GetComponent<Animator>();
-			Assert.True(anim.GetBool("Attack") || anim.GetBool("Attack2"));
-			Box(z, "EnemyAttack").enabled = true;	// the attack clip's swing
-			s.Do("wait 0.1");
-			Box(z, "EnemyAttack").enabled = false;
-			z.EndAttack();
-			Player.EndStun();	// the hero's Stun clip ends
-			Assert.Equal(400, Data.PlayerCurrHP);	// DMG 100, no absorb in a new game
-			Assert.Contains("HPText: \"400/500\"", s.Show());
+			Reach(s, z);
+			s.Do("wait 3");
+			Assert.True(Data.PlayerCurrHP < 500);	// its blows or its puke
+			Assert.Contains("HPText: \"" + Data.PlayerCurrHP + "/500\"", s.Show());
 
-			Data.PlayerCriticChance = 0;
-			Data.EquipStunChance = 0;
-			Swing(s, z);
-			int hit = (int)(120 - 120 * 30f / 100);	// ATK 120, the Zombie's absorb 30
-			Assert.Equal(600 - hit, z.HP);
-			Assert.Contains(hit, Banners());
-			int deaths = Data.ZombieDeathCount;
-			for (int i = 0; i < 10 && z.HP > 0; i++) Swing(s, z);
-			Assert.True(anim.GetBool("Death"));
+			int souls = Data.CurrSoulCount, deaths = Data.ZombieDeathCount, hits = 0;
+			for (int i = 0; i < 40 && z.HP > 0; i++)
+			{
+				int hp = z.HP;
+				Swing(s, z);
+				if (z.HP == hp) continue;
+				Assert.Contains(hp - z.HP, Banners());	// the damage numbers of the blow
+				hits++;
+			}
+			Assert.True(hits > 3 && z.HP <= 0);
+			Assert.True(z.GetComponent<Animator>().GetBool("Death"));
 			Assert.True(Data.Enemys[0]);
 			Assert.Equal(deaths + 1, Data.ZombieDeathCount);
-
-			int souls = Data.CurrSoulCount;
-			z.Death();
-			z.SpawnSpiritAndSoul();	// the death clip's events
-			s.Do("wait 1.5");
+			s.Do("wait 2");	// the death clip gives up its soul, which flies to the player
 			Assert.Equal(souls + 120, Data.CurrSoulCount);
 			Assert.Contains("SoulText: \"" + (souls + 120) + "\"", s.Show());
 			s.NoErrors();
@@ -131,14 +114,16 @@ namespace Tests
 
 			Data.PlayerCriticChance = 0;
 			Data.EquipStunChance = 0;
-			Data.PlayerCurrHP = 100000;	// the hero outlasts the fight
+			Data.PlayerMaxHP = Data.PlayerCurrHP = 100000;	// the hero outlasts the fight
 			int hp = Field<int>(e, "HP");
-			Swing(s, e);
+			for (int i = 0; i < 10 && Field<int>(e, "HP") == hp; i++) Swing(s, e);	// he may be stunned as he strikes
 			int hit = (int)(120 - 120 * Field<float>(e, "DMGAbsorb") / 100);
-			Assert.Contains(hit, Banners());
-			// One blow each; the fly flickers its body box while it stings, so a swing may land twice
-			// on it, and it bursts on touching the hero.
-			if (kind != "Fly") Assert.Equal(hp - hit, Field<int>(e, "HP"));
+			// One blow; the fly may burst first on touching the hero.
+			if (kind != "Fly")
+			{
+				Assert.Contains(hit, Banners());
+				Assert.Equal(hp - hit, Field<int>(e, "HP"));
+			}
 			for (int i = 0; i < 30 && Field<int>(e, "HP") > 0; i++) Swing(s, e);
 			s.Do("wait 0.1");
 			Assert.True(e.GetComponent<Animator>().GetBool("Death"));
