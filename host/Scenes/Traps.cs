@@ -42,7 +42,12 @@ namespace Host
 			BoxCollider2D box = go.GetComponent<BoxCollider2D>();
 			box.offset = new Vector2(0, 0.3f);
 			box.enabled = false;
-			go.AddComponent<Animator>().Play("SpikeTrapDeActive");
+			// Each clip lets the trap count again at its end; the rising one holds the box on from
+			// 0.2 s over its last frame, until the spikes go down.
+			RuntimeAnimatorController clips = new RuntimeAnimatorController();
+			clips.State("SpikeTrapDeActive", 0.5f).Event(0.5f, "ResetCount");
+			clips.State("SpikeTrapActive", 0.5f).Box("", 0.2f, float.MaxValue).Event(0.5f, "ResetCount");
+			go.AddComponent<Animator>().runtimeAnimatorController = clips;
 			SpikeTrap trap = go.AddComponent<SpikeTrap>();
 			trap.ActiveTime = 2;
 			trap.DeactiveTime = 2;
@@ -183,7 +188,11 @@ namespace Host
 			GameObject go = PlatformBox("JumpPlatform", parent, x, GroundTop + 0.3f, 1.5f, 0.3f);
 			go.layer = LayerMask.NameToLayer("Other");
 			go.tag = "Untagged";
-			go.AddComponent<Animator>();
+			// Pressed down by the player, the spring springs back and clears its flag.
+			RuntimeAnimatorController clips = new RuntimeAnimatorController();
+			clips.State("JumpPlatformIdle", 1, true).When("Action", true, "JumpPlatformAction");
+			clips.State("JumpPlatformAction", 0.5f).Event(0.5f, "ResetAniamtion").When("Action", false, "JumpPlatformIdle");
+			go.AddComponent<Animator>().runtimeAnimatorController = clips;
 			go.AddComponent<AudioSource>().clip = new AudioClip("Spring");
 			Build.Picture("Effect", go.transform).gameObject.SetActive(false);
 			JumpPlatform spring = go.AddComponent<JumpPlatform>();
@@ -247,10 +256,12 @@ namespace Host
 			GameObject go = Build.Obj("Thunder", sky);
 			Thunder storm = go.AddComponent<Thunder>();
 			storm.Thunders = new GameObject[3];
+			RuntimeAnimatorController clips = new RuntimeAnimatorController();
+			clips.State("Thunder", 1);
 			for (int i = 0; i < 3; i++)
 			{
 				GameObject bolt = Build.Picture("Bolt" + i, go.transform).gameObject;
-				bolt.AddComponent<Animator>();
+				bolt.AddComponent<Animator>().runtimeAnimatorController = clips;
 				bolt.AddComponent<AudioSource>().clip = new AudioClip("Thunder" + i);
 				bolt.SetActive(false);
 				storm.Thunders[i] = bolt;
@@ -264,7 +275,11 @@ namespace Host
 		public static WaterDrop WaterDrop(Transform parent, float x, float y)
 		{
 			GameObject go = Build.Picture("WaterDrop", parent, 1, x, y).gameObject;
-			go.AddComponent<Animator>();
+			// The drip clip lets the drop go, then clears its flag.
+			RuntimeAnimatorController clips = new RuntimeAnimatorController();
+			clips.State("WaterDropIdle", 1, true).When("Drop", true, "WaterDrop");
+			clips.State("WaterDrop", 0.8f).Event(0.5f, "SpawnDrop").Event(0.8f, "EndDropAniamtion").When("Drop", false, "WaterDropIdle");
+			go.AddComponent<Animator>().runtimeAnimatorController = clips;
 			go.AddComponent<AudioSource>().clip = new AudioClip("Splash");
 			Build.Obj("DropPoint", go.transform, 0, -0.2f);
 			GameObject drop = Build.Prefab("Drop");

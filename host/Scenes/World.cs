@@ -221,7 +221,11 @@ namespace Host
 		{
 			// The pivot is at the middle, where its drops start out.
 			GameObject go = parent == null ? Build.Prefab(name) : Build.Obj(name, parent, x, GroundTop + 0.6f);
-			go.AddComponent<Animator>();
+			// A blow shakes it; the shake clears its flag at the end.
+			RuntimeAnimatorController clips = new RuntimeAnimatorController();
+			clips.State("LootIdle", 1, true).When("Hit", true, "LootHit");
+			clips.State("LootHit", 0.3f).Event(0.3f, "ResetAnimation").When("Hit", false, "LootIdle");
+			go.AddComponent<Animator>().runtimeAnimatorController = clips;
 			go.AddComponent<AudioSource>().clip = new AudioClip(name);
 			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
 			box.isTrigger = true;
@@ -471,7 +475,13 @@ namespace Host
 		public static TombTeleport TombTeleport(Transform parent, float x, Transform target)
 		{
 			GameObject go = Interactive("TombTeleport", parent, x, 1.2f, 1.6f);
-			go.AddComponent<Animator>().Play("TombTeleportIdle");
+			// The target tomb's appear clip hands the player back at its end.
+			RuntimeAnimatorController clips = new RuntimeAnimatorController();
+			clips.State("TombTeleportIdle", 1, true);
+			clips.State("TombTeleportDisappear", 0.5f);
+			clips.State("TombTeleportInvisible", 0.5f);
+			clips.State("TombTeleportAppear", 0.5f).Event(0.5f, "PlayerUnlock");
+			go.AddComponent<Animator>().runtimeAnimatorController = clips;
 			Build.Picture("Effect", go.transform).gameObject.SetActive(false);
 			TombTeleport tomb = go.AddComponent<TombTeleport>();
 			tomb.Target = target;
@@ -506,7 +516,10 @@ namespace Host
 		public static AlchemyCrystal AlchemyCrystal(Transform parent, float x, int keyItemID, float duration)
 		{
 			GameObject go = Interactive("AlchemyCrystal", parent, x, 1.2f, 1.6f);
-			go.AddComponent<Animator>().Play("CrystalIdle");
+			RuntimeAnimatorController clips = new RuntimeAnimatorController();
+			clips.State("CrystalIdle", 1, true);
+			clips.State("CrystalActive", 1, true);
+			go.AddComponent<Animator>().runtimeAnimatorController = clips;
 			Build.Obj("Crystal", go.transform).AddComponent<AudioSource>();
 			Build.Obj("Platforms", go.transform);
 			AlchemyCrystal crystal = go.AddComponent<AlchemyCrystal>();
