@@ -23,38 +23,27 @@ namespace Tests
 			Assert.True(done());
 		}
 
-		/// <summary>What the spike clips do: the box follows the spikes, and each clip's end lets the count run again.</summary>
-		static void SpikeClip(SpikeTrap trap)
-		{
-			trap.GetComponent<Collider2D>().enabled = trap.GetComponent<Animator>().CurrentState == "SpikeTrapActive";
-			trap.ResetCount();
-		}
-
 		[Fact]
 		public void RaisedSpikesHurtThePlayerAndLoweredOnesDoNot()
 		{
 			Session s = new Session().ToLevel();
-			SpikeTrap trap = Session.Find<SpikeTrap>("SpikeTrap");
-			Animator clip = trap.GetComponent<Animator>();
+			Collider2D spikes = Session.Find<Collider2D>("SpikeTrap");
 			Place(Scenes.SpikeTrapX, Scenes.GroundTop);
-			WaitFor(s, () => clip.CurrentState == "SpikeTrapActive", 2.5f);
-			s.Do("wait 0.5");
-			Assert.Equal(500, Data.PlayerCurrHP);		// the clip has not raised them yet
-			SpikeClip(trap);
-			s.Do("wait 0.1");
+			WaitFor(s, () => Data.PlayerCurrHP < 500, 3);		// they rise on their own
 			Assert.Contains("SpikeTrap spikes up", s.Show());
 			Assert.Equal(450, Data.PlayerCurrHP);		// DMG 10: a tenth of 500
 			Assert.True(Player.Stun);
 			Assert.True(Player.transform.position.x > Scenes.SpikeTrapX);	// pushed away from the centre
-			Player.EndStun();
 
-			WaitFor(s, () => clip.CurrentState == "SpikeTrapDeActive", 2.5f);
-			SpikeClip(trap);
+			// Lowered, they let him walk onto them; on their cycle they rise under him again.
+			WaitFor(s, () => !spikes.enabled, 3);
 			Place(Scenes.SpikeTrapX + 2, Scenes.GroundTop);
 			s.Do("hold LeftArrow 0.3", "wait 1");
 			Assert.InRange(Player.transform.position.x, Scenes.SpikeTrapX - 1, Scenes.SpikeTrapX + 1);
 			Assert.Contains("SpikeTrap spikes down", s.Show());
 			Assert.Equal(450, Data.PlayerCurrHP);
+			WaitFor(s, () => Data.PlayerCurrHP < 450, 2);
+			Assert.Equal(400, Data.PlayerCurrHP);
 			s.NoErrors();
 		}
 
@@ -146,8 +135,9 @@ namespace Tests
 			Place(-168, 1);
 			s.Do("wait 0.5");
 			Assert.Equal(1, spring.GetComponent<AudioSource>().PlayCount);
-			Assert.Equal("Jump", Player.Animator.CurrentState);
 			Assert.True(Player.transform.position.y > 1.5f);
+			s.Do("wait 0.3");
+			Assert.False(spring.GetComponent<Animator>().GetBool("Action"));	// its clip sprang back
 			s.NoErrors();
 		}
 
@@ -168,7 +158,6 @@ namespace Tests
 			Assert.Equal(-171, lizard.transform.position.x, 1);
 			WaitFor(s, () => Data.PlayerCurrHP < 500, 3);		// the blade sweeps through the player
 			Assert.Equal(450, Data.PlayerCurrHP);
-			Player.EndStun();
 			WaitFor(s, () => axe.StartPos == -1, 3);
 			float z = axe.transform.eulerAngles.z;
 			Assert.InRange(z, 60, 76);						// a little past the right end, coming back
@@ -187,8 +176,7 @@ namespace Tests
 			Session s = new Session().ToLevel();
 			Scenes.Rope(null, -172, 2.5f, 4);
 			s.Do("wait 0.1");
-			Place(-172, 0.95f);
-			Player.Animator.Play("Fall");		// the controller's state while falling
+			Place(-172, 2);
 			s.Do("wait 1");
 			Assert.True(Player.RopeHang);
 			Assert.Equal(0.95f, Player.transform.position.y, 2);
@@ -247,9 +235,7 @@ namespace Tests
 			WaitFor(s, () => look.color.a == 0, 6);			// it blinks
 			s.Do("wait 0.25");
 			Assert.Equal(1, look.color.a);
-			attack.enabled = true;							// as the attack clip does
-			s.Do("wait 0.05");
-			attack.enabled = false;
+			s.Do("press A", "wait 0.2");
 			Assert.False(eye.Web.activeSelf);
 			Assert.Equal(1, eye.GetComponent<AudioSource>().PlayCount);
 			s.Do("wait 0.4");
@@ -268,9 +254,7 @@ namespace Tests
 
 			Animator drip = dripping.GetComponent<Animator>();
 			WaitFor(s, () => drip.GetBool("Drop"), 12);
-			dripping.SpawnDrop();							// the drip clip's events
-			dripping.EndDropAniamtion();
-			Assert.NotNull(UnityEngine.Object.FindObjectOfType<RemoveDrop>());
+			WaitFor(s, () => UnityEngine.Object.FindObjectOfType<RemoveDrop>() != null, 1);	// the drip clip lets it go
 			s.Do("wait 1.5");
 			Assert.Null(UnityEngine.Object.FindObjectOfType<RemoveDrop>());		// it fell and splashed
 			Assert.Equal(1, dripping.GetComponent<AudioSource>().PlayCount);

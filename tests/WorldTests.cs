@@ -84,16 +84,9 @@ namespace Tests
 
 			// The urn breaks on the second or third hit and drops by chance.
 			Random.InitState(5);
-			Put(s, Scenes.LootX - 0.8f);
-			Assert.Equal(-1, Player.transform.localScale.x);	// facing right, the attack box over the urn
-			Collider2D attack = Player.transform.Find("Attack").GetComponent<Collider2D>();
-			for (int hit = 0; hit < 3; hit++)
-			{
-				attack.enabled = true;
-				s.Do("wait 0.1");
-				attack.enabled = false;
-				s.Do("wait 0.1");
-			}
+			Put(s, Scenes.LootX - 1.6f);
+			Assert.Equal(-1, Player.transform.localScale.x);	// facing right; each blow steps him on
+			for (int hit = 0; hit < 3 && !Data.Loots[0]; hit++) s.Do("press A", "wait 0.3");
 			Assert.True(Data.Loots[0]);
 			Assert.False(Find("Urn").GetComponent<Collider2D>().enabled);
 			int dropped = Object.FindObjectsOfType<ItemsDrop>().Length;
@@ -114,15 +107,8 @@ namespace Tests
 			s.NoErrors();
 		}
 
-		/// <summary>Switches the player's attack box on for a frame, as the attack clip would.</summary>
-		static void Hit(Session s)
-		{
-			Collider2D attack = Player.transform.Find("Attack").GetComponent<Collider2D>();
-			attack.enabled = true;
-			s.Do("wait 0.05");
-			attack.enabled = false;
-			s.Do("wait 0.05");
-		}
+		/// <summary>One blow of the player's attack, its clip played to the end.</summary>
+		static void Hit(Session s) { s.Do("press A", "wait 0.6"); }
 
 		[Fact]
 		public void WhatTheSaveMarksByIdIsGoneOrBuiltAndAWallBreaksAtTheFirstBlow()
@@ -173,7 +159,7 @@ namespace Tests
 			Session s = new Session().ToLevel();
 			Random.InitState(1);
 			GameObject potion = Scenes.Pickup("TestPotion", 1, false);
-			Put(s, -106);
+			Put(s, -106.4f);
 			Scenes.LifeBallLoot(null, -105.4f, 0.6f, new[] { potion, potion, Scenes.LifeBall() }, new[] { 100, 0, 100 });
 			Data.PlayerCurrHP = 400;
 			s.Do("wait 0.1");
@@ -186,7 +172,7 @@ namespace Tests
 			// Discovery adds its points: the 0% entry drops too.
 			Data.EffectItemDiscovery = 100;
 			int before = Object.FindObjectsOfType<ItemsDrop>().Length;
-			Scenes.LifeBallLoot(null, -105.4f, 0.6f, new[] { potion, potion }, new[] { 100, 0 });
+			Scenes.LifeBallLoot(null, Player.transform.position.x + 1, 0.6f, new[] { potion, potion }, new[] { 100, 0 });
 			s.Do("wait 0.1");
 			Hit(s);
 			Assert.Equal(before + 2, Object.FindObjectsOfType<ItemsDrop>().Length);
@@ -321,15 +307,14 @@ namespace Tests
 			Assert.Equal("Switch0", lever.GetComponent<SpriteRenderer>().sprite.name);
 			Assert.True(lever.transform.Find("Tip").gameObject.activeSelf);
 
-			// The tomb sends the player to its target; the target's appear clip hands control back.
-			Transform target = Scenes.TombTeleport(null, -145, null).transform;
-			TombTeleport tomb = Scenes.TombTeleport(null, -136, target);
+			// Two tombs, each the other's target: one sends the player to the other, whose appear clip hands control back.
+			TombTeleport back = Scenes.TombTeleport(null, -145, null);
+			back.Target = Scenes.TombTeleport(null, -136, back.transform).transform;
 			Put(s, -136);
 			s.Do("press DownArrow", "wait 3");
 			Assert.Equal(-145, Player.transform.position.x, 2);
 			Assert.True(Player.Stop);
-			tomb.StartCoroutine(tomb.PlayerUnlock());
-			s.Do("wait 0.5");
+			s.Do("wait 1.5");
 			Assert.False(Player.Stop);
 
 			// Key 29 raises the maximum HP and fills it.
