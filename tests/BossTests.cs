@@ -59,6 +59,7 @@ namespace Tests
 		public void TheBonewormWokenByItsTriggerAttacksAgainAndAgainAndFallsToThePlayersBlows()
 		{
 			Session s = new Session().ToLevel();
+			UnityEngine.Random.InitState(3);
 			BossTrigger trigger = Session.Find<BossTrigger>("BossTrigger");
 			BonewormBoss worm = trigger.Boss.GetComponent<BonewormBoss>();
 			Animator clips = worm.GetComponent<Animator>();
@@ -78,7 +79,7 @@ namespace Tests
 			Assert.Equal(300, Data.PlayerCurrHP);
 
 			// The fight as a player fights it: he turns to it and strikes while it crawls, dashes
-			// through it (an evade towards it) when it lunges at him, and runs from its spit.
+			// through it (an evade towards it) when it lunges at him, and away from its spit.
 			int attacks = 0;
 			bool attacking = true;
 			for (int i = 0; i < 300 && worm; i++)
@@ -90,9 +91,9 @@ namespace Tests
 				attacking = now;
 				// It faces left at scale 1.
 				if (clips.CurrentState == "BoneWormAttack1" && (dx > 0) == (worm.transform.localScale.x > 0) && Mathf.Abs(dx) < 4)
-					s.Do("axis Horizontal " + Mathf.Sign(dx), "press S", "axis Horizontal 0", "wait 0.3");
+					s.Do("axis Horizontal " + Mathf.Sign(dx), "press S", "wait 0.3", "axis Horizontal 0");
 				else if (clips.CurrentState == "BoneWormAttack2" && Mathf.Abs(dx) < 6)
-					s.Do("hold " + (dx > 0 ? "LeftArrow" : "RightArrow") + " 0.15");
+					s.Do("axis Horizontal " + -Mathf.Sign(dx), "press S", "wait 0.3", "axis Horizontal 0");
 				else if (Mathf.Abs(dx) > 2.4f) s.Do("hold " + toward + " 0.15");
 				else if ((dx > 0) != (Player.transform.localScale.x < 0)) s.Do("press " + toward);
 				else s.Do(Data.PlayerCurrEnergy >= 20 ? "press A" : "wait 0.1");
