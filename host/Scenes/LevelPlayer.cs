@@ -76,7 +76,8 @@ namespace Host
 		static RuntimeAnimatorController PlayerClips()
 		{
 			RuntimeAnimatorController c = new RuntimeAnimatorController();
-			c.State("Idle", 1, true).When("Move", true, "Move").When("Fall", true, "Fall").When("Menu", true, "Menu").When("Telescope", true, "Telescope");
+			// Idle clears what is left of a combo that another state cut short (ResetAttack).
+			c.State("Idle", 1, true).Event(0, "ResetAttack").When("Move", true, "Move").When("Fall", true, "Fall").When("Menu", true, "Menu").When("Telescope", true, "Telescope");
 			c.State("Move", 0.6f, true).Event(0.15f, "SpawnRunningSmoke").When("Move", false, "Idle").When("Fall", true, "Fall");
 			c.State("Fall", 0.5f, true).When("Fall", false, "Idle").When("WallSlide", true, "WallSlide");
 			c.State("WallSlide", 0.3f, true).Event(0, "SpawnWallSlideSmoke", 0f).When("WallSlide", false, "Fall").When("Fall", false, "Idle");
