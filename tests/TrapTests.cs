@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -15,6 +16,16 @@ namespace Tests
 		{
 			Player.transform.position = new Vector3(x, y, 0);
 			Player.Rigidbody2D.velocity = Vector2.zero;
+		}
+
+		/// <summary>A save that puts the player at the area's left entry, continued from the main menu.</summary>
+		static Session ToArea(int area)
+		{
+			Session s = new Session();
+			string[] areas = { "TheForgottenCrypt_AncientTomb", "TheForgottenCrypt_Antechamber", "Alusia'sOldGraveyard_TheLowerDepths", "Alusia'sOldGraveyard_GardenOfSkulls" };
+			GameData data = new GameData { SceneName = areas[area], PlayerPosX = Scenes.ArriveFromLeftX };
+			File.WriteAllText(Path.Combine(s.Data, "SaveDemo1.GameData"), JsonUtility.ToJson(data));
+			return s.ToMainMenu().Do("wait 2", "press A", "wait 3");
 		}
 
 		static void WaitFor(Session s, Func<bool> done, float seconds)
@@ -75,173 +86,175 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheCageLiftAndTheFloatingStoneCarryThePlayer()
+		public void TheAntechamberIsCrossedUnderTheAxeOverTheBladeUpTheLiftAlongThePlatformsAndByTheRope()
 		{
-			Session s = new Session().ToLevel();
-			CagePlatform lift = Scenes.CagePlatform(null, -172, 3);
-			Transform cage = lift.transform.Find("Platform");
-			Place(-172, 0.5f);
-			s.Do("wait 1");
-			Assert.Equal(cage.position.y, lift.transform.position.y, 3);	// it waits for the switch
-			Assert.True(cage.Find("Chains/Chain1").gameObject.activeSelf);
-			lift.CanMove = true;			// as its Switch does
-			WaitFor(s, () => !lift.CanMove, 3);
-			Assert.Equal(Scenes.GroundTop + 3, cage.position.y, 1);
-			Assert.Equal(Top(cage), Player.transform.position.y, 1);
-			Assert.False(cage.Find("Chains/Chain1").gameObject.activeSelf);		// wound up past the gear
-			Assert.NotEqual(0, lift.transform.Find("Gear/Image").eulerAngles.z);
-			Place(-168, Scenes.GroundTop);
-			lift.CanMove = true;
-			s.Do("wait 1");
-			Assert.Equal(Scenes.GroundTop + 3, cage.position.y, 1);		// empty, it does not go down
-			Place(-172, Scenes.GroundTop + 3.5f);
-			WaitFor(s, () => !lift.CanMove, 10);							// with the player it does
-			Assert.InRange(cage.position.y, Scenes.GroundTop - 0.05f, Scenes.GroundTop + 0.05f);
-			Assert.Equal(Top(cage), Player.transform.position.y, 1);
+			Session s = ToArea(1);
+			s.Do("hold RightArrow 1.7", "wait 1");
+			Assert.Equal(450, Data.PlayerCurrHP);				// the axe's blade swept through him
+			Assert.True(Player.transform.position.x < Scenes.AxeX);		// and threw him back
 
-			UnityEngine.Random.InitState(1);
-			FloatingStone stone = Scenes.FloatingStone(null, -176, 2, true);
-			Place(-176, 3);
-			s.Do("wait 0.5");
-			float y = stone.transform.position.y;
-			s.Do("wait 2");
-			Assert.True(Math.Abs(stone.transform.position.y - y) > 0.15f);
+			// A running jump clears the spinning blade, another lands in the cage; its switch lifts it.
+			s.Do("hold RightArrow 0.9", "axis Horizontal 1", "wait 0.2", "press UpArrow", "wait 0.8", "press UpArrow", "wait 0.5",
+				"axis Horizontal 0", "press RightArrow", "wait 0.3");
+			Transform cage = GameObject.Find("CagePlatform").transform.Find("Platform");
+			Assert.Equal(cage.gameObject, Player.MovingPlatform);
+			Assert.Equal(450, Data.PlayerCurrHP);
+			s.Do("press DownArrow", "wait 2.3");
+			Assert.Equal(Scenes.GroundTop + Scenes.LiftRise + 0.1f, Top(cage), 1);
+			Assert.Equal(Top(cage), Player.transform.position.y, 2);
+
+			// From the top he jumps along the vanishing and the turning platform onto the floating stone.
+			VanishPlatform vanish = Session.Find<VanishPlatform>("VanishPlatform");
+			s.Do("axis Horizontal 1", "press UpArrow", "wait 0.6");
+			Assert.Equal(Top(vanish), Player.transform.position.y, 2);
+			s.Do("press UpArrow", "wait 0.6");
+			Assert.Equal(Top(Session.Find<RotatingPlatform>("RotatingPlatform")), Player.transform.position.y, 2);
+			Assert.True(vanish.transform.Find("Container/Piece0").GetComponent<SpriteRenderer>().color.a < 1);	// fading behind him
+			FloatingStone stone = Session.Find<FloatingStone>("FloatingStone");
+			s.Do("press UpArrow", "wait 0.65");
+			Assert.Equal(stone.gameObject, Player.MovingPlatform);
 			Assert.Equal(Top(stone), Player.transform.position.y, 2);
+
+			// He runs off it to the spring; a hop onto it throws him up to the rope.
+			JumpPlatform spring = Session.Find<JumpPlatform>("JumpPlatform");
+			s.Do("wait 1.25", "axis Horizontal 0", "press RightArrow", "press UpArrow", "wait 0.15", "hold RightArrow 0.15", "wait 1");
+			Assert.Equal(1, spring.GetComponent<AudioSource>().PlayCount);
+			Assert.False(spring.GetComponent<Animator>().GetBool("Action"));	// its clip sprang back
+			Assert.True(Player.RopeHang);
+			Assert.Equal(Scenes.GroundTop + Scenes.RopeY - 1.55f, Player.transform.position.y, 2);
+
+			// Along the rope the lizard runs into him and knocks him down; he walks on.
+			s.Do("hold RightArrow 1");
+			Assert.Equal(425, Data.PlayerCurrHP);
+			Assert.False(Player.RopeHang);
+			s.Do("hold RightArrow 1");
+			Assert.True(Player.transform.position.x > Scenes.RopeX + 2);
+			Assert.Equal(Scenes.GroundTop, Player.transform.position.y, 2);
 			s.NoErrors();
 		}
 
 		[Fact]
-		public void VanishingPlatformsFadeUnderThePlayerAndTheSpringThrowsHimUp()
+		public void TheLiftGoesBackDownOnlyWithThePlayerOnIt()
 		{
-			Session s = new Session().ToLevel();
-			VanishPlatform once = Scenes.VanishPlatform(null, -176, 2);
-			once.OnyOneTime = true;
-			VanishPlatform again = Scenes.VanishPlatform(null, -172, 2);
-			Place(-172, 2.5f);
-			s.Do("wait 0.5");
-			Assert.Equal(2, Player.transform.position.y, 2);
+			Session s = ToArea(1);
+			CagePlatform lift = Session.Find<CagePlatform>("CagePlatform");
+			Transform cage = lift.transform.Find("Platform");
+			Place(Scenes.LiftX, 0.5f);
 			s.Do("wait 1");
+			Assert.Equal(cage.position.y, lift.transform.position.y, 3);	// it waits for the switch
+			Assert.True(cage.Find("Chains/Chain1").gameObject.activeSelf);
+			s.Do("press DownArrow");
+			WaitFor(s, () => !lift.CanMove, 3);
+			Assert.False(cage.Find("Chains/Chain1").gameObject.activeSelf);		// wound up past the gear
+			Assert.NotEqual(0, lift.transform.Find("Gear/Image").eulerAngles.z);
+			Place(Scenes.LiftX, Scenes.GroundTop);							// under it, at the switch
+			s.Do("wait 0.3", "press DownArrow", "wait 1");
+			Assert.True(lift.CanMove);
+			Assert.Equal(Scenes.GroundTop + Scenes.LiftRise, cage.position.y, 1);		// empty, it does not go down
+			Place(Scenes.LiftX, Top(cage) + 0.5f);
+			WaitFor(s, () => !lift.CanMove, 10);							// with the player it does
+			Assert.InRange(cage.position.y, Scenes.GroundTop - 0.05f, Scenes.GroundTop + 0.05f);
+			Assert.Equal(Top(cage), Player.transform.position.y, 1);
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void VanishingPlatformsFadeUnderThePlayerAndComeBackUnlessOnlyOnce()
+		{
+			Session s = ToArea(1);
+			VanishPlatform again = Session.Find<VanishPlatform>("VanishPlatform");
+			VanishPlatform once = Scenes.VanishPlatform(null, Scenes.SpringX - 3, 2);
+			once.OnyOneTime = true;
+			Place(Scenes.VanishX, Top(again) + 0.5f);
+			s.Do("wait 0.5");
+			Assert.Equal(Top(again), Player.transform.position.y, 2);
+			s.Do("wait 1.2");
 			Assert.False(again.GetComponent<Collider2D>().enabled);
 			Assert.Equal(Scenes.GroundTop, Player.transform.position.y, 2);		// fell through
 			s.Do("wait 3.1");
 			Assert.True(again.GetComponent<Collider2D>().enabled);
 			Assert.True(again.transform.Find("Container/Piece0").GetComponent<SpriteRenderer>().color.a >= 1);
-			Place(-176, 2.5f);
+			Place(Scenes.SpringX - 3, 2.5f);
 			s.Do("wait 5");
 			Assert.False(once.GetComponent<Collider2D>().enabled);				// gone for good
 			Assert.Equal(Scenes.GroundTop, Player.transform.position.y, 2);
-
-			JumpPlatform spring = Scenes.JumpPlatform(null, -168);
-			Place(-168, 1);
-			s.Do("wait 0.5");
-			Assert.Equal(1, spring.GetComponent<AudioSource>().PlayCount);
-			Assert.True(Player.transform.position.y > 1.5f);
-			s.Do("wait 0.3");
-			Assert.False(spring.GetComponent<Animator>().GetBool("Action"));	// its clip sprang back
 			s.NoErrors();
 		}
 
 		[Fact]
 		public void TrapsSwingSpinAndRunAndThePlatformTurns()
 		{
-			Session s = new Session().ToLevel();
-			Place(-172, Scenes.GroundTop);
-			s.Do("wait 0.2");
-			SwingingAxe axe = Scenes.SwingingAxe(null, -172, 3.5f, 3);
-			RotatingBlade blade = Scenes.RotatingBlade(null, -176, 3);
-			LizardRopeTrap lizard = Scenes.LizardRopeTrap(null, -170, 4, -171, -169);
-			RotatingPlatform turning = Scenes.RotatingPlatform(null, -168, 3);
-			s.Do("wait 0.05");
-			Assert.Equal(300, axe.transform.eulerAngles.z, 0);
+			Session s = ToArea(1);
+			SwingingAxe axe = Session.Find<SwingingAxe>("SwingingAxe");
+			RotatingBlade blade = Session.Find<RotatingBlade>("RotatingBlade");
+			LizardRopeTrap lizard = Session.Find<LizardRopeTrap>("LizardRopeTrap");
+			Transform turning = GameObject.Find("RotatingPlatform").transform;
 			Assert.Null(lizard.transform.Find("Min"));
-			WaitFor(s, () => lizard.transform.localScale.x == -1, 1);	// at Min it turns toward Max
-			Assert.Equal(-171, lizard.transform.position.x, 1);
-			WaitFor(s, () => Data.PlayerCurrHP < 500, 3);		// the blade sweeps through the player
-			Assert.Equal(450, Data.PlayerCurrHP);
+			WaitFor(s, () => lizard.transform.localScale.x == 1, 3);
+			WaitFor(s, () => lizard.transform.localScale.x == -1, 6);	// at Min it turns toward Max
+			Assert.InRange(lizard.transform.position.x, Scenes.RopeX - 2.5f, Scenes.RopeX - 2.4f);
 			WaitFor(s, () => axe.StartPos == -1, 3);
 			float z = axe.transform.eulerAngles.z;
 			Assert.InRange(z, 60, 76);						// a little past the right end, coming back
-			WaitFor(s, () => Math.Abs(turning.transform.eulerAngles.z - 90) < 0.1f, 2);
+			s.Do("wait 0.3");
 			Assert.True(axe.transform.eulerAngles.z < z - 1);
 			z = blade.transform.eulerAngles.z;
 			s.Do("wait 0.5");
 			Assert.Equal(90, (z - blade.transform.eulerAngles.z + 360) % 360, 0);	// 180 degrees a second
-			Assert.Equal(90, turning.transform.eulerAngles.z, 1);
+			Func<float> quarter = () => (turning.eulerAngles.z + 45) % 90 - 45;		// off the nearest quarter
+			WaitFor(s, () => Math.Abs(quarter()) > 1, 3);
+			WaitFor(s, () => Math.Abs(quarter()) < 0.1f, 2);
+			z = turning.eulerAngles.z;
+			s.Do("wait 1.5");											// a quarter every 2 s, turned in 1
+			Assert.InRange((turning.eulerAngles.z - z + 360) % 360, 40, 50);
 			s.NoErrors();
 		}
 
 		[Fact]
 		public void TheRopeHoldsTheFallingPlayerUntilHeLetsGo()
 		{
-			Session s = new Session().ToLevel();
-			Scenes.Rope(null, -172, 2.5f, 4);
-			s.Do("wait 0.1");
-			Place(-172, 2);
-			s.Do("wait 1");
+			Session s = ToArea(1);
+			float rope = Scenes.GroundTop + Scenes.RopeY;
+			Place(Scenes.RopeX + 2, rope - 1.3f);
+			s.Do("wait 0.5");
 			Assert.True(Player.RopeHang);
-			Assert.Equal(0.95f, Player.transform.position.y, 2);
+			Assert.Equal(rope - 1.55f, Player.transform.position.y, 2);
 			s.Do("axis Vertical -1", "wait 0.1", "axis Vertical 0", "wait 1");
 			Assert.False(Player.RopeHang);
 			Assert.Equal(Scenes.GroundTop, Player.transform.position.y, 2);
+			Assert.Equal(500, Data.PlayerCurrHP);
 			s.NoErrors();
 		}
 
 		[Fact]
 		public void TheSceneryDriftsAroundItsPlace()
 		{
-			Session s = new Session().ToLevel();
-			UnityEngine.Random.InitState(3);
-			Place(-168, Scenes.GroundTop);
-			Clound cloud = Scenes.Cloud(null, -170, 6);
-			Fog fog = Scenes.Fog(null, -172, 1);
-			Luminion luminion = Scenes.Luminion(null, -174, 2);
-			FloatingStone stone = Scenes.FloatingStone(null, -176, 3, false);
-			Background background = Scenes.Background(null, -170, 5);
-			s.Do("hold LeftArrow 5");
-			Assert.True(Player.transform.position.x < -195);
-			Transform far = background.Elements[0], near = background.Elements[1];
-			Assert.Equal(2, far.localPosition.x, 1);		// the layers slid against the steps until the first was 2 off
-			Assert.Equal(4, near.localPosition.x, 1);
-			Assert.InRange(Math.Abs(cloud.transform.localPosition.x), 0.02f, 5);
-			Assert.Equal(0.4f, cloud.transform.localPosition.z);
-			Assert.InRange(Math.Abs(fog.transform.position.x + 172), 0.4f, 1.5f);
-			Vector3 l = luminion.transform.position;
-			Assert.InRange(l.x, -174.5f, -173.5f);
-			Assert.InRange(l.y, 1.5f, 2.5f);
-			Assert.NotEqual(new Vector3(-174, 2, 0), l);
-			Assert.InRange(Math.Abs(luminion.transform.localScale.x), 0.8f, 1);
-			Assert.InRange(Math.Abs(stone.transform.position.y - 3), 0.1f, 1.3f);
-			Assert.Equal(-176, stone.transform.position.x);
+			Session s = ToArea(3);
+			Transform far = GameObject.Find("Background").transform.Find("Far"), near = GameObject.Find("Background").transform.Find("Near");
+			s.Do("hold RightArrow 5");
+			Assert.Equal(-2, far.localPosition.x, 1);		// the layers slid against the steps until the first was 2 off
+			Assert.Equal(-4, near.localPosition.x, 1);
+			Transform cloud = GameObject.Find("Clouds").transform.Find("Cloud");
+			Assert.InRange(Math.Abs(cloud.localPosition.x), 0.02f, 5);
+			Assert.Equal(0.4f, cloud.localPosition.z);
+			Assert.InRange(Math.Abs(GameObject.Find("Fog").transform.position.x - Scenes.FogX), 0.4f, 1.5f);
+			Transform luminion = GameObject.Find("Luminion").transform;
+			Vector3 l = luminion.position;
+			Assert.InRange(l.x, Scenes.LuminionX - 0.5f, Scenes.LuminionX + 0.5f);
+			Assert.InRange(l.y, Scenes.GroundTop + 1, Scenes.GroundTop + 2);
+			Assert.NotEqual(new Vector3(Scenes.LuminionX, Scenes.GroundTop + 1.5f, 0), l);
+			Assert.InRange(Math.Abs(luminion.localScale.x), 0.8f, 1);
+			Transform stone = GameObject.Find("FloatingStone").transform;
+			Assert.InRange(Math.Abs(stone.position.y - Scenes.GroundTop - 3), 0.1f, 1.3f);
+			Assert.Equal(Scenes.StoneSceneryX, stone.position.x);
 			s.NoErrors();
 		}
 
 		[Fact]
 		public void StormsDripsEyesAndSoundsKeepTheirTimes()
 		{
-			Session s = new Session().ToLevel();
-			UnityEngine.Random.InitState(5);
-			Place(-172, Scenes.GroundTop);
-			s.Do("wait 0.2");
-			Thunder storm = Scenes.Thunder(null, -172, 8);
-			WaterDrop dripping = Scenes.WaterDrop(null, -175, 4);
-			GameObject bone = Build.Prefab("Bone"), gem = Build.Prefab("Gem");
-			BoxCollider2D attack = Player.transform.Find("Attack").GetComponent<BoxCollider2D>();
-			CryptHoleEye eye = Scenes.CryptHoleEye(null, attack.bounds.center.x, attack.bounds.center.y, new[] { bone, gem }, new[] { 100, 0 });
-			AudioDistance sound = Scenes.AudioDistance(null, -162, Scenes.GroundTop);
-			s.Do("wait 0.1");
-			Assert.Equal(0.7f, sound.GetComponent<AudioSource>().volume, 2);	// 10 units of 30 away
-
-			SpriteRenderer look = eye.GetComponent<SpriteRenderer>();
-			WaitFor(s, () => look.color.a == 0, 6);			// it blinks
-			s.Do("wait 0.25");
-			Assert.Equal(1, look.color.a);
-			s.Do("press A", "wait 0.2");
-			Assert.False(eye.Web.activeSelf);
-			Assert.Equal(1, eye.GetComponent<AudioSource>().PlayCount);
-			s.Do("wait 0.4");
-			Assert.NotNull(GameObject.Find("Bone(Clone)"));
-			Assert.Null(GameObject.Find("Gem(Clone)"));
-
+			Session s = ToArea(3);
+			Thunder storm = Session.Find<Thunder>("Thunder");
 			GameObject bolt = null;
 			WaitFor(s, () => (bolt = Array.Find(storm.Thunders, b => b.activeSelf)) != null, 7);
 			Assert.True(storm.Flash.activeSelf);
@@ -252,12 +265,29 @@ namespace Tests
 			s.Do("wait 1");
 			Assert.False(bolt.activeSelf);
 
-			Animator drip = dripping.GetComponent<Animator>();
+			// He walks to the eye in its hole and strikes the web: it tears and drops a seed.
+			CryptHoleEye eye = Session.Find<CryptHoleEye>("CryptHoleEye");
+			s.Do("hold RightArrow 3.95", "wait 0.3");
+			AudioDistance sound = Scenes.AudioDistance(null, Player.transform.position.x + 10, Scenes.GroundTop);
+			s.Do("wait 0.1");
+			Assert.Equal(0.7f, sound.GetComponent<AudioSource>().volume, 2);	// 10 units of 30 away
+			SpriteRenderer look = eye.GetComponent<SpriteRenderer>();
+			WaitFor(s, () => look.color.a == 0, 6);			// it blinks
+			s.Do("wait 0.25");
+			Assert.Equal(1, look.color.a);
+			s.Do("press A", "wait 0.2");
+			Assert.False(eye.Web.activeSelf);
+			Assert.Equal(1, eye.GetComponent<AudioSource>().PlayCount);
+			s.Do("wait 1.5");
+			Assert.Equal(1, Data.MaterialQuantity[33 - 1]);		// picked up where it fell
+
+			Animator drip = Session.Find<Animator>("WaterDrop");
+			int splashes = drip.GetComponent<AudioSource>().PlayCount;
 			WaitFor(s, () => drip.GetBool("Drop"), 12);
 			WaitFor(s, () => UnityEngine.Object.FindObjectOfType<RemoveDrop>() != null, 1);	// the drip clip lets it go
 			s.Do("wait 1.5");
 			Assert.Null(UnityEngine.Object.FindObjectOfType<RemoveDrop>());		// it fell and splashed
-			Assert.Equal(1, dripping.GetComponent<AudioSource>().PlayCount);
+			Assert.Equal(splashes + 1, drip.GetComponent<AudioSource>().PlayCount);
 			Assert.False(drip.GetBool("Drop"));
 			s.NoErrors();
 		}

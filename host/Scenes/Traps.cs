@@ -1,6 +1,6 @@
 // Scene data for job 12: the traps that hurt, the platforms that move, turn, vanish or carry, the
-// ropes, and the moving scenery. The first level holds a spike trap and a moving platform; the
-// other kinds are built by the same builders where a level (or a test) places them.
+// ropes, and the moving scenery. Area 0 holds a spike trap and a moving platform, area 1 the other
+// traps and platforms and the rope, area 3 the scenery.
 using System.Globalization;
 using UnityEngine;
 
@@ -8,16 +8,54 @@ namespace Host
 {
 	public static partial class Scenes
 	{
-		/// <summary>The places of job 12's objects in the first level (zone -160 .. -195).</summary>
+		/// <summary>The places of job 12's objects in area 0 (zone -160 .. -195).</summary>
 		public const float SpikeTrapX = -165, PlatformStartX = -190, PlatformEndX = -180, PlatformY = 1.55f;
+		/// <summary>Area 1 (zone -190 .. -110), in the order met from its left entry: the axe swinging over
+		/// the way, the blade on the ground, the cage lift with its switch, and at the top of its run the
+		/// vanishing and the turning platform and the floating stone; then the spring under the rope that
+		/// the lizard runs along.</summary>
+		public const float AxeX = -185, BladeX = -178, LiftX = -172, LiftRise = 4, VanishX = -168, TurningX = -164, StoneX = -159.5f,
+			SpringX = -153, RopeX = -150, RopeY = 4;
+		/// <summary>Area 3's scenery (zone -190 .. -120), the clouds and the storm in its sky.</summary>
+		public const float FogX = -186, LuminionX = -181, DripX = -176, EyeX = -170, StoneSceneryX = -162, BackgroundX = -150,
+			CloudX = -130, ThunderX = -140;
 
 		static partial void LevelTraps(LevelScene level)
 		{
 			if (!Describers.Contains(DescribeTrap)) Describers.Add(DescribeTrap);
 			Transform zone = Build.Obj("Traps").transform;
-			SpikeTrap(zone, SpikeTrapX);
-			MovingPlatform(zone, PlatformStartX, PlatformY, PlatformEndX, PlatformY, true);
-			Build.Picture("GraveDigger", zone, 1, -194, GroundTop).gameObject.AddComponent<GraveDigger>();
+			if (level.Area == 0)
+			{
+				SpikeTrap(zone, SpikeTrapX);
+				MovingPlatform(zone, PlatformStartX, PlatformY, PlatformEndX, PlatformY, true);
+				Build.Picture("GraveDigger", zone, 1, -194, GroundTop).gameObject.AddComponent<GraveDigger>();
+			}
+			if (level.Area == 1)
+			{
+				SwingingAxe(zone, AxeX, GroundTop + 4.5f, 4);
+				RotatingBlade(zone, BladeX, GroundTop + 0.5f);
+				CagePlatform lift = CagePlatform(zone, LiftX, LiftRise);
+				Switch(zone, LiftX, 11, new[] { lift.transform }, true);
+				float top = GroundTop + LiftRise + 0.1f;	// the cage's top at the top of its run
+				VanishPlatform(zone, VanishX, top);
+				RotatingPlatform(zone, TurningX, top);
+				FloatingStone(zone, StoneX, top - 0.1f, true);
+				JumpPlatform(zone, SpringX);
+				Rope(zone, RopeX, GroundTop + RopeY, 6);
+				LizardRopeTrap(zone, RopeX, GroundTop + RopeY, RopeX - 2.5f, RopeX + 2.5f);
+			}
+			if (level.Area == 3)
+			{
+				Fog(zone, FogX, GroundTop + 0.5f);
+				Luminion(zone, LuminionX, GroundTop + 1.5f);
+				WaterDrop(zone, DripX, GroundTop + 5);
+				// A hit on the web drops a seed for the vases and, at times, grave dust to feed an illusion.
+				CryptHoleEye(zone, EyeX, GroundTop + 0.8f, new[] { DropPrefab("HerbSeed", 33, true), DropPrefab("GraveDust", 19, true) }, new[] { 100, 50 });
+				FloatingStone(zone, StoneSceneryX, GroundTop + 3, false);
+				Background(zone, BackgroundX, GroundTop + 5);
+				Cloud(zone, CloudX, GroundTop + 9);
+				Thunder(zone, ThunderX, GroundTop + 10);
+			}
 		}
 
 		/// <summary>A part that hurts: a trigger box on the Trap layer, tagged Trap, with its damage (a
@@ -200,14 +238,16 @@ namespace Host
 			return spring;
 		}
 
-		/// <summary>A rope on the "RopeHang" layer that the player's hands grab while falling.</summary>
+		/// <summary>A rope on the "RopeHang" layer that the player's upper hand (WH1) grabs while falling;
+		/// hanging, his lower hand (WH2) is on it too, so that he moves along it.</summary>
 		public static Rope Rope(Transform parent, float x, float y, float w)
 		{
 			GameObject go = Build.Picture("Rope", parent, 1, x, y).gameObject;
 			go.layer = LayerMask.NameToLayer("RopeHang");
 			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
 			box.isTrigger = true;
-			box.size = new Vector2(w, 0.2f);
+			box.size = new Vector2(w, 0.5f);
+			box.offset = new Vector2(0, -0.15f);
 			return go.AddComponent<Rope>();
 		}
 
