@@ -1,3 +1,4 @@
+using System.IO;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -13,6 +14,15 @@ namespace Tests
 		static void Put(float x, float y = Scenes.GroundTop)
 		{
 			Player.transform.position = new Vector3(x, y, Player.transform.position.z);
+		}
+
+		/// <summary>A save that puts the player in that area at x, continued from the main menu (its
+		/// cursor starts on Continue when a save is there).</summary>
+		static Session ContinueAt(string scene, float x)
+		{
+			Session s = new Session();
+			File.WriteAllText(Path.Combine(s.Data, "SaveDemo1.GameData"), JsonUtility.ToJson(new GameData { SceneName = scene, PlayerPosX = x }));
+			return s.ToLevel();
 		}
 
 		[Fact]
@@ -116,20 +126,18 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheTwistedAbominationCallsItsWispsOnItsClipAndTheyFallWithIt()
+		public void TheLowerDepthsTwistedAbominationCallsItsWispsOnItsClipAndFallsAndTheWayOnOpens()
 		{
-			Session s = new Session().ToLevel();
+			Session s = ContinueAt("Alusia'sOldGraveyard_TheLowerDepths", Scenes.TwistedTriggerX - 3);
 			UnityEngine.Random.InitState(5);
-			Put(-85);
-			BossTrigger trigger = Scenes.Trigger(null, -88);
-			TwistedAbomination boss = Scenes.TwistedAbomination(null, -95, trigger.gameObject);
-			trigger.Boss = boss.gameObject;
+			BossTrigger trigger = Session.Find<BossTrigger>("BossTrigger");
+			TwistedAbomination boss = trigger.Boss.GetComponent<TwistedAbomination>();
 			Animator clips = boss.GetComponent<Animator>();
 			Data.PlayerMaxHP = Data.PlayerCurrHP = 10000;	// he stands its blows; they are not this test's subject
-			s.Do("wait 0.1");
 			Assert.False(boss.gameObject.activeSelf);
-			s.Do("hold LeftArrow 0.6");
+			s.Do("hold RightArrow 0.6");
 			Assert.True(boss.gameObject.activeSelf);
+			Assert.Equal(2, Object.FindObjectsOfType<EnemyBlock>().Length);	// the lair's gates shut
 			s.Do("wait 0.5");
 			Assert.Equal("TwistedAbominationGrowl", clips.CurrentState);
 			s.Do("wait 3");
@@ -137,14 +145,9 @@ namespace Tests
 
 			// Below three quarters of its HP its next attack is the summoning, whose clip calls the wisps.
 			boss.HP = 2200;
-			s.Do("wait 2");
+			s.Do("wait 5");
 			WillOWispBoss[] wisps = Object.FindObjectsOfType<WillOWispBoss>();
 			Assert.InRange(wisps.Length, 10, 11);
-			// One blow of his puts a wisp out, and its death clip ends it.
-			Vector3 p = Player.transform.position;
-			wisps[0].transform.position = new Vector3(p.x - 0.7f * Player.transform.localScale.x, p.y + 0.8f, p.z);
-			s.Do("press A", "wait 0.6");
-			Assert.True(wisps[0] == null);
 			// Its next summonings, while wisps are left, send them at him one by one: each is spent on
 			// reaching him. With the last ones gone, a summoning calls new ones.
 			s.Do("wait 13");
@@ -166,6 +169,24 @@ namespace Tests
 			Assert.Empty(Object.FindObjectsOfType<WillOWispBoss>());
 			Assert.True(boss == null);		// the death clip's end leaves only its body
 			Assert.Contains("BossDefeated: \"Foe Vanquished\"", s.Show());
+			// The gates open, and the way on to the right exit leads to the next area.
+			s.Do("hold RightArrow 9", "wait 3");
+			Assert.Equal("Alusia'sOldGraveyard_GardenOfSkulls", Engine.SceneName);
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void TheGardensWillOWispsBurnAtATouchAndGoOutAtABlow()
+		{
+			Vector2 low = Scenes.WispPlaces[2];
+			Session s = ContinueAt("Alusia'sOldGraveyard_GardenOfSkulls", low.x - 3);
+			WillOWispBoss wisp = System.Array.Find(Object.FindObjectsOfType<WillOWispBoss>(), w => w.transform.position.x == low.x);
+			Assert.NotNull(wisp);
+			s.Do("hold RightArrow 0.5", "wait 0.3");
+			Assert.Equal(400, Data.PlayerCurrHP);	// its fire, 100 through his fire absorption of 0
+			// Thrown back, he steps up to it again and strikes.
+			s.Do("wait 0.4", "hold RightArrow 0.1", "press A", "wait 0.6");
+			Assert.True(wisp == null);		// its death clip's end
 			s.NoErrors();
 		}
 
@@ -221,11 +242,17 @@ namespace Tests
 			Assert.Null(GameObject.Find("PlayerTomb(Clone)"));	// the tomb waits in its own scene
 			Assert.True(Data.PlayerSoul);
 			s.Do("wait 0.5");
-			Die(s);		// a second death, with no souls
+			Data.CurrSoulCount = 200;
+			Die(s);		// a second death, with other souls
 			Assert.Equal("TheForgottenCrypt_AncientTomb", Engine.SceneName);
 			Assert.Null(GameObject.Find("PlayerTomb(Clone)"));
 			Assert.Equal("TheForgottenCrypt_Antechamber", Data.SoulSceneName);
-			Assert.Equal(0, Data.PlayerSoulCount);	// the 500 are lost for good
+			Assert.Equal(200, Data.PlayerSoulCount);	// the 500 are lost for good
+			Assert.Equal(0, Data.CurrSoulCount);
+			// The tomb waits in the second area, where he died: he walks back into it.
+			s.Do("hold RightArrow 6", "wait 3");
+			Assert.Equal(200, Data.CurrSoulCount);
+			Assert.False(Data.PlayerSoul);
 			s.NoErrors();
 		}
 	}

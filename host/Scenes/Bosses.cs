@@ -1,6 +1,6 @@
 // Scene data for job 10: the death pit, the defeat screen, the player's tomb, the boss trigger with
-// the Boneworm behind it, the boss bar and the defeat banner, the Iron Maiden lift; builders for the
-// other bosses.
+// the Boneworm behind it, the boss bar and the defeat banner, the Iron Maiden lift (area 0); the
+// Twisted Abomination's lair (area 2); the boss's will-o'-wisps (area 3).
 using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
@@ -15,6 +15,14 @@ namespace Host
 		public const float BonewormX = -64, BossTriggerX = -74, BossGroundX0 = -62, BossGroundX1 = -80;
 		public const float IronMaidenX = -90, IronMaidenRise = 3;
 
+		/// <summary>Area 2's lair (its zone runs from -10 to 40): the trigger that the player walks
+		/// into from the left, the Twisted Abomination ahead of him, and the ground it holds between
+		/// its gates.</summary>
+		public const float TwistedTriggerX = 0, TwistedAbominationX = 18, TwistedGroundX0 = -8, TwistedGroundX1 = 38;
+		/// <summary>Area 3's will-o'-wisps (its zone runs from -30 to 40): where each floats, x and
+		/// height above the ground, some low enough to bar the walk.</summary>
+		public static readonly Vector2[] WispPlaces = { new Vector2(-22, 1), new Vector2(-8, 2.6f), new Vector2(6, 0.9f), new Vector2(20, 3), new Vector2(32, 1.2f) };
+
 		static partial void LevelBosses(LevelScene level)
 		{
 			if (!Describers.Contains(DescribeBoss)) Describers.Add(DescribeBoss);
@@ -26,14 +34,18 @@ namespace Host
 			DefeatScreen(cam.Find("PlayerDefeated").gameObject);
 
 			Transform world = Build.Obj("Bosses").transform;
+			// In every area, the tomb of his last death where he last stood safe.
+			GameObject tombs = Build.Obj("PlayerTombSystem", world);
+			tombs.AddComponent<PlayerTombSystem>().PlayerSoul = TombPrefab();
+			if (level.Area == 2) TwistedAbominationLair(world);
+			if (level.Area == 3) WillOWisps(world);
+			if (level.Area != 0) return;
+
 			// The pit, a hole between two raised banks: the player who walks off a bank falls in, or
 			// jumps it.
 			Ground("PitBankRight", world, PitRightX, PitBankRightX, GroundTop, GroundTop + BankHeight);
 			Ground("PitBankLeft", world, PitBankLeftX, PitLeftX, GroundTop, GroundTop + BankHeight);
 			DeathTerrain(world, PitLeftX, PitRightX, GroundTop + 0.2f);
-
-			GameObject tombs = Build.Obj("PlayerTombSystem", world);
-			tombs.AddComponent<PlayerTombSystem>().PlayerSoul = TombPrefab();
 
 			// The Boneworm waits behind the player's back: it wakes when he reaches the trigger.
 			BossTrigger trigger = Trigger(world, BossTriggerX);
@@ -46,6 +58,32 @@ namespace Host
 
 			// Past the Boneworm's lair, a lift up from the floor.
 			IronMaiden(world, IronMaidenX, IronMaidenRise);
+		}
+
+		/// <summary>Area 2's boss: the Twisted Abomination wakes when the player, come from the left,
+		/// reaches its trigger; the gates shut him in with it until it dies (their IDs, 28 and 29, in
+		/// area 2's SpiritBlocks).</summary>
+		static void TwistedAbominationLair(Transform world)
+		{
+			BossTrigger trigger = Trigger(world, TwistedTriggerX);
+			TwistedAbomination boss = TwistedAbomination(world, TwistedAbominationX, trigger.gameObject);
+			trigger.Boss = boss.gameObject;
+			BossGround(world, TwistedGroundX0, TwistedGroundX1, boss.gameObject);
+			trigger.EnemyBlock = new[] { LairGate(world, TwistedGroundX0 - 1, 28, boss.gameObject), LairGate(world, TwistedGroundX1 + 1, 29, boss.gameObject) };
+		}
+
+		/// <summary>Area 3's will-o'-wisps, the boss's kind, floating over the way. With no boss of
+		/// theirs here, each wisp's own Animator stands in as its BossAnimator (its Death bool is down
+		/// while it lives), so only a blow puts it out.</summary>
+		static void WillOWisps(Transform world)
+		{
+			GameObject prefab = WillOWispPrefab();
+			foreach (Vector2 place in WispPlaces)
+			{
+				GameObject go = Object.Instantiate(prefab, new Vector3(place.x, GroundTop + place.y, 0.9f), Quaternion.identity);
+				go.transform.SetParent(world);
+				go.GetComponent<WillOWispBoss>().BossAnimator = go.GetComponent<Animator>();
+			}
 		}
 
 		// ---- Under the camera ----
