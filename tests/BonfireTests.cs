@@ -34,6 +34,7 @@ namespace Tests
 			s.Do("wait 2.5");
 			Assert.True(enemy.activeSelf);
 			Assert.False(Data.Enemys[0]);
+			Assert.DoesNotContain("Boneworm", s.Show());
 			Assert.True(Menu.gameObject.activeSelf);
 			Assert.Contains("Name: \"Level Up\"", s.Show());
 			Assert.DoesNotContain("HPText", s.Show());

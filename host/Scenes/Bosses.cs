@@ -166,12 +166,13 @@ namespace Host
 			return lift;
 		}
 
-		/// <summary>A boss as the enemies are built (job 9's Enemy), without the small enemy bar, with
+		/// <summary>A boss as the enemies are built (job 9's Enemy) but tagged Boss, without the small enemy bar, with
 		/// its Evade sensor, its smoke and its drool.</summary>
 		static T Boss<T>(string name, int id, Transform parent, float x, float width, float height, GameObject trigger) where T : MonoBehaviour
 		{
 			T boss = Enemy<T>(name, id, parent, x, GroundTop, width, height);
 			Transform t = boss.transform;
+			boss.gameObject.tag = "Boss";
 			Object.DestroyImmediate(t.Find("HUD").gameObject);
 			Build.Obj("Evade", t, width / 2 + 0.5f, -0.05f);
 			Build.Obj("Smoke", t, 0, 0.2f).AddComponent<ParticleSystem>();
