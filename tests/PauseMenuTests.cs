@@ -66,7 +66,14 @@ namespace Tests
 			// Its ATK 30 and its ranks: strength C (5 * 0.7) and dexterity E (5 * 0.5).
 			Assert.Equal(30 + 3 + 2, Data.EquipAttackBonus);
 			s.Do("press D", "wait 0.2", "press DownArrow", "wait 0.2", "press A", "wait 0.3");
-			Assert.Contains("ATK: \"120 + 35\"", s.Show());
+			string status = s.Show();
+			Assert.Contains("ATK: \"120 + 35\"", status);
+			// Its tips name the keys it takes: D (B) for Back, X for Help.
+			Assert.Contains("Key1: \"[D]\"", status);
+			Assert.Contains("Key2: \"[X]\"", status);
+			s.Do("joystick Pad");
+			Assert.Contains("Button2: \"(X)\"", s.Show());
+			s.Do("joystick");
 			s.Do("press D", "wait 0.2", "press D", "wait 0.3");
 			Assert.False(Menu.activeSelf);
 			s.NoErrors();

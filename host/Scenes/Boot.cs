@@ -58,13 +58,14 @@ namespace Host
 			GameObject tip = Build.Inactive("ControlsTip", parent, 0, -3);
 			GameObject keyboard = Build.Obj("Keyboard", tip.transform);
 			GameObject joypad = Build.Obj("Joypad", tip.transform);
-			string[] keys = { "A", "D", "X" }, pads = { "(A)", "(B)", "(Y)" };
+			// By label (Confirm, Back, Help): the keys and buttons that the menus take for them.
+			string[] keys = { "A", "D", "X" }, pads = { "(A)", "(B)", "(X)" };
 			GameObject[] texts = new GameObject[labels.Length * 2];
 			for (int i = 0; i < labels.Length; i++)
 			{
-				Build.Label("Key" + (i + 1), keyboard.transform, "[" + keys[i] + "]", i * 2, 0);
+				Build.Label("Key" + (i + 1), keyboard.transform, "[" + keys[labels[i]] + "]", i * 2, 0);
 				texts[i] = Build.Label("Label" + (i + 1), keyboard.transform, "", i * 2 + 0.6f, 0).gameObject;
-				Build.Label("Button" + (i + 1), joypad.transform, pads[i], i * 2, 0);
+				Build.Label("Button" + (i + 1), joypad.transform, pads[labels[i]], i * 2, 0);
 				texts[labels.Length + i] = Build.Label("Label" + (i + 1), joypad.transform, "", i * 2 + 0.6f, 0).gameObject;
 			}
 			tip.AddComponent<global::ControlsTip>();
