@@ -115,7 +115,7 @@ namespace Tests
 			GameObject confirm = Camera.Find("DialogUI/Confirm").gameObject;
 			Assert.True(confirm.activeSelf);
 			Assert.Equal("You have twenty grave shards. Trade them for the key?", Line);
-			s.Do("press DownArrow", "press A", "wait 2.5");	// NO
+			s.Do("press A", "wait 2.5");	// NO, where it opens
 			Assert.False(confirm.activeSelf);
 			Assert.Equal("Bring me twenty grave shards and I will give you a key.", Line);
 			s.Do("press A", "wait 0.5");

@@ -64,7 +64,8 @@ namespace Tests
 
 			s = Menu(s.Restart()).Do("press UpArrow", "press A", "wait 0.2");
 			Assert.Contains("Question: \"A saved game exists.", s.Show());
-			s.Do("press DownArrow", "press A", "wait 0.2");
+			// It opens on No, each time.
+			s.Do("press A", "wait 0.2");
 			Assert.DoesNotContain("ConfirmWindow", s.Show());
 			s.Do("wait 2");
 			Assert.Equal("MainMenu", Engine.SceneName);

@@ -88,7 +88,10 @@ namespace Host
 				Build.Label("Text", button.transform);
 				button.AddComponent<DialogConfirmButton>().ID = i;
 			}
-			confirm.AddComponent<DialogConfirm>().MenuSoundEffect = sound;
+			DialogConfirm dialog = confirm.AddComponent<DialogConfirm>();
+			dialog.MenuSoundEffect = sound;
+			// It opens on NO, where its cursor stands.
+			dialog.IDCount = 2;
 			return confirm;
 		}
 
