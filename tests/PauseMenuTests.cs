@@ -80,6 +80,16 @@ namespace Tests
 		}
 
 		[Fact]
+		public void WithAPadAtTheLevelsLoadTheShortcutBarShowsThePadRowWithoutErrors()
+		{
+			Session s = new Session().ToMainMenu().Do("joystick Pad", "press Joystick Button 0", "wait 3");
+			string shown = s.Show();
+			Assert.Contains("ShortcutContainer1Joystick", shown);
+			Assert.DoesNotContain("ShortcutContainer1Keyboard", shown);
+			s.NoErrors();
+		}
+
+		[Fact]
 		public void PagesWrapAroundAndTheMenuGoesToSaveAndExitFromTheTop()
 		{
 			Session s = new Session().ToLevel();

@@ -232,9 +232,9 @@ namespace Host
 			for (int c = 0; c < containers.Length; c++)
 			{
 				Transform container = shortcut.Find(containers[c]);
-				// Only the keyboard's first row starts shown, as ItemsShortcut shows it with no
-				// joystick: the slots of a container hidden before they start would not be ready.
-				if (c != 0) container.gameObject.SetActive(false);
+				// Every row starts hidden and ItemsShortcut shows the one of the device in use: a row
+				// hidden after it was shown but before its slots started would find them not ready.
+				container.gameObject.SetActive(false);
 				for (int i = 0; i < 4; i++)
 				{
 					GameObject slot = Build.Obj("Slot" + (i + 1), container, i * 1.1f, 0);
