@@ -112,15 +112,24 @@ public class ItemConfirmUse : MonoBehaviour
 			if(IDCount == 1) {UseItem();}
 			if(IDCount == 2) {
 				ScrollView.MenuSoundEffect.SendMessage("PlayAudio",6);
-				Close();
+				ScrollView.StartCoroutine(CloseAfterPress());
 			}
 		}
 
 		if ((Input.GetKeyDown(Global.GameControl.Back) && !InputX.JoystickConnected) || (Input.GetButtonDown(Global.GameControl.JoystickButtonB))){
 
 			ScrollView.MenuSoundEffect.SendMessage("PlayAudio",6);
-			Close();
+			ScrollView.StartCoroutine(CloseAfterPress());
 		}
+	}
+
+	/// <summary>
+	/// Deferred to the end of the frame, on the scroll view that stays open, so the same confirm
+	/// or back press that cancels is not read again by the item list or the inventory.
+	/// </summary>
+	public virtual System.Collections.IEnumerator  CloseAfterPress (){
+		yield return new WaitForEndOfFrame();
+		Close();
 	}
 
 	public virtual void  Main (){}

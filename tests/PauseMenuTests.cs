@@ -40,6 +40,9 @@ namespace Tests
 			string shown = s.Show();
 			Assert.Contains("Name: \"Healing Herb\"", shown);
 			Assert.Contains("NumItems: \"2\"", shown);
+			// Cancel closes the question, and its A does not open it again.
+			s.Do("press A", "wait 0.2", "press DownArrow", "press A", "wait 0.2");
+			Assert.DoesNotContain("Text: \"Use\"", s.Show());
 			s.Do("press A", "wait 0.2");
 			Assert.Contains("Text: \"Use\"", s.Show());
 			s.Do("press A", "wait 0.2");
