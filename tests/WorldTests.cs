@@ -79,6 +79,8 @@ namespace Tests
 			Assert.True(Data.Doors[0]);
 			Assert.True(Data.Doors[1]);
 			Assert.Equal(Scenes.ExitDoorX, Player.transform.position.x, 2);
+			s.Do("hold RightArrow 3");
+			Assert.InRange(Player.transform.position.x, Scenes.DoorX - 2, Scenes.DoorX - 1);	// the wall the door leads through
 			Assert.False(Player.Stop);
 			Assert.Contains("HPText", s.Show());
 

@@ -44,6 +44,8 @@ namespace Host
 			door.RequiredKey = true;
 			door.KeyItemID = 1;
 			exit.ExitDoor = door.gameObject;
+			// The wall that the key door leads through, just behind it: the only way on is the door.
+			Ground("DoorWall", world, DoorX - 1.3f, DoorX - 0.8f, GroundTop, GroundTop + 20);
 		}
 
 		// ---- Under the camera ----
