@@ -21,7 +21,7 @@ namespace Tests
 		{
 			Session s = new Session().ToLevel();
 			Data.CurrSoulCount = 500;
-			Put(-55.5f, Scenes.GroundTop + Scenes.BankHeight);
+			Put(-55.2f, Scenes.GroundTop + Scenes.BankHeight);	// from the bank's end, walking on over the pit
 			s.Do("wait 0.5", "hold LeftArrow 0.4", "wait 1");
 			Assert.Equal(250, Data.PlayerCurrHP);	// half his HP, and back on the bank
 			Assert.Equal("Reborn", Player.Animator.CurrentState);

@@ -11,7 +11,7 @@ namespace Host
 	{
 		/// <summary>Job 10's places (its zone runs from -55 to -100): the pit between two raised banks,
 		/// the Boneworm, its trigger and the ground it holds.</summary>
-		public const float PitBankRightX = -55, PitRightX = -57, PitLeftX = -57.9f, PitBankLeftX = -60, BankHeight = 0.5f;
+		public const float PitBankRightX = -55, PitRightX = -57, PitLeftX = -59, PitBankLeftX = -60, BankHeight = 0.5f;
 		public const float BonewormX = -64, BossTriggerX = -74, BossGroundX0 = -62, BossGroundX1 = -80;
 		public const float IronMaidenX = -90, IronMaidenRise = 3;
 
