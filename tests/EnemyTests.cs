@@ -53,6 +53,10 @@ namespace Tests
 			Assert.True(z.transform.position.x > -30);	// it comes for the player
 			Assert.True(z.GetComponent<Animator>().GetBool("Move"));
 			Assert.Equal(-1, z.transform.localScale.x);	// facing right, toward him
+			Player.transform.position = new Vector3(0, Scenes.GroundTop, -1);	// out of its range: back to its place
+			s.Do("wait 3");
+			Assert.InRange(z.transform.position.x, Scenes.ZombieX - 1.5f, Scenes.ZombieX + 1.5f);
+			Player.transform.position = new Vector3(-25, Scenes.GroundTop, -1);
 			s.Do("wait 5");
 			Animator anim = z.GetComponent<Animator>();
 			Assert.True(anim.GetBool("Attack") || anim.GetBool("Attack2"));

@@ -48,7 +48,11 @@ namespace Host
 		static partial void LevelGround(LevelScene level)
 		{
 			Transform world = Build.Obj("Level").transform;
-			Ground("Ground", world, GroundLeft, GroundRight, GroundTop - 2, GroundTop);
+			// The ground in stretches: an enemy keeps to its own and goes back to its middle, so the
+			// Zombie's (job 9) is centred on its place.
+			Ground("Ground", world, GroundLeft, ZombieX - 15, GroundTop - 2, GroundTop);
+			Ground("ZombieGround", world, ZombieX - 15, ZombieX + 15, GroundTop - 2, GroundTop);
+			Ground("Ground", world, ZombieX + 15, GroundRight, GroundTop - 2, GroundTop);
 			Ground("WallLeft", world, GroundLeft - 1, GroundLeft, GroundTop, GroundTop + 20);
 			Ground("WallRight", world, GroundRight, GroundRight + 1, GroundTop, GroundTop + 20);
 			int i = Array.IndexOf(LevelChain, level.Name);
