@@ -11,6 +11,7 @@ public class Treasure : MonoBehaviour
     PlayerControl PlayerControl;
     GameSystem GameSystem;
     InfoLogSystem InfoLogSystem;
+    BurgleMiniGames BurgleMiniGames;
 
     //--{ Parameter }------
     bool Touched;
@@ -44,6 +45,7 @@ public class Treasure : MonoBehaviour
         PlayerControl = GameObject.Find("Player").GetComponent<PlayerControl>() as PlayerControl;
         GameSystem = Camera.main.transform.Find("GameSystem").GetComponent<GameSystem>() as GameSystem;
         InfoLogSystem = Camera.main.transform.Find("HUD").Find("InfoLogSystem").GetComponent<InfoLogSystem>() as InfoLogSystem;
+        BurgleMiniGames = Camera.main.transform.Find("BurgleMiniGame").GetComponent<BurgleMiniGames>() as BurgleMiniGames;
 
         //場景啟動時,檢查該寶物是否被獲取,若無啟用正常模式,反之關閉正常模式並顯示已開啟寶物的模式
         if (Global.GameData.Treasures[ID-1] == true)
@@ -103,6 +105,14 @@ public class Treasure : MonoBehaviour
     //---------------
     public virtual void Update()
     {
+        // The lock-pick game started at this chest (the player stands at it) opens it once it sets
+        // Unlock; the result is taken, so it opens no other chest.
+        if (MiniGame && Touched && BurgleMiniGames.Unlock)
+        {
+            BurgleMiniGames.Unlock = false;
+            SpawnLoots();
+        }
+
         bool IsPressUp = true;
         if (PlayerControl.PlayerCanInteract() == IsPressUp)//如果角色可以互動
             if ((Input.GetKeyDown(Global.GameControl.InteractKey) && !InputX.JoystickConnected) || Input.GetButtonDown(Global.GameControl.JoystickButtonRB))//按下指定按键

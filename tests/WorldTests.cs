@@ -196,37 +196,38 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheLockPickCountsOnlyPressesOverTheKeyholeAndBackLeavesItLocked()
+		public void TheLockPickCountsOnlyPressesOverTheKeyholeAndOpensItsChestBackLeavesItLocked()
 		{
 			Session s = new Session().ToLevel();
-			Random.InitState(1);
 			GameObject game = UnityEngine.Camera.main.transform.Find("BurgleMiniGame").gameObject;
 			Transform pick = game.transform.Find("Picklock"), hole = game.transform.Find("KeyHole");
 			BurgleMiniGames burgle = game.GetComponent<BurgleMiniGames>();
 			Treasure chest = Scenes.Treasure(null, -134, 2, new GameObject[0]);
+			chest.None = false;	// opened by the game alone
 			chest.MiniGame = true;
 			Put(s, -134);
 			s.Do("press DownArrow");
 			Assert.True(game.activeSelf);
 			Assert.True(Player.Stop);
+			s.Do("press D");
+			Assert.False(game.activeSelf);
+			Assert.False(Player.Stop);
+			Assert.False(Data.Treasures[1]);
+
+			Random.InitState(1);	// a pick that moves, the keyhole where the presses below find it
+			s.Do("press DownArrow");
 			for (int success = 0; success < 3; success++)
 			{
 				for (int i = 0; i < 300 && Mathf.Abs(pick.localPosition.x - hole.localPosition.x) < 0.5f; i++) Engine.Frame();
 				s.Do("press A");	// away from the keyhole: no count
 				for (int i = 0; i < 300 && Mathf.Abs(pick.localPosition.x - hole.localPosition.x) > 0.05f; i++) Engine.Frame();
-				Assert.False(burgle.Unlock);
+				Assert.True(game.activeSelf);
 				s.Do("press A");
 			}
-			Assert.True(burgle.Unlock);
 			Assert.False(game.activeSelf);
 			Assert.False(Player.Stop);
-
-			Player.Stop = true;
-			game.SetActive(true);
-			s.Do("press D");
-			Assert.False(burgle.Unlock);
-			Assert.False(game.activeSelf);
-			Assert.False(Player.Stop);
+			Assert.True(Data.Treasures[1]);
+			Assert.Equal("TreasureOpen", chest.GetComponent<SpriteRenderer>().sprite.name);
 			s.NoErrors();
 		}
 
