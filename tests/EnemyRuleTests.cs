@@ -97,8 +97,9 @@ namespace Tests
 			Assert.Equal("ZombieStun", z.GetComponent<Animator>().CurrentState);
 			Assert.True(z.GetComponent<Rigidbody2D>().velocity.x < 0);	// pushed away from the hero on its right
 			float x = z.transform.position.x;
-			s.Do("wait 0.3");
+			s.Do("wait 1.5");
 			Assert.True(z.transform.position.x < x - 1);
+			Assert.Equal(0, z.GetComponent<Rigidbody2D>().velocity.x);	// landed, the ground's friction stops its slide
 			z.EndStun();	// the stun clip's end
 			x = z.transform.position.x;
 			s.Do("wait 1");

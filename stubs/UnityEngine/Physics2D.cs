@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's 2D physics, kept plain: axis-aligned bounds, dynamic bodies that
-// fall under gravity and stop on solid colliders, line and circle queries by layer mask, and the
-// trigger and collision messages sent to both sides as bounds start, keep and stop touching.
+// fall under gravity, stop on solid colliders and are slowed by their friction, line and circle
+// queries by layer mask, and the trigger and collision messages sent to both sides as bounds start,
+// keep and stop touching.
 using System;
 using System.Collections.Generic;
 
@@ -116,7 +117,7 @@ namespace UnityEngine
 	{
 		public static Vector2 gravity = new Vector2(0, -9.81f);
 		public const int DefaultRaycastLayers = ~(1 << 2);
-		const float Skin = 0.01f, RestGap = 0.001f;
+		const float Skin = 0.01f, RestGap = 0.001f, Friction = 0.4f;
 		static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 		// The same contacts in the order the colliders were made, so that messages go out in a fixed order.
 		static List<(Collider2D, Collider2D)> touchingInOrder = new List<(Collider2D, Collider2D)>();
@@ -170,7 +171,13 @@ namespace UnityEngine
 				if (Resolve(own, all, body, true)) body.velocity.x = 0;
 				Vector3 mid = go.transform.position;
 				go.transform.position = mid + new Vector3(0, body.velocity.y * dt, 0);
-				if (Resolve(own, all, body, false)) body.velocity.y = 0;
+				if (Resolve(own, all, body, false))
+				{
+					// Like the engine's default material (friction 0.4), a body held up by a solid collider
+					// is slowed along it by its weight; after the move, so a velocity set each step holds.
+					if (body.velocity.y < 0) body.velocity.x = Mathf.MoveTowards(body.velocity.x, 0, Friction * -gravity.y * body.gravityScale * dt);
+					body.velocity.y = 0;
+				}
 			}
 			Contacts(all);
 		}
