@@ -164,7 +164,7 @@ namespace Tests
 
 			s.Do("press RightArrow", "wait 0.1");
 			Assert.Contains("Name: \"Bone Dust\"", s.Show());
-			Assert.Contains("Desc: \"Old Plank\"", s.Show());
+			Assert.Contains("Desc: \"Candle\"", s.Show());	// the currency the code names
 			Data.MaterialQuantity[1] = 3;
 			s.Do("press A");
 			Assert.Equal(1, Data.MaterialQuantity[2]);

@@ -257,7 +257,7 @@ namespace Tests
 			Data.MaterialQuantity[0] = 2;
 			Data.MaterialQuantity[1] = 1;
 			Put(s, -142);
-			Assert.Contains("Text: \"Bone Shard  2/3\"", s.Show());
+			Assert.Contains("Text: \"Solid Miasma  2/3\"", s.Show());
 			s.Do("press DownArrow", "wait 0.2");
 			Assert.False(Player.Stop);
 			Data.MaterialQuantity[0] = 3;
