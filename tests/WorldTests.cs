@@ -187,7 +187,6 @@ namespace Tests
 			Session s = new Session().ToLevel();
 			GameObject game = UnityEngine.Camera.main.transform.Find("BurgleMiniGame").gameObject;
 			Transform pick = game.transform.Find("Picklock"), hole = game.transform.Find("KeyHole");
-			BurgleMiniGames burgle = game.GetComponent<BurgleMiniGames>();
 			Treasure chest = Scenes.Treasure(null, -134, 2, new GameObject[0]);
 			chest.None = false;	// opened by the game alone
 			chest.MiniGame = true;
