@@ -44,6 +44,9 @@ namespace Tests
 			s.Do("hold LeftArrow 6.5");
 			Assert.True(z.transform.position.x > Scenes.ZombieX);	// it comes for the player
 			Assert.Equal(-1, z.transform.localScale.x);	// facing right, toward him
+			s.Do("hold RightArrow 2.5", "wait 3");	// out of its range: back to its place
+			Assert.InRange(z.transform.position.x, Scenes.ZombieX - 1.5f, Scenes.ZombieX + 1.5f);
+			s.Do("hold LeftArrow 2.5");
 			Reach(s, z);
 			s.Do("wait 3");
 			Assert.True(Data.PlayerCurrHP < 500);	// its blows or its puke

@@ -115,7 +115,7 @@ namespace Tests
 			GameObject confirm = Camera.Find("DialogUI/Confirm").gameObject;
 			Assert.True(confirm.activeSelf);
 			Assert.Equal("You have twenty grave shards. Trade them for the key?", Line);
-			s.Do("press DownArrow", "press A", "wait 2.5");	// NO
+			s.Do("press A", "wait 2.5");	// NO, where it opens
 			Assert.False(confirm.activeSelf);
 			Assert.Equal("Bring me twenty grave shards and I will give you a key.", Line);
 			s.Do("press A", "wait 0.5");
@@ -164,7 +164,7 @@ namespace Tests
 
 			s.Do("press RightArrow", "wait 0.1");
 			Assert.Contains("Name: \"Bone Dust\"", s.Show());
-			Assert.Contains("Desc: \"Old Plank\"", s.Show());
+			Assert.Contains("Desc: \"Candle\"", s.Show());	// the currency the code names
 			Data.MaterialQuantity[1] = 3;
 			s.Do("press A");
 			Assert.Equal(1, Data.MaterialQuantity[2]);

@@ -30,6 +30,9 @@ namespace Tests
 			string shown = s.Show();
 			Assert.Contains("Name: \"Healing Herb\"", shown);
 			Assert.Contains("NumItems: \"2\"", shown);
+			// Cancel closes the question, and its A does not open it again.
+			s.Do("press A", "wait 0.2", "press DownArrow", "press A", "wait 0.2");
+			Assert.DoesNotContain("Text: \"Use\"", s.Show());
 			s.Do("press A", "wait 0.2");
 			Assert.Contains("Text: \"Use\"", s.Show());
 			s.Do("press A", "wait 0.2");
@@ -56,9 +59,26 @@ namespace Tests
 			// Its ATK 30 and its ranks: strength C (5 * 0.7) and dexterity E (5 * 0.5).
 			Assert.Equal(30 + 3 + 2, Data.EquipAttackBonus);
 			s.Do("press D", "wait 0.2", "press DownArrow", "wait 0.2", "press A", "wait 0.3");
-			Assert.Contains("ATK: \"120 + 35\"", s.Show());
+			string status = s.Show();
+			Assert.Contains("ATK: \"120 + 35\"", status);
+			// Its tips name the keys it takes: D (B) for Back, X for Help.
+			Assert.Contains("Key1: \"[D]\"", status);
+			Assert.Contains("Key2: \"[X]\"", status);
+			s.Do("joystick Pad");
+			Assert.Contains("Button2: \"(X)\"", s.Show());
+			s.Do("joystick");
 			s.Do("press D", "wait 0.2", "press D", "wait 0.3");
 			Assert.False(Menu.activeSelf);
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void WithAPadAtTheLevelsLoadTheShortcutBarShowsThePadRowWithoutErrors()
+		{
+			Session s = new Session().ToMainMenu().Do("joystick Pad", "press Joystick Button 0", "wait 3");
+			string shown = s.Show();
+			Assert.Contains("ShortcutContainer1Joystick", shown);
+			Assert.DoesNotContain("ShortcutContainer1Keyboard", shown);
 			s.NoErrors();
 		}
 

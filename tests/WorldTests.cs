@@ -79,6 +79,8 @@ namespace Tests
 			Assert.True(Data.Doors[0]);
 			Assert.True(Data.Doors[1]);
 			Assert.Equal(Scenes.ExitDoorX, Player.transform.position.x, 2);
+			s.Do("hold RightArrow 3");
+			Assert.InRange(Player.transform.position.x, Scenes.DoorX - 2, Scenes.DoorX - 1);	// the wall the door leads through
 			Assert.False(Player.Stop);
 			Assert.Contains("HPText", s.Show());
 
@@ -180,37 +182,37 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheLockPickCountsOnlyPressesOverTheKeyholeAndBackLeavesItLocked()
+		public void TheLockPickCountsOnlyPressesOverTheKeyholeAndOpensItsChestBackLeavesItLocked()
 		{
 			Session s = new Session().ToLevel();
-			Random.InitState(1);
 			GameObject game = UnityEngine.Camera.main.transform.Find("BurgleMiniGame").gameObject;
 			Transform pick = game.transform.Find("Picklock"), hole = game.transform.Find("KeyHole");
-			BurgleMiniGames burgle = game.GetComponent<BurgleMiniGames>();
 			Treasure chest = Scenes.Treasure(null, -134, 2, new GameObject[0]);
+			chest.None = false;	// opened by the game alone
 			chest.MiniGame = true;
 			Put(s, -134);
 			s.Do("press DownArrow");
 			Assert.True(game.activeSelf);
 			Assert.True(Player.Stop);
+			s.Do("press D");
+			Assert.False(game.activeSelf);
+			Assert.False(Player.Stop);
+			Assert.False(Data.Treasures[1]);
+
+			Random.InitState(1);	// a pick that moves, the keyhole where the presses below find it
+			s.Do("press DownArrow");
 			for (int success = 0; success < 3; success++)
 			{
 				for (int i = 0; i < 300 && Mathf.Abs(pick.localPosition.x - hole.localPosition.x) < 0.5f; i++) Engine.Frame();
 				s.Do("press A");	// away from the keyhole: no count
 				for (int i = 0; i < 300 && Mathf.Abs(pick.localPosition.x - hole.localPosition.x) > 0.05f; i++) Engine.Frame();
-				Assert.False(burgle.Unlock);
+				Assert.True(game.activeSelf);
 				s.Do("press A");
 			}
-			Assert.True(burgle.Unlock);
 			Assert.False(game.activeSelf);
 			Assert.False(Player.Stop);
-
-			Player.Stop = true;
-			game.SetActive(true);
-			s.Do("press D");
-			Assert.False(burgle.Unlock);
-			Assert.False(game.activeSelf);
-			Assert.False(Player.Stop);
+			Assert.True(Data.Treasures[1]);
+			Assert.Equal("TreasureOpen", chest.GetComponent<SpriteRenderer>().sprite.name);
 			s.NoErrors();
 		}
 
@@ -240,7 +242,7 @@ namespace Tests
 			Data.MaterialQuantity[0] = 2;
 			Data.MaterialQuantity[1] = 1;
 			Put(s, -142);
-			Assert.Contains("Text: \"Bone Shard  2/3\"", s.Show());
+			Assert.Contains("Text: \"Solid Miasma  2/3\"", s.Show());
 			s.Do("press DownArrow", "wait 0.2");
 			Assert.False(Player.Stop);
 			Data.MaterialQuantity[0] = 3;

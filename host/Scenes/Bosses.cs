@@ -11,7 +11,7 @@ namespace Host
 	{
 		/// <summary>Job 10's places (its zone runs from -55 to -100): the pit between two raised banks,
 		/// the Boneworm, its trigger and the ground it holds.</summary>
-		public const float PitBankRightX = -55, PitRightX = -57, PitLeftX = -57.9f, PitBankLeftX = -60, BankHeight = 0.5f;
+		public const float PitBankRightX = -55, PitRightX = -57, PitLeftX = -59, PitBankLeftX = -60, BankHeight = 0.5f;
 		public const float BonewormX = -64, BossTriggerX = -74, BossGroundX0 = -62, BossGroundX1 = -80;
 		public const float IronMaidenX = -90, IronMaidenRise = 3;
 
@@ -216,12 +216,13 @@ namespace Host
 			return lift;
 		}
 
-		/// <summary>A boss as the enemies are built (job 9's Enemy), without the small enemy bar, with
+		/// <summary>A boss as the enemies are built (job 9's Enemy) but tagged Boss, without the small enemy bar, with
 		/// its Evade sensor, its smoke and its drool.</summary>
 		static T Boss<T>(string name, int id, Transform parent, float x, float width, float height, GameObject trigger) where T : MonoBehaviour
 		{
 			T boss = Enemy<T>(name, id, parent, x, GroundTop, width, height);
 			Transform t = boss.transform;
+			boss.gameObject.tag = "Boss";
 			Object.DestroyImmediate(t.Find("HUD").gameObject);
 			Build.Obj("Evade", t, width / 2 + 0.5f, -0.05f);
 			Build.Obj("Smoke", t, 0, 0.2f).AddComponent<ParticleSystem>();
