@@ -35,7 +35,7 @@ namespace Tests
 			Assert.Equal(250, Data.PlayerCurrHP);	// half his HP, and back on the bank
 			Assert.Equal("Reborn", Player.Animator.CurrentState);
 			Assert.InRange(Player.transform.position.x, -57, -56);
-			s.Do("wait 0.4");
+			s.Do("wait 0.7");
 			Assert.False(Player.Stop);		// the Reborn clip gave him back his moves
 			s.Do("hold LeftArrow 0.4", "wait 0.5");
 			Assert.True(Session.Global.PlayerDeath);

@@ -15,7 +15,9 @@ namespace Host
 
 		static partial void LevelEnemies(LevelScene level)
 		{
+			if (level.Area != 0) return;
 			Zombie(null, ZombieX);
+			level.Territories.Add(new Vector2(ZombieX - 15, ZombieX + 15));
 		}
 
 		// ---- Prefabs (public: the bosses reuse them) ----

@@ -12,6 +12,9 @@ namespace Host
 		public Transform Camera;
 		public GameObject MenuSound;
 		public GameObject Player;
+		/// <summary>The stretches of ground (from x, to x) that an enemy keeps to: it chases the player
+		/// only on its own and goes back to its middle.</summary>
+		public readonly System.Collections.Generic.List<Vector2> Territories = new System.Collections.Generic.List<Vector2>();
 	}
 
 	public static partial class Scenes
@@ -36,6 +39,7 @@ namespace Host
 			LevelBosses(level);
 			LevelWorld(level);
 			LevelTraps(level);
+			GroundStretches(level);
 		}
 
 		// Job 5: ground, walls and the exits; the player; the HUD under the camera.

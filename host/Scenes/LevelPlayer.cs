@@ -49,11 +49,6 @@ namespace Host
 		static partial void LevelGround(LevelScene level)
 		{
 			Transform world = Build.Obj("Level").transform;
-			// The ground in stretches: an enemy keeps to its own and goes back to its middle, so the
-			// Zombie's (job 9) is centred on its place.
-			Ground("Ground", world, GroundLeft, ZombieX - 15, GroundTop - 2, GroundTop);
-			Ground("ZombieGround", world, ZombieX - 15, ZombieX + 15, GroundTop - 2, GroundTop);
-			Ground("Ground", world, ZombieX + 15, GroundRight, GroundTop - 2, GroundTop);
 			Ground("WallLeft", world, GroundLeft - 1, GroundLeft, GroundTop, GroundTop + 20);
 			Ground("WallRight", world, GroundRight, GroundRight + 1, GroundTop, GroundTop + 20);
 			int i = level.Area;
@@ -61,6 +56,22 @@ namespace Host
 			if (i >= 0 && i < LevelChain.Length - 1) Exit("ExitRight", world, RightExitX, LevelChain[i + 1], ArriveFromLeftX, 1);
 			// The last area of the demo leads to its end screen.
 			if (i == LevelChain.Length - 1) Exit("ExitRight", world, RightExitX, "End", ArriveFromLeftX, 1);
+		}
+
+		/// <summary>The ground in stretches: each enemy's territory, centred on its place, and plain
+		/// ground between them.</summary>
+		static void GroundStretches(LevelScene level)
+		{
+			Transform world = GameObject.Find("Level").transform;
+			level.Territories.Sort((a, b) => a.x.CompareTo(b.x));
+			float x = GroundLeft;
+			foreach (Vector2 t in level.Territories)
+			{
+				if (t.x > x) Ground("Ground", world, x, t.x, GroundTop - 2, GroundTop);
+				Ground("EnemyGround", world, t.x, t.y, GroundTop - 2, GroundTop);
+				x = t.y;
+			}
+			Ground("Ground", world, x, GroundRight, GroundTop - 2, GroundTop);
 		}
 
 		/// <summary>A blank effect that its clip's end removes (RemoveEndAnim.Remove).</summary>
