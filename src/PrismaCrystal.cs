@@ -51,8 +51,12 @@ public class PrismaCrystal : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D coll)
     {
-        // The shared flag is only raised when no other crystal is pending.
+        // The shared flag is only raised, and this crystal's disappear clip (it ends with
+        // CrystalActivation) played, when no other crystal is pending.
         if (coll.gameObject.tag == "PlayerCollider" && Global.CrystalDisappear == false)
+        {
             Global.CrystalDisappear = true;
+            GetComponent<Animator>().Play("CrystalDisappear", -1, 0);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.IO;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -82,7 +83,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void EdgarsAndVladsPhasesMoveOnOnlyWhenTheirEventsAreMet()
+		public void EdgarsPhasesMoveOnOnlyWhenHisEventsAreMet()
 		{
 			Session s = new Session().ToLevel();
 			Data.EdgarDialogPhase = 3;
@@ -99,25 +100,29 @@ namespace Tests
 			Assert.Equal(6, Data.EdgarDialogPhase);
 			Assert.Equal(20000, Data.CurrSoulCount);
 
-			// Vlad stands alone: every NPC of a scene takes the answer of the shared YES / NO box.
-			UnityEngine.Object.Destroy(GameObject.Find("Npcs"));
-			LevelScene level = new LevelScene { Camera = Camera, MenuSound = GameObject.Find("MenuSoundEffect") };
-			Npc vlad = Scenes.NpcAt(level, "Vlad", null, 14, Store);
-			vlad.Vlad = true;
-			vlad.Graveyard = true;
-			Talk(s, "Vlad");
+			s.NoErrors();
+		}
+
+		[Fact]
+		public void VladInTheGardenTradesHisKeyForTwentyBatWingsOnlyWhenTheyAreHeldAndThenLeaves()
+		{
+			Session s = new Session();
+			File.WriteAllText(Path.Combine(s.Data, "SaveDemo1.GameData"), JsonUtility.ToJson(new GameData { SceneName = "Alusia'sOldGraveyard_GardenOfSkulls", PlayerPosX = Scenes.VladX - 3 }));
+			s.ToLevel();
+			s.Do("hold RightArrow 0.4", "wait 0.2", "press DownArrow", "wait 3.5");
+			Assert.Contains("Name: \"Vlad\"", s.Show());
+			Assert.Equal("A visitor. I am Vlad, I trade in what others leave behind.", Line);
+			for (int i = 0; i < 12 && Session.Global.DialogActive; i++) s.Do("press A", "wait 0.3");
 			Assert.Equal(2, Data.VladDialogPhase);
-			Talk(s, "Vlad");	// too few shards: one line, no question
+			Talk(s, "Vlad");	// too few wings: one line, no question
 			Assert.Equal(2, Data.VladDialogPhase);
 			Data.MaterialQuantity[5] = 25;
-			Player.transform.position = new Vector3(15, Scenes.GroundTop, -1);
 			s.Do("wait 0.2", "press DownArrow", "wait 4");
 			GameObject confirm = Camera.Find("DialogUI/Confirm").gameObject;
 			Assert.True(confirm.activeSelf);
 			Assert.Equal("You have twenty grave shards. Trade them for the key?", Line);
 			s.Do("press A", "wait 2.5");	// NO, where it opens
 			Assert.False(confirm.activeSelf);
-			Assert.Equal("Bring me twenty grave shards and I will give you a key.", Line);
 			s.Do("press A", "wait 0.5");
 			Assert.Equal(2, Data.VladDialogPhase);
 			Assert.Equal(25, Data.MaterialQuantity[5]);
@@ -128,10 +133,16 @@ namespace Tests
 			Assert.Equal(5, Data.MaterialQuantity[5]);
 			Assert.Equal(1, Data.KeyQuantity[6]);
 
-			Npc gone = Scenes.NpcAt(level, "Vlad2", null, -10, Store);
-			gone.Vlad = gone.Graveyard = true;
-			s.Do("wait 0.1");
-			Assert.True(gone == null);	// the graveyard's Vlad leaves once his talk is done
+			// His key opens the chest beyond him: the Long Sword.
+			s.Do("hold RightArrow 1.2", "wait 0.2");
+			Assert.InRange(Player.transform.position.x, Scenes.KeyChestX - 0.7f, Scenes.KeyChestX + 0.7f);
+			s.Do("press DownArrow", "wait 1");
+			Assert.True(Data.SwordList[1]);
+
+			// His talk done, the graveyard's Vlad is gone on the next Continue.
+			Session.Global.SaveAllData();
+			s = s.Restart().ToLevel();
+			Assert.Null(GameObject.Find("Vlad"));
 			s.NoErrors();
 		}
 

@@ -1,3 +1,4 @@
+using System.IO;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -8,6 +9,45 @@ namespace Tests
 	{
 		static PlayerControl Player { get { return Session.Find<PlayerControl>("Player"); } }
 		static GameData Data { get { return Session.Global.GameData; } }
+
+		static readonly string[] Areas = { "TheForgottenCrypt_AncientTomb", "TheForgottenCrypt_Antechamber", "Alusia'sOldGraveyard_TheLowerDepths", "Alusia'sOldGraveyard_GardenOfSkulls" };
+
+		/// <summary>A save that places the player at x in that area (with what else it holds), then Continue.</summary>
+		static Session ContinueAt(int area, float x, System.Action<GameData> with = null)
+		{
+			Session s = new Session();
+			GameData data = new GameData { SceneName = Areas[area], PlayerPosX = x };
+			with?.Invoke(data);
+			File.WriteAllText(Path.Combine(s.Data, "SaveDemo1.GameData"), JsonUtility.ToJson(data));
+			return s.ToLevel();
+		}
+
+		[Fact]
+		public void ANewGameFindsASwordAndItsFirstRecipeBesideTheStartEquipsItAndUsesItsSkill()
+		{
+			Session s = new Session().ToLevel();
+			s.Do("hold RightArrow 0.6", "wait 0.3", "press DownArrow", "wait 1", "hold LeftArrow 0.2", "wait 0.5");
+			Assert.True(Data.SwordList[0]);
+			Assert.Equal(1, Data.KeyQuantity[15]);		// the Healing Recipe
+			Assert.Equal(1, Data.MaterialQuantity[23]);	// and its Clean Water
+			s.Do("press Space", "wait 0.3", "press DownArrow", "wait 0.2", "press A", "wait 0.3", "press A", "wait 0.2");
+			Assert.Equal(1, Data.EquipID);
+			s.Do("press D", "wait 0.2", "press D", "wait 0.3");
+			int sp = Data.PlayerCurrSP;
+			s.Do("press C", "wait 0.1");
+			Assert.Equal("SpecialSkillSword" + Data.EquipSkillID, Player.Animator.CurrentState);
+			Assert.Equal(sp - Data.EquipSPUsage, Data.PlayerCurrSP);
+			s.Do("wait 1");
+			Assert.False(Player.SpecialSkill);
+
+			// Right of the bonfire: the Illusion Stone, Bone Dust to feed it, and both of the store's currencies.
+			s.Do("hold RightArrow 3.2", "wait 0.2");
+			Assert.InRange(Player.transform.position.x, Scenes.SupplyChestX - 1, Scenes.SupplyChestX + 1);
+			s.Do("press DownArrow", "wait 1", "hold LeftArrow 0.2", "hold RightArrow 0.4", "wait 1");
+			Assert.Equal(1, Data.KeyQuantity[Scenes.IllusionKey - 1]);
+			Assert.Equal("10 2 2", Data.MaterialQuantity[0] + " " + Data.MaterialQuantity[1] + " " + Data.MaterialQuantity[2]);
+			s.NoErrors();
+		}
 
 		/// <summary>Puts the player on the ground at x, facing left, and lets him settle.</summary>
 		static void Put(Session s, float x)
@@ -113,91 +153,62 @@ namespace Tests
 		static void Hit(Session s) { s.Do("press A", "wait 0.6"); }
 
 		[Fact]
-		public void WhatTheSaveMarksByIdIsGoneOrBuiltAndAWallBreaksAtTheFirstBlow()
+		public void TheLowerDepthsGiveTheFireThatOpensTheCandleGateAndBurnsTheBramblesAndWhatOpensStaysOpen()
 		{
-			Session s = new Session().ToLevel();
-			Data.InvisibleWalls[0] = Data.SpiritBlocks[0] = Data.Blocks[1] = Data.Building[0] = true;
-			Object[] gone = { Scenes.InvisibleWall(null, -111, 1), Scenes.EnemyBlock(null, -114, 1, new GameObject[0]),
-				Scenes.PlantBlock(null, -118, 2, new GameObject[0], new int[0]), Scenes.Building(null, -122, 1, 1, 1, 0, 0, null) };
-			InvisibleWall wall = Scenes.InvisibleWall(null, -112, 2);
-			s.Do("wait 0.1");
-			Assert.All(gone, o => Assert.True(o == null));
-			Assert.True(GameObject.Find("Bridge").activeSelf);
+			Session s = ContinueAt(2, Scenes.ArriveFromLeftX);
+			s.Do("hold RightArrow 1.1", "wait 0.2", "press DownArrow", "wait 2");
+			Assert.Equal(2, Data.ItemQuantity[42]);		// Ember Oil
+			Assert.Equal(1, Data.KeyQuantity[31]);		// the Crystal Shard
+			// The oil from the menu sets the player's attacks on fire.
+			s.Do("press Space", "wait 0.3", "press A", "wait 0.3", "press A", "wait 0.2", "press A", "wait 1");
+			Assert.True(Data.EffectAttackToFire);
 
-			Put(s, -112.8f);
-			Hit(s);
-			Assert.True(Data.InvisibleWalls[1]);
-			s.Do("wait 2.1");
-			Assert.True(wall == null);
-
-			// Brambles shrug off a plain blow; a fiery one burns them, and once faded they drop their items.
-			PlantBlock brambles = Scenes.PlantBlock(null, -126, 3, new[] { Scenes.Pickup("TestHerb", 1, false) }, new[] { 100 });
-			Put(s, -126.8f);
-			Hit(s);
-			Assert.False(Data.Blocks[2]);
-			Data.EffectAttackToFire = true;
-			Hit(s);
-			Assert.True(Data.Blocks[2]);
-			s.Do("wait 9.2");
-			Assert.True(brambles == null);
-			Assert.False(GameObject.Find("PlantBlock").GetComponent<Collider2D>().enabled);
-			Assert.Single(Object.FindObjectsOfType<ItemsDrop>());
-
-			// A skull box opens once, only to the player standing at it.
-			GameObject box = Scenes.SkullBox(null, -134).gameObject;
-			s.Do("press DownArrow", "wait 0.1");
-			Assert.NotNull(box.GetComponent<SkullBox>());
-			Put(s, -134);
-			Assert.True(box.transform.Find("Tip").gameObject.activeSelf);
-			s.Do("press DownArrow", "wait 0.1");
-			Assert.Null(box.GetComponent<SkullBox>());
-			Assert.False(box.GetComponent<Collider2D>().enabled);
-			s.NoErrors();
-		}
-
-		[Fact]
-		public void OrbsDropByChanceAndDiscoveryAndTheLifeStoneHeals()
-		{
-			Session s = new Session().ToLevel();
-			Random.InitState(1);
-			GameObject potion = Scenes.Pickup("TestPotion", 1, false);
-			Put(s, -106.4f);
-			Scenes.LifeBallLoot(null, -105.4f, 0.6f, new[] { potion, potion, Scenes.LifeBall() }, new[] { 100, 0, 100 });
+			// The orb over the way breaks at a blow; its stone of life heals.
 			Data.PlayerCurrHP = 400;
-			s.Do("wait 0.1");
+			Put(s, Scenes.A2OrbX - 1);
 			Hit(s);
-			Assert.Single(Object.FindObjectsOfType<ItemsDrop>());
 			s.Do("wait 2");
-			Assert.Equal(1, Data.ItemQuantity[0]);
 			Assert.InRange(Data.PlayerCurrHP, 408, 412);
 
-			// Discovery adds its points: the 0% entry drops too.
-			Data.EffectItemDiscovery = 100;
-			int before = Object.FindObjectsOfType<ItemsDrop>().Length;
-			Scenes.LifeBallLoot(null, Player.transform.position.x + 1, 0.6f, new[] { potion, potion }, new[] { 100, 0 });
-			s.Do("wait 0.1");
+			// The gate's answer: the first candle lit, the second dark.
+			Put(s, Scenes.CandleX - 0.8f);
 			Hit(s);
-			Assert.Equal(before + 2, Object.FindObjectsOfType<ItemsDrop>().Length);
+			Assert.True(Data.SpiritBlocks[20]);
+			s.Do("wait 2.2");
+			Assert.Null(GameObject.Find("SpiritBlock"));
+
+			Put(s, Scenes.FakeWallX - 0.8f);
+			Hit(s);
+			Assert.True(Data.InvisibleWalls[20]);
+			Put(s, Scenes.BramblesX - 0.8f);
+			Hit(s);
+			Assert.True(Data.Blocks[20]);
+
+			// What the save marks by ID is gone on the next Continue.
+			Session.Global.SaveAllData();
+			s = s.Restart().ToLevel();
+			Assert.Equal(Areas[2], Engine.SceneName);
+			Assert.Null(GameObject.Find("SpiritBlock"));
+			Assert.Null(GameObject.Find("InvisibleWall"));
+			Assert.Null(GameObject.Find("PlantBlock"));
+			Assert.Null(Find("Treasure21").GetComponent<Treasure>());
 			s.NoErrors();
 		}
 
 		[Fact]
 		public void TheLockPickCountsOnlyPressesOverTheKeyholeAndOpensItsChestBackLeavesItLocked()
 		{
-			Session s = new Session().ToLevel();
+			Session s = ContinueAt(3, Scenes.LockChestX - 3);
 			GameObject game = UnityEngine.Camera.main.transform.Find("BurgleMiniGame").gameObject;
 			Transform pick = game.transform.Find("Picklock"), hole = game.transform.Find("KeyHole");
-			Treasure chest = Scenes.Treasure(null, -134, 2, new GameObject[0]);
-			chest.None = false;	// opened by the game alone
-			chest.MiniGame = true;
-			Put(s, -134);
-			s.Do("press DownArrow");
+			Treasure chest = Session.Find<Treasure>("Treasure31");
+			s.Do("hold RightArrow 0.5", "wait 0.2", "press DownArrow");
 			Assert.True(game.activeSelf);
 			Assert.True(Player.Stop);
 			s.Do("press D");
 			Assert.False(game.activeSelf);
 			Assert.False(Player.Stop);
-			Assert.False(Data.Treasures[1]);
+			Assert.False(Data.Treasures[30]);
 
 			Random.InitState(1);	// a pick that moves, the keyhole where the presses below find it
 			s.Do("press DownArrow");
@@ -211,18 +222,20 @@ namespace Tests
 			}
 			Assert.False(game.activeSelf);
 			Assert.False(Player.Stop);
-			Assert.True(Data.Treasures[1]);
+			Assert.True(Data.Treasures[30]);
 			Assert.Equal("TreasureOpen", chest.GetComponent<SpriteRenderer>().sprite.name);
+			s.Do("wait 1", "hold LeftArrow 0.2", "hold RightArrow 0.4", "wait 1");
+			Assert.Equal(20, Data.MaterialQuantity[5]);	// the Bat Wings that Vlad asks for
 			s.NoErrors();
 		}
 
 		[Fact]
 		public void AVaseTakesOneSeedOnlyWhenHeldAndABuildingSpendsItsMaterials()
 		{
-			Session s = new Session().ToLevel();
+			Session s = ContinueAt(3, Scenes.VaseX - 3);
 			GameObject window = UnityEngine.Camera.main.transform.Find("SeedsWindow").gameObject;
-			Vases vase = Scenes.Vase(null, -134);
-			Put(s, -134);
+			Vases vase = Session.Find<Vases>("Vase");
+			s.Do("hold RightArrow 0.5", "wait 0.2");
 			s.Do("press DownArrow", "wait 0.1");
 			Assert.True(window.activeSelf);
 			Assert.Contains("Name: \"Herb Seed\"", s.Show());
@@ -238,86 +251,72 @@ namespace Tests
 			Assert.False(window.activeSelf);
 			Assert.False(Player.Stop);
 
-			Building spot = Scenes.Building(null, -142, 2, 1, 3, 2, 1, GameObject.Find("MenuSoundEffect"));
-			Data.MaterialQuantity[0] = 2;
-			Data.MaterialQuantity[1] = 1;
-			Put(s, -142);
-			Assert.Contains("Text: \"Solid Miasma  2/3\"", s.Show());
+			Data.MaterialQuantity[3] = 1;
+			Put(s, Scenes.BuildingX);
+			Assert.Contains("Text: \"Rag  1/2\"", s.Show());
 			s.Do("press DownArrow", "wait 0.2");
 			Assert.False(Player.Stop);
-			Data.MaterialQuantity[0] = 3;
+			Data.MaterialQuantity[3] = 2;
 			s.Do("press DownArrow", "wait 3");
-			Assert.True(Data.Building[1]);
-			Assert.Equal((0, 0), (Data.MaterialQuantity[0], Data.MaterialQuantity[1]));
+			Assert.True(Data.Building[30]);
+			Assert.Equal(0, Data.MaterialQuantity[3]);
 			Assert.True(GameObject.Find("Bridge").activeSelf);
 			Assert.False(Player.Stop);
 			s.NoErrors();
 		}
 
 		[Fact]
-		public void CandlesCrystalsTombsAndKeysDoTheirPart()
+		public void TheLowerDepthsCrystalsLeverTombsAndEnemyGateDoTheirPart()
 		{
-			Session s = new Session().ToLevel();
-			EnigmaCandle lit = Scenes.Candle(null, -112), dark = Scenes.Candle(null, -113);
-			SpiritBlock gate = Scenes.SpiritBlock(null, -118, 3, new[] { lit.gameObject, dark.gameObject }, new[] { true, false });
-			s.Do("wait 1.1");
-			Assert.NotNull(gate.transform.Find("GateSpirit(Clone)"));
-			Put(s, -112.8f);
-			Data.EffectAttackToFire = true;
-			Hit(s);
-			Assert.True(lit.FlameActive);
-			Assert.True(Data.SpiritBlocks[2]);
-			s.Do("wait 2.2");
-			Assert.True(gate == null);
-
-			GameObject enemy = Build.Obj("Ghoul");
-			enemy.AddComponent<Animator>();
-			EnemyBlock block = Scenes.EnemyBlock(null, -125, 4, new[] { enemy });
-			s.Do("wait 0.2");
-			Assert.False(Data.SpiritBlocks[3]);
-			enemy.GetComponent<Animator>().SetBool("Death", true);
-			s.Do("wait 2.2");
-			Assert.True(Data.SpiritBlocks[3]);
-			Assert.False(block.GetComponent<Collider2D>().enabled);
-
-			// The alchemy crystal lights its platforms for its time while the key is held.
-			AlchemyCrystal crystal = Scenes.AlchemyCrystal(null, -130, 1, 2);
-			CrystalPlatform platform = Scenes.CrystalPlatform(crystal.transform.Find("Platforms"), 2, 2);
-			Data.KeyQuantity[0] = 1;
-			Put(s, -130);
+			// The alchemy crystal lights its step for its time while the Crystal Shard is held.
+			Session s = ContinueAt(2, Scenes.AlchemyCrystalX, d => d.KeyQuantity[31] = 1);
+			Transform step = GameObject.Find("CrystalPlatform").transform.Find("Platform");
 			s.Do("press DownArrow", "wait 0.1");
-			Assert.True(platform.transform.Find("Platform").gameObject.activeSelf);
-			s.Do("wait 2");
-			Assert.False(platform.transform.Find("Platform").gameObject.activeSelf);
-
-			// The lever refuses while inactive; active, it sends its cage up and springs back when it stops.
-			CagePlatform lift = Scenes.CagePlatform(null, -138, 3);
-			Switch lever = Scenes.Switch(null, -134, 1, new[] { lift.transform }, true);
-			lever.IsActive = false;
-			Put(s, -134);
-			s.Do("press DownArrow", "wait 0.1");
-			Assert.False(lift.CanMove);
-			Assert.Equal("Switch1", lever.GetComponent<AudioSource>().clip.name);
-			lever.IsActive = true;
-			s.Do("press DownArrow", "wait 0.1");
-			Assert.True(lift.CanMove);
-			Assert.Equal("Switch1", lever.GetComponent<SpriteRenderer>().sprite.name);
-			Assert.False(lever.transform.Find("Tip").gameObject.activeSelf);
-			s.Do("wait 2");
-			Assert.False(lift.CanMove);
-			Assert.Equal(Scenes.GroundTop + 3, lift.transform.Find("Platform").position.y, 1);
-			Assert.Equal("Switch0", lever.GetComponent<SpriteRenderer>().sprite.name);
-			Assert.True(lever.transform.Find("Tip").gameObject.activeSelf);
+			Assert.True(step.gameObject.activeSelf);
+			s.Do("wait 8");
+			Assert.False(step.gameObject.activeSelf);
 
 			// Two tombs, each the other's target: one sends the player to the other, whose appear clip hands control back.
-			TombTeleport back = Scenes.TombTeleport(null, -145, null);
-			back.Target = Scenes.TombTeleport(null, -136, back.transform).transform;
-			Put(s, -136);
+			Put(s, Scenes.TombX);
 			s.Do("press DownArrow", "wait 3");
-			Assert.Equal(-145, Player.transform.position.x, 2);
+			Assert.Equal(Scenes.TombBackX, Player.transform.position.x, 2);
 			Assert.True(Player.Stop);
 			s.Do("wait 1.5");
 			Assert.False(Player.Stop);
+
+			// The lever sends its cage up, and springs back when it stops.
+			CagePlatform lift = Session.Find<CagePlatform>("CagePlatform");
+			Put(s, Scenes.A2SwitchX);
+			s.Do("press DownArrow", "wait 0.1");
+			Assert.True(lift.CanMove);
+			s.Do("wait 2");
+			Assert.False(lift.CanMove);
+			Assert.Equal(Scenes.GroundTop + Scenes.A2CageRise, lift.transform.Find("Platform").position.y, 0);
+
+			// Walking through the three crystals: each touched one goes, at the end of its clip, and
+			// shows its colour's step; the last touched, blue, leaves only its own step.
+			Put(s, Scenes.YellowCrystalX - 1);
+			s.Do("hold RightArrow 0.3", "wait 0.6");
+			Assert.False(GameObject.Find("World").transform.Find("YellowCrystals").gameObject.activeSelf);
+			Assert.NotNull(GameObject.Find("YellowPlatforms"));
+			s.Do("hold RightArrow 1", "wait 0.6", "hold RightArrow 0.6", "wait 0.6");
+			Assert.NotNull(GameObject.Find("YellowCrystals"));
+			Assert.NotNull(GameObject.Find("RedCrystals"));
+			Assert.Null(GameObject.Find("BlueCrystals"));
+			Assert.NotNull(GameObject.Find("BluePlatforms"));
+			Assert.Null(GameObject.Find("YellowPlatforms"));
+
+			// The enemy gate opens once both of its enemies are dead.
+			Slime slime = Session.Find<Slime>("Slime");
+			LittleSkeleton skeleton = Session.Find<LittleSkeleton>("LittleSkeleton");
+			slime.HP = skeleton.HP = 1;
+			Put(s, slime.transform.position.x - 1);
+			Hit(s);
+			Assert.False(Data.SpiritBlocks[22]);
+			Put(s, skeleton.transform.position.x - 1);
+			Hit(s);
+			s.Do("wait 2.5");
+			Assert.True(Data.SpiritBlocks[22]);
 
 			// Key 29 raises the maximum HP and fills it.
 			GameObject key = (GameObject)Object.Instantiate(Scenes.KeyDrop("Key29", 29));

@@ -1,12 +1,13 @@
-// Scene data for job 8: the dialog bars under the camera, the NPCs Edgar and the Glutton near x = 8,
-// and the Glutton's store (the Emporium) with its two pages of goods.
+// Scene data for job 8: the dialog bars under the camera, the NPCs Edgar and the Glutton near x = 8
+// in the first area, Vlad in the garden (area 3), and the Glutton's store (the Emporium) with its two
+// pages of goods.
 using UnityEngine;
 
 namespace Host
 {
 	public static partial class Scenes
 	{
-		public const float EdgarX = 5, GluttonX = 10;
+		public const float EdgarX = 5, GluttonX = 10, VladX = -92;
 
 		/// <summary>A row of the store: what it sells (1-based ItemID) and its price.</summary>
 		public struct Goods
@@ -25,10 +26,20 @@ namespace Host
 			DialogBars(level);
 			GameObject store = Emporium(level);
 			Transform world = Build.Obj("Npcs").transform;
-			Npc edgar = NpcAt(level, "Edgar", world, EdgarX, store);
-			edgar.Edgar = true;
-			edgar.Graveyard = true;
-			NpcAt(level, "Glutton", world, GluttonX, store).Glutton = true;
+			if (level.Area == 0)
+			{
+				Npc edgar = NpcAt(level, "Edgar", world, EdgarX, store);
+				edgar.Edgar = true;
+				edgar.Graveyard = true;
+				NpcAt(level, "Glutton", world, GluttonX, store).Glutton = true;
+			}
+			// Vlad trades a key for twenty Bat Wings (material 6), which the lock-pick chest beside him holds.
+			if (level.Area == 3)
+			{
+				Npc vlad = NpcAt(level, "Vlad", world, VladX, store);
+				vlad.Vlad = true;
+				vlad.Graveyard = true;
+			}
 		}
 
 		/// <summary>An NPC standing on the ground at x, with the place the player walks to (Point), the

@@ -10,6 +10,17 @@ namespace Host
 	{
 		/// <summary>The places of the level's world objects (job 11's zone runs from -110 to -150).</summary>
 		public const float TutorialX = -112, TreasureX = -116, LootX = -120, BlockSwitchX = -124, DoorX = -130, ExitDoorX = -140, GearBlockX = -146;
+		/// <summary>Area 0's two chests on the way from the start: the weapon and the first recipe left of the
+		/// bonfire, the illusion stone and both currencies right of it.</summary>
+		public const float StartChestX = 21, SupplyChestX = 38;
+		/// <summary>Area 2's world objects (zone -190 .. -90), in the order met from its left entry.</summary>
+		public const float A2ChestX = -188, A2OrbX = -185, CandleX = -181, SpiritGateX = -177, FakeWallX = -173, CureChestX = -172,
+			BramblesX = -168, SkullBoxX = -164, AlchemyCrystalX = -160, CrystalLedgeX = -154.5f, CrystalLedgeTop = 4, TombX = -150,
+			A2SwitchX = -146, A2CageX = -143, A2CageRise = 3, YellowCrystalX = -136, RedCrystalX = -133, BlueCrystalX = -130,
+			A2UrnX = -122, TombBackX = -118, GateSlimeX = -112, GateSkeletonX = -108, EnemyGateX = -100, A2SupplyChestX = -95;
+		/// <summary>Area 3's world objects (zone -115 .. -40): Vlad (Npcs.cs) stands between the lock-pick
+		/// chest and the chest that his key opens.</summary>
+		public const float A3UrnX = -112, VaseX = -109, LockChestX = -104, BuildingX = -99, KeyChestX = -84;
 
 		static partial void LevelWorld(LevelScene level)
 		{
@@ -30,6 +41,40 @@ namespace Host
 			LockPicking(cam.Find("BurgleMiniGame").gameObject, level.MenuSound);
 
 			Transform world = Build.Obj("World").transform;
+			if (level.Area == 0) AncientTombWorld(world);
+			if (level.Area == 2) LowerDepthsWorld(world);
+			if (level.Area == 3) GardenWorld(world, level.MenuSound);
+		}
+
+		/// <summary>n copies of a pickup, for a chest's or an orb's list.</summary>
+		static GameObject[] Many(GameObject pickup, int n)
+		{
+			GameObject[] items = new GameObject[n];
+			for (int i = 0; i < n; i++) items[i] = pickup;
+			return items;
+		}
+
+		static GameObject[] Join(params GameObject[][] lists)
+		{
+			System.Collections.Generic.List<GameObject> all = new System.Collections.Generic.List<GameObject>();
+			foreach (GameObject[] list in lists) all.AddRange(list);
+			return all.ToArray();
+		}
+
+		/// <summary>Area 0: the chests near the start, and the tutorial, chest, urn, lever, doors and gear block.</summary>
+		static void AncientTombWorld(Transform world)
+		{
+			// The Short Sword (a sword, ID 1) and the Healing Recipe (key 16) with the Clean Water it asks for.
+			GameObject sword = KeyDrop("ShortSword", 1);
+			Equip_KeyDrop weapon = sword.GetComponent<Equip_KeyDrop>();
+			weapon.Key = false;
+			weapon.Equip = weapon.Sword = true;
+			Treasure(world, StartChestX, 2, new[] { Pickup("CleanWater", 24, true) }, KeyDrop("HealingRecipe", 16)).EquipItem = sword;
+			// The Illusion Stone (key 23) with Bone Dust to feed the illusion, and the store's two
+			// currencies: ten Solid Miasma (material 1) and two Candles (material 2).
+			Treasure(world, SupplyChestX, 3, Join(Many(Pickup("BoneDust", 3, true), 2), Many(Pickup("SolidMiasma", 1, true), 10),
+				Many(Pickup("Candle", 2, true), 2)), KeyDrop("IllusionStone", 23));
+
 			TutorialBlock(world, TutorialX, 1);
 			// The drops: a consumable and a material of ID 1.
 			GameObject potion = Pickup("WorldPotion", 1, false), bone = Pickup("WorldBone", 1, true);
@@ -46,6 +91,82 @@ namespace Host
 			exit.ExitDoor = door.gameObject;
 			// The wall that the key door leads through, just behind it: the only way on is the door.
 			Ground("DoorWall", world, DoorX - 1.3f, DoorX - 0.8f, GroundTop, GroundTop + 20);
+		}
+
+		/// <summary>Area 2: the fire that lights the candles of a spirit gate and burns brambles, the
+		/// crystals and their platforms, a lift, two tombs, and a gate of two enemies.</summary>
+		static void LowerDepthsWorld(Transform world)
+		{
+			GameObject herb = Pickup("HealingHerb", 1, false), miasma = Pickup("SolidMiasma", 1, true), candle = Pickup("Candle", 2, true);
+			// Ember Oil (item 43, the attack-to-fire bonus) for the candles and the brambles; the
+			// Crystal Shard (key 32) that the alchemy crystal asks for; Grave Dust to feed an illusion.
+			Treasure(world, A2ChestX, 21, Join(Many(Pickup("EmberOil", 43, false), 2), new[] { Pickup("GraveDust", 19, true) }), KeyDrop("CrystalShard", 32));
+			LifeBallLoot(world, A2OrbX, GroundTop + 1.4f, new[] { LifeBall(), herb }, new[] { 100, 50 });
+
+			// The gate opens when the first candle burns and the second does not.
+			EnigmaCandle lit = Candle(world, CandleX), dark = Candle(world, CandleX + 2);
+			SpiritBlock(world, SpiritGateX, 21, new[] { lit.gameObject, dark.gameObject }, new[] { true, false });
+
+			// A wall of the cave's look hides the Cure Recipe (key 17) with its three ingredients.
+			Treasure(world, CureChestX, 22, new[] { Pickup("Antidote", 8, false), Pickup("EyeDrops", 9, false), Pickup("BurnBalm", 10, false) }, KeyDrop("CureRecipe", 17));
+			InvisibleWall(world, FakeWallX, 21);
+			PlantBlock(world, BramblesX, 21, new[] { Pickup("ThornSeed", 34, true), Pickup("AshSeed", 35, true), Pickup("StrangeSeed", 37, true) }, new[] { 100, 100, 50 });
+			SkullBox(world, SkullBoxX);
+
+			// The alchemy crystal lights a step up to a ledge where the Bomb Recipe (key 18) waits.
+			AlchemyCrystal crystal = AlchemyCrystal(world, AlchemyCrystalX, 32, 8);
+			CrystalPlatform(crystal.transform.Find("Platforms"), 2.5f, 2);
+			Ground("CrystalLedge", world, CrystalLedgeX - 1.5f, CrystalLedgeX + 1.5f, GroundTop + CrystalLedgeTop - 0.2f, GroundTop + CrystalLedgeTop);
+			Treasure bombs = Treasure(world, CrystalLedgeX, 23, Join(Many(Pickup("Sulfur", 12, true), 2), new[] { Pickup("Coal", 15, true), Pickup("GlassVial", 26, true) }), KeyDrop("BombRecipe", 18));
+			bombs.transform.position = new Vector3(CrystalLedgeX, GroundTop + CrystalLedgeTop, 0);
+
+			// Two tombs, each the other's target.
+			TombTeleport tomb = TombTeleport(world, TombX, null);
+			tomb.Target = TombTeleport(world, TombBackX, tomb.transform).transform;
+
+			// The lever sends its cage up to an orb of Spirit Dust; the cage sits level with the ground.
+			CagePlatform cage = CagePlatform(world, A2CageX, A2CageRise);
+			cage.transform.position = new Vector3(A2CageX, GroundTop - 0.1f, 0);
+			Switch(world, A2SwitchX, 21, new[] { cage.transform }, true);
+			LifeBallLoot(world, A2CageX, GroundTop + A2CageRise + 1.3f, new[] { Pickup("SpiritDust", 32, true), Pickup("SpiritDust", 32, true), LifeBall() }, new[] { 100, 100, 100 });
+
+			// Three crystals: touching one shows its colour's platforms and brings the others back.
+			PrismaCrystals(world, new[] { YellowCrystalX, RedCrystalX, BlueCrystalX });
+			LifeBallLoot(world, BlueCrystalX + 2, GroundTop + 4.8f, new[] { candle, miasma, miasma }, new[] { 100, 100, 100 });
+
+			ItemsLoot urn = LootObject("Urn", world, A2UrnX, 251, new[] { miasma, candle }, new[] { 100, 100 });
+			urn.Medium = true;
+
+			// The gate stays until both of its enemies are dead.
+			MonoBehaviour slime = Slime(world, GateSlimeX), skeleton = LittleSkeleton(world, GateSkeletonX);
+			Set(slime, "ID", 251);
+			Set(skeleton, "ID", 252);
+			EnemyBlock(world, EnemyGateX, 23, new[] { slime.gameObject, skeleton.gameObject });
+			Treasure(world, A2SupplyChestX, 24, Join(Many(candle, 2), Many(miasma, 5), new[] { Pickup("EmberOil", 43, false), Pickup("MoonSeed", 36, true) }));
+		}
+
+		/// <summary>Area 3: a seed by a vase, the lock-pick chest, a building spot and the chest that
+		/// Vlad's key opens.</summary>
+		static void GardenWorld(Transform world, GameObject menuSound)
+		{
+			ItemsLoot urn = LootObject("Urn", world, A3UrnX, 351, new[] { Pickup("HerbSeed", 33, true), Pickup("HealingHerb", 1, false) }, new[] { 100, 50 });
+			urn.Medium = true;
+			Vase(world, VaseX);
+			// Picked open: twenty Bat Wings (material 6, what Vlad trades for) and two Rags for the bridge.
+			Treasure chest = Treasure(world, LockChestX, 31, Join(Many(Pickup("BatWing", 6, true), 20), Many(Pickup("Rag", 4, true), 2)));
+			chest.None = false;
+			chest.MiniGame = true;
+			Building(world, BuildingX, 31, 4, 2, 0, 0, menuSound);
+			// Vlad's Gold Key (key 7) opens it: the Long Sword and a Lucky Clover (item 41, a bonus).
+			Treasure locked = Treasure(world, KeyChestX, 32, new[] { Pickup("LuckyClover", 41, false), Pickup("SoulFragment", 17, false) });
+			locked.None = false;
+			locked.RequiredKey = true;
+			locked.KeyItemID = 7;
+			GameObject sword = KeyDrop("LongSword", 2);
+			Equip_KeyDrop weapon = sword.GetComponent<Equip_KeyDrop>();
+			weapon.Key = false;
+			weapon.Equip = weapon.Sword = true;
+			locked.EquipItem = sword;
 		}
 
 		// ---- Under the camera ----
@@ -202,9 +323,10 @@ namespace Host
 			return block;
 		}
 
+		/// <summary>A chest (named Treasure, or Treasure and its ID beside the first level's first chest).</summary>
 		public static Treasure Treasure(Transform parent, float x, int id, GameObject[] items, GameObject key = null)
 		{
-			GameObject go = Interactive("Treasure", parent, x, 1.4f, 1);
+			GameObject go = Interactive(id == 1 ? "Treasure" : "Treasure" + id, parent, x, 1.4f, 1);
 			Build.Picture("Effect", go.transform, 1, 0, 0.5f).gameObject.SetActive(false);
 			Build.Picture("Keyhole", go.transform, 1, 0, 0.4f);
 			Treasure chest = go.AddComponent<Treasure>();
@@ -287,7 +409,7 @@ namespace Host
 			door.Audios = Build.Clips("Door", 2);
 			return door;
 		}
-			// ---- The other kinds (not in the first level; the tests build them here) ----
+		// ---- The other kinds ----
 
 		/// <summary>The spirit that rises from a spirit gate and fades.</summary>
 		static GameObject SpiritWisp()
@@ -491,17 +613,41 @@ namespace Host
 			return tomb;
 		}
 
-		/// <summary>A crystal of one colour: touching it shows its colour's platforms (the parent goes away).</summary>
-		public static PrismaCrystal PrismaCrystal(Transform parent, float x, string colour)
+		/// <summary>Three crystals, yellow, red and blue, each with its colour's platforms (hidden until
+		/// its crystal is touched): touching one plays its disappear clip, which ends with CrystalActivation.</summary>
+		public static PrismaCrystal[] PrismaCrystals(Transform parent, float[] xs)
 		{
-			GameObject holder = Build.Obj(colour + "Crystals", parent, x, GroundTop);
-			GameObject go = Build.Picture("Crystal", holder.transform, 1, 0, 1).gameObject;
-			go.AddComponent<BoxCollider2D>().isTrigger = true;
-			PrismaCrystal crystal = go.AddComponent<PrismaCrystal>();
-			crystal.Yellow = colour == "Yellow";
-			crystal.Red = colour == "Red";
-			crystal.Blue = colour == "Blue";
-			return crystal;
+			string[] colours = { "Yellow", "Red", "Blue" };
+			GameObject[] holders = new GameObject[3], platforms = new GameObject[3];
+			PrismaCrystal[] crystals = new PrismaCrystal[3];
+			for (int i = 0; i < 3; i++)
+			{
+				holders[i] = Build.Obj(colours[i] + "Crystals", parent, xs[i], GroundTop);
+				GameObject go = Build.Picture("Crystal", holders[i].transform, 1, 0, 1).gameObject;
+				go.AddComponent<BoxCollider2D>().isTrigger = true;
+				RuntimeAnimatorController clips = new RuntimeAnimatorController();
+				clips.State("CrystalIdle", 1, true);
+				clips.State("CrystalDisappear", 0.5f).Event(0.5f, "CrystalActivation");
+				go.AddComponent<Animator>().runtimeAnimatorController = clips;
+				crystals[i] = go.AddComponent<PrismaCrystal>();
+				crystals[i].Yellow = i == 0;
+				crystals[i].Red = i == 1;
+				crystals[i].Blue = i == 2;
+				// Each colour's step above its crystal.
+				platforms[i] = Build.Obj(colours[i] + "Platforms", parent);
+				Ground("Platform", platforms[i].transform, xs[i] + 0.5f, xs[i] + 2.5f, GroundTop + 2.2f, GroundTop + 2.4f);
+				platforms[i].SetActive(false);
+			}
+			foreach (PrismaCrystal crystal in crystals)
+			{
+				crystal.YellowCrystals = holders[0];
+				crystal.RedCrystals = holders[1];
+				crystal.BlueCrystals = holders[2];
+				crystal.YellowPlatforms = platforms[0];
+				crystal.RedPlatforms = platforms[1];
+				crystal.BluePlatforms = platforms[2];
+			}
+			return crystals;
 		}
 
 		/// <summary>A dark platform that an alchemy crystal lights and makes solid for a while.</summary>
