@@ -120,21 +120,18 @@ namespace Tests
 		[Fact]
 		public void HelpFillsItsRowsSwapsTheTipsAndClosesWithBack()
 		{
-			Session s = new Session().ToMainMenu().Do("wait 2");
-			GameObject sound = GameObject.Find("MenuSoundEffect");
-			GameObject pageTip = GameObject.Find("MainMenu").transform.Find("ControlsTip").gameObject;
-			GameObject help = Scenes.HelpWindow(Camera.main.transform, sound, pageTip, 5, true, false, false);
-			help.SetActive(true);
-			s.Do("wait 0.1");
+			// The pause menu's Equipment page opens its help with X.
+			Session s = new Session().ToLevel().Do("press Space", "wait 0.3", "press DownArrow", "wait 0.1", "press A", "wait 0.3");
+			GameObject help = Camera.main.transform.Find("Menu/Equipments").GetComponent<EquipmentsWeapons>().Help;
+			s.Do("press X", "wait 0.1");
+			Assert.True(help.activeSelf);
 			string screen = s.Show();
 			Assert.Contains("Name1: \"Attack\"", screen);
 			Assert.Contains("Description5: \"The extra damage of a critical hit.\"", screen);
-			Assert.False(pageTip.activeSelf);
 			s.Do("joystick Pad");
-			Assert.Contains("Joypad\n          Button1: \"(B)\"", s.Show().Replace("\r", ""));
+			Assert.Matches("Joypad\\s+Button1: \"\\(B\\)\"", s.Show());
 			s.Do("press Joystick Button 1");
 			Assert.False(help.activeSelf);
-			Assert.True(pageTip.activeSelf);
 			s.NoErrors();
 		}
 	}

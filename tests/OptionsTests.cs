@@ -44,22 +44,20 @@ namespace Tests
 		public void PauseMenuOptionsPageTogglesInTheLevelAndGoesBackToTheMenu()
 		{
 			Session s = new Session().ToLevel();
-			LevelScene level = new LevelScene { Name = Engine.SceneName, Camera = Camera.main.transform, MenuSound = GameObject.Find("MenuSoundEffect") };
-			GameObject menu = Build.Inactive("PauseMenu", level.Camera);
-			GameMenu pause = menu.AddComponent<GameMenu>();
-			pause.MenuSoundEffect = level.MenuSound;
-			pause.MainMenu = false;
-			GameObject page = Scenes.PauseOptionsPage(level, level.Camera, menu);
-			page.SetActive(true);
+			// The pause menu's fifth entry, two up from the first.
+			s.Do("press Space", "wait 0.3", "press UpArrow", "wait 0.1", "press UpArrow", "wait 0.1", "press A");
+			GameObject page = Camera.main.transform.Find("Menu/Options").gameObject;
+			Assert.True(page.activeSelf);
 			s.Do("wait 0.1", "press UpArrow", "press A", "press UpArrow", "press UpArrow", "press UpArrow", "press A");
 			string screen = s.Show();
 			Assert.Contains("Title: \"Options\"", screen);
 			Assert.Contains("Text: \"Audio: OFF\"", screen);
 			Assert.Contains("Text: \"Quality: Low\"", screen);
 			Assert.Contains("\"Audio\":false", File.ReadAllText(Path.Combine(s.Data, "Settings.GameSettings")));
-			s.Do("press D");
+			s.Do("press D", "wait 0.1");
 			Assert.False(page.activeSelf);
-			Assert.True(pause.MainMenu);
+			Assert.True(Camera.main.transform.Find("Menu").GetComponent<GameMenu>().MainMenu);
+			Assert.True(Camera.main.transform.Find("Menu/Buttons").gameObject.activeInHierarchy);
 			s.NoErrors();
 		}
 

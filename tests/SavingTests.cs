@@ -25,21 +25,21 @@ namespace Tests
 			Assert.EndsWith("scene: MainMenu\nscene: Loading\nscene: TheForgottenCrypt_AncientTomb\n", s.Output.ToString().Replace("\r", ""));
 			Assert.True(File.Exists(SaveFile(s)));
 
-			// The pause menu opens its save-and-exit window: the game is saved and the main menu comes back.
-			LevelScene level = new LevelScene { Name = Engine.SceneName, Camera = Camera.main.transform };
-			GameObject screen = Scenes.SaveAndExitScreen(level, level.Camera);
-			Session.Global.GameData.CurrSoulCount = 321;
-			screen.SetActive(true);
+			// He walks on, and the pause menu's top entry saves and goes back to the main menu.
+			s.Do("hold RightArrow 1", "wait 0.5");
+			float x = GameObject.Find("Player").transform.position.x;
+			Assert.InRange(x, 22, 25);
+			s.Do("press Space", "wait 0.3", "press UpArrow", "wait 0.2", "press A");
 			Assert.False(GameObject.Find("Player").transform.Find("Collision").GetComponent<Collider2D>().enabled);
-			s.Do("wait 1.6");
+			s.Do("wait 2");
 			Assert.Equal("MainMenu", Engine.SceneName);
-			Assert.Contains("\"CurrSoulCount\":321", File.ReadAllText(SaveFile(s)));
 
-			// A second start: the cursor is on Continue, which loads the save, marks it updated and enters its scene.
+			// A second start: the cursor is on Continue, which loads the save, marks it updated and puts
+			// him back where he stood.
 			s = Menu(s.Restart());
 			s.Do("press A", "wait 3");
 			Assert.Equal("TheForgottenCrypt_AncientTomb", Engine.SceneName);
-			Assert.Equal(321, Session.Global.GameData.CurrSoulCount);
+			Assert.Equal(x, GameObject.Find("Player").transform.position.x, 1);
 			Assert.Contains("\"Patch1\":true", File.ReadAllText(SaveFile(s)));
 			s.NoErrors();
 		}
