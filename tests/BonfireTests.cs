@@ -24,7 +24,7 @@ namespace Tests
 
 			// Rest: walk to the bonfire and interact.
 			s.Do("hold RightArrow 1.4", "wait 0.5");
-			Assert.Contains("Tip", s.Show());
+			Assert.True(GameObject.Find("Bonfire").transform.Find("Tip").gameObject.activeSelf);
 			s.Do("press DownArrow");
 			Assert.True(player.Stop);
 			Assert.Equal(0, player.GetComponent<Rigidbody2D>().velocity.x);

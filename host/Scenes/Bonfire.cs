@@ -49,7 +49,8 @@ namespace Host
 			box.isTrigger = true;
 			box.size = new Vector2(2, 2);
 			box.offset = new Vector2(0, 1);
-			fire.AddComponent<Bonfire>().ID = 1;
+			// Each area's bonfire has its own ID.
+			fire.AddComponent<Bonfire>().ID = level.Area + 1;
 
 			Build.Picture("BonfireSmoke", cam, 1, 0, 0).gameObject.SetActive(false);
 			BonfireMenuWindow(level);
