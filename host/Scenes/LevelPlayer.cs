@@ -190,6 +190,8 @@ namespace Host
 			BoxCollider2D box = player.AddComponent<BoxCollider2D>();
 			box.size = new Vector2(0.6f, 1.6f);
 			box.offset = new Vector2(0, 0.8f);
+			// No friction: his code sets his speed for a lunge or an evade and stops it itself.
+			box.sharedMaterial = new PhysicsMaterial2D { friction = 0 };
 
 			// Sensors; the sprite faces left at scale x 1, so "ahead" is at negative local x.
 			Build.Obj("GS1", p, -0.25f, -0.05f);

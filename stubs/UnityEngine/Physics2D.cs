@@ -50,10 +50,17 @@ namespace UnityEngine
 		public void WakeUp() { }
 	}
 
+	/// <summary>A collider's surface: its friction (the engine's default 0.4).</summary>
+	public class PhysicsMaterial2D : Object
+	{
+		public float friction = 0.4f;
+	}
+
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger;
 		public Vector2 offset;
+		public PhysicsMaterial2D sharedMaterial;
 		public Rigidbody2D attachedRigidbody { get { return (Rigidbody2D)gameObject.GetComponentInParent(typeof(Rigidbody2D)); } }
 		internal virtual Vector2 LocalSize { get { return Vector2.one; } }
 		public Bounds bounds
@@ -117,7 +124,7 @@ namespace UnityEngine
 	{
 		public static Vector2 gravity = new Vector2(0, -9.81f);
 		public const int DefaultRaycastLayers = ~(1 << 2);
-		const float Skin = 0.01f, RestGap = 0.001f, Friction = 0.4f;
+		const float Skin = 0.01f, RestGap = 0.001f;
 		static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 		// The same contacts in the order the colliders were made, so that messages go out in a fixed order.
 		static List<(Collider2D, Collider2D)> touchingInOrder = new List<(Collider2D, Collider2D)>();
@@ -168,24 +175,26 @@ namespace UnityEngine
 				List<Collider2D> own = all.FindAll(c => c.attachedRigidbody == body && !c.isTrigger);
 				Vector3 start = go.transform.position;
 				go.transform.position = start + new Vector3(body.velocity.x * dt, 0, 0);
-				if (Resolve(own, all, body, true)) body.velocity.x = 0;
+				if (Resolve(own, all, body, true, out _)) body.velocity.x = 0;
 				Vector3 mid = go.transform.position;
 				go.transform.position = mid + new Vector3(0, body.velocity.y * dt, 0);
-				if (Resolve(own, all, body, false))
+				if (Resolve(own, all, body, false, out float friction))
 				{
-					// Like the engine's default material (friction 0.4), a body held up by a solid collider
-					// is slowed along it by its weight; after the move, so a velocity set each step holds.
-					if (body.velocity.y < 0) body.velocity.x = Mathf.MoveTowards(body.velocity.x, 0, Friction * -gravity.y * body.gravityScale * dt);
+					// Like the engine, a body held up by a solid collider is slowed along it by its weight
+					// and the two surfaces' friction; after the move, so a velocity set each step holds.
+					body.velocity.x = Mathf.MoveTowards(body.velocity.x, 0, friction * -gravity.y * body.gravityScale * dt);
 					body.velocity.y = 0;
 				}
 			}
 			Contacts(all);
 		}
 
-		/// <summary>Pushes the body out of solid colliders along one axis; true when it hit one.</summary>
-		static bool Resolve(List<Collider2D> own, List<Collider2D> all, Rigidbody2D body, bool alongX)
+		/// <summary>Pushes the body out of solid colliders along one axis; true when it hit one. The
+		/// friction is that of the surfaces it was pushed up off, else 0.</summary>
+		static bool Resolve(List<Collider2D> own, List<Collider2D> all, Rigidbody2D body, bool alongX, out float friction)
 		{
 			bool hit = false;
+			friction = 0;
 			foreach (Collider2D mine in own)
 				foreach (Collider2D c in all)
 				{
@@ -202,12 +211,19 @@ namespace UnityEngine
 					if (alongX) push = v > 0 || (v == 0 && a.center.x < b.center.x) ? b.min.x - a.max.x : b.max.x - a.min.x;
 					else push = v > 0 || (v == 0 && a.center.y < b.center.y) ? b.min.y - a.max.y : b.max.y - a.min.y;
 					// Like the engine's contact offset, a body landing on a collider rests a hair above its top.
-					if (!alongX && push > 0) push += RestGap;
+					if (!alongX && push > 0)
+					{
+						push += RestGap;
+						friction = Math.Max(friction, (float)Math.Sqrt(Friction(mine) * Friction(c)));
+					}
 					body.transform.position = alongX ? new Vector3(p.x + push, p.y, p.z) : new Vector3(p.x, p.y + push, p.z);
 					hit = true;
 				}
 			return hit;
 		}
+
+		/// <summary>A collider's friction; the engine mixes two as the root of their product.</summary>
+		static float Friction(Collider2D c) { return c.sharedMaterial != null ? c.sharedMaterial.friction : 0.4f; }
 
 		static void Contacts(List<Collider2D> all)
 		{
