@@ -66,6 +66,7 @@ namespace Tests
 			Assert.True(Data.Enemys[0]);
 			Assert.Equal(deaths + 1, Data.ZombieDeathCount);
 			s.Do("wait 2");	// the death clip gives up its soul, which flies to the player
+			Assert.Equal(0, z.GetComponent<Rigidbody2D>().velocity.x);	// its death push came to rest on the ground
 			Assert.Equal(souls + 120, Data.CurrSoulCount);
 			Assert.Contains("SoulText: \"" + (souls + 120) + "\"", s.Show());
 			s.NoErrors();

@@ -231,7 +231,7 @@ namespace Host
 				.Event(0.7f, "Attack1Cycle").Event(0.75f, "EndAttack").When("Attack1", false, "BoneWormIdle");
 			c.State("BoneWormAttack2", 0.8f).Event(0.3f, "SpawnBoneBullet").Event(0.3f, "SpawnBoneEffect")
 				.Event(0.7f, "Attack2Cycle").Event(0.75f, "EndAttack").When("Attack2", false, "BoneWormIdle");
-			c.State("BoneWormDeath", 1).Event(0.1f, "ApplyDeathForce").Event(0.6f, "SpawnSpiritAndSoul").Event(0.9f, "Death");
+			c.State("BoneWormDeath", 1.5f).Event(0.1f, "ApplyDeathForce").Event(0.6f, "SpawnSpiritAndSoul").Event(1.45f, "Death");
 			return c;
 		}
 
@@ -276,7 +276,7 @@ namespace Host
 				.Box("EnemyAttack", 0.2f, 0.5f).Event(0.5f, "StopSpeedAttack").Event(0.5f, "SpawnStoneEffectGround").Event(0.75f, "EndAttack");
 			c.State("TwistedAbominationBuff", 1).Event(0.95f, "EndAttack");
 			foreach (string a in attacks) c["TwistedAbomination" + a].When(a, false, "TwistedAbominationIdle");
-			c.State("TwistedAbominationDeath", 1).Event(0.1f, "ApplyDeathForce").Event(0.6f, "SpawnSpiritAndSoul").Event(0.9f, "Death");
+			c.State("TwistedAbominationDeath", 1.5f).Event(0.1f, "ApplyDeathForce").Event(0.6f, "SpawnSpiritAndSoul").Event(1.45f, "Death");
 			return c;
 		}
 

@@ -219,8 +219,9 @@ namespace Host
 		/// <summary>The controller's part that the fighting kinds share, under the kind's own state
 		/// names: {kind}Idle (the entry), {kind}Move on the Move bool when the kind walks, {kind}Stun when
 		/// its code plays one (the clip ends the stun and goes back to idle), and {kind}Death with the
-		/// death clip's events (the first at its start, the last at its end), left for idle when a
-		/// respawn clears the Death bool.</summary>
+		/// death clip's events (the first at its start, the last at its end: long enough for the body
+		/// that its death push throws to come to rest), left for idle when a respawn clears the Death
+		/// bool.</summary>
 		static RuntimeAnimatorController Clips(Component enemy, bool walks, bool stuns, params string[] death)
 		{
 			string kind = enemy.GetType().Name;
@@ -232,9 +233,9 @@ namespace Host
 				c.State(kind + "Move", 0.6f, true).When("Move", false, kind + "Idle");
 			}
 			if (stuns) c.State(kind + "Stun", 0.5f).Event(0.5f, "EndStun").Then(kind + "Idle");
-			AnimatorState dying = c.State(kind + "Death", 1).When("Death", false, kind + "Idle");
+			AnimatorState dying = c.State(kind + "Death", 1.5f).When("Death", false, kind + "Idle");
 			for (int i = 0; i < death.Length; i++)
-				dying.Event(death.Length == 1 ? 0.05f : 0.05f + 0.95f * i / (death.Length - 1), death[i]);
+				dying.Event(death.Length == 1 ? 0.05f : 0.05f + 1.45f * i / (death.Length - 1), death[i]);
 			enemy.GetComponent<Animator>().runtimeAnimatorController = c;
 			return c;
 		}
