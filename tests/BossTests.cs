@@ -25,7 +25,7 @@ namespace Tests
 			Assert.Equal(250, Data.PlayerCurrHP);	// half his HP, and back on the bank
 			Assert.Equal("Reborn", Player.Animator.CurrentState);
 			Assert.InRange(Player.transform.position.x, -57, -56);
-			s.Do("wait 0.4");
+			s.Do("wait 0.5");
 			Assert.False(Player.Stop);		// the Reborn clip gave him back his moves
 			s.Do("hold LeftArrow 0.4", "wait 0.5");
 			Assert.True(Session.Global.PlayerDeath);
@@ -63,9 +63,9 @@ namespace Tests
 			BossTrigger trigger = Session.Find<BossTrigger>("BossTrigger");
 			BonewormBoss worm = trigger.Boss.GetComponent<BonewormBoss>();
 			Animator clips = worm.GetComponent<Animator>();
-			// Left, over the Zombie and over the pit, to the trigger: the Boneworm wakes behind him and
-			// the lair's gates shut.
-			s.Do("axis Horizontal -1", "wait 7", "press UpArrow", "wait 4.8", "press UpArrow", "wait 3.4", "axis Horizontal 0");
+			// Left, over the Zombie, onto the bank and over the pit, to the trigger: the Boneworm wakes
+			// behind him and the lair's gates shut.
+			s.Do("axis Horizontal -1", "wait 7", "press UpArrow", "wait 4.8", "press UpArrow", "wait 0.5", "press UpArrow", "wait 2.9", "axis Horizontal 0");
 			Assert.True(worm.gameObject.activeSelf);
 			Assert.True(trigger.StartVideo);
 			Assert.True(Player.Stop);
