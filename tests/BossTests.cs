@@ -129,7 +129,7 @@ namespace Tests
 		public void TheLowerDepthsTwistedAbominationCallsItsWispsOnItsClipAndFallsAndTheWayOnOpens()
 		{
 			Session s = ContinueAt("Alusia'sOldGraveyard_TheLowerDepths", Scenes.TwistedTriggerX - 3);
-			UnityEngine.Random.InitState(5);
+			UnityEngine.Random.InitState(6);
 			BossTrigger trigger = Session.Find<BossTrigger>("BossTrigger");
 			TwistedAbomination boss = trigger.Boss.GetComponent<TwistedAbomination>();
 			Animator clips = boss.GetComponent<Animator>();
