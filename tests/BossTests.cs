@@ -73,9 +73,9 @@ namespace Tests
 			BossTrigger trigger = Session.Find<BossTrigger>("BossTrigger");
 			BonewormBoss worm = trigger.Boss.GetComponent<BonewormBoss>();
 			Animator clips = worm.GetComponent<Animator>();
-			// Left, over the Zombie and over the pit, to the trigger: the Boneworm wakes behind him and
-			// the lair's gates shut.
-			s.Do("axis Horizontal -1", "wait 7", "press UpArrow", "wait 4.8", "press UpArrow", "wait 3.4", "axis Horizontal 0");
+			// Left, over the Zombie, onto the bank and over the pit, to the trigger: the Boneworm wakes
+			// behind him and the lair's gates shut.
+			s.Do("axis Horizontal -1", "wait 7", "press UpArrow", "wait 4.8", "press UpArrow", "wait 0.5", "press UpArrow", "wait 2.9", "axis Horizontal 0");
 			Assert.True(worm.gameObject.activeSelf);
 			Assert.True(trigger.StartVideo);
 			Assert.True(Player.Stop);
@@ -129,7 +129,7 @@ namespace Tests
 		public void TheLowerDepthsTwistedAbominationCallsItsWispsOnItsClipAndFallsAndTheWayOnOpens()
 		{
 			Session s = ContinueAt("Alusia'sOldGraveyard_TheLowerDepths", Scenes.TwistedTriggerX - 3);
-			UnityEngine.Random.InitState(5);
+			UnityEngine.Random.InitState(6);
 			BossTrigger trigger = Session.Find<BossTrigger>("BossTrigger");
 			TwistedAbomination boss = trigger.Boss.GetComponent<TwistedAbomination>();
 			Animator clips = boss.GetComponent<Animator>();
