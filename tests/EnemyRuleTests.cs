@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using System.Linq;
 using Host;
 using UnityEngine;
 using Xunit;
 
 namespace Tests
 {
-	/// <summary>The rules the fights rest on, on the level's Zombie and the kinds built as a scene would.</summary>
+	/// <summary>The rules the fights rest on, on the first area's Zombie and the kinds the next areas hold.</summary>
 	public class EnemyRuleTests
 	{
 		static PlayerControl Player { get { return Session.Find<PlayerControl>("Player"); } }
@@ -133,53 +132,68 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TrapsBirdsCocoonsWispsAndBonesReactToTheHero()
+		public void TrapsBirdsCocoonsAndBonesReactToTheHero()
 		{
-			Session s = new Session().ToLevel();
-			Session.Find<Zombie>("Zombie").gameObject.SetActive(false);	// the level's Zombie keeps out of it
-			Put(Player, -25);
-			ZombieTrap trap = Scenes.ZombieTrap(null, -40);
-			Bats bats = Scenes.Bats(null, -28, 1, 3);
-			Crow crow = Scenes.Crow(null, -22, 0);
-			BawigCocoonLoot cocoon = Scenes.BawigCocoon(null, -33);
-			WillOWisp wisp = Scenes.WillOWisp(null, -44);
+			Session s = EnemyTests.Near("BawigCocoon", -2);	// the antechamber: the cocoon and the bats just right of him
+			BawigCocoonLoot cocoon = Session.Find<BawigCocoonLoot>("BawigCocoon");
+			Bats bats = Session.Find<Bats>("Bats");
 			s.Do("wait 0.5");
-			Zombie hanging = trap.Zombie.GetComponent<Zombie>();
-			Assert.False(hanging.GetComponent<Collider2D>().enabled);
-			Assert.True(bats.ka[0].GetComponent<Animator>().GetBool("Fly"));	// within 4 of the hero
-			Assert.True(crow.GetComponent<Animator>().GetBool("Fly"));
-			Assert.True(bats.ka[0].position.x > -28 && crow.transform.position.x > -22);	// away from him
-			s.Do("wait 3");
-			Assert.True(bats == null && crow == null);	// gone past the view's edge
-
-			UnityEngine.Random.InitState(1);
+			Assert.False(bats.ka[0].GetComponent<Animator>().GetBool("Fly"));
 			Data.EffectItemDiscovery = 100;
-			Put(Player, -32);
-			s.Do("hold LeftArrow 0.03", "press A", "wait 0.5");	// his swing breaks the cocoon
+			EnemyTests.Reach(s, cocoon);
+			s.Do("press A", "wait 0.5");	// his swing breaks the cocoon
 			Assert.False(cocoon.transform.Find("Cocoon").gameObject.activeSelf);
 			Assert.Equal(2, Object.FindObjectsOfType<ItemsDrop>().Length);
+			Assert.True(bats.ka[0].GetComponent<Animator>().GetBool("Fly"));	// within 4 of the hero
+			Assert.True(bats.ka[0].position.x < Scenes.EnemyPlaces["Bats"].X);	// to his side, over him
+			s.Do("wait 3");
+			Assert.True(bats == null);	// gone past the view's edge
 
-			Put(Player, -42.5f);
-			Data.PlayerCriticChance = 0;
-			Data.EquipStunChance = 0;
-			s.Do("hold LeftArrow 0.03", "press A", "wait 0.5");	// his blow, then his lunge touches the wisp
-			Assert.Contains(84, Object.FindObjectsOfType<Damage>().Select(d => d.DMG));
-			Assert.True(wisp.GetComponent<Animator>().GetBool("Death"));	// the touch burst it and burned him
-			Assert.True(Data.Enemys[Scenes.EnemyID(wisp) - 1]);
-			Assert.True(Data.PlayerCurrHP < 500);
-
-			Put(Player, -37);
-			s.Do("hold LeftArrow 0.1", "wait 0.5");
+			s = EnemyTests.Near("Crow", -5);
+			Crow crow = Session.Find<Crow>("Crow");
+			Zombie hanging = Session.Find<ZombieTrap>("ZombieTrap").Zombie.GetComponent<Zombie>();
+			Data.PlayerMaxHP = Data.PlayerCurrHP = 100000;
+			s.Do("wait 0.5");
+			Assert.False(hanging.GetComponent<Collider2D>().enabled);
+			Assert.False(crow.GetComponent<Animator>().GetBool("Fly"));
+			for (int i = 0; i < 20 && !hanging.GetComponent<Collider2D>().enabled; i++) s.Do("hold RightArrow 0.2");
 			Assert.True(hanging.GetComponent<Collider2D>().enabled);	// the trap woke it
+			Assert.True(crow.GetComponent<Animator>().GetBool("Fly"));	// within 4 of the hero
+			Assert.True(crow.transform.position.x > Scenes.EnemyPlaces["Crow"].X);	// away from him
+			s.Do("wait 1");
 			Assert.Null(hanging.transform.parent);
 			Assert.Equal(Scenes.GroundTop, hanging.transform.position.y, 1);
 
-			GameObject bone = (GameObject)Object.Instantiate(Scenes.BoneBulletPrefab(), new Vector3(-60, 0.5f, 0), Quaternion.identity);
+			GameObject bone = (GameObject)Object.Instantiate(Scenes.BoneBulletPrefab(), new Vector3(30, 0.5f, 0), Quaternion.identity);
 			bone.GetComponent<BoneBullet>().BulletBehaviour(1);	// as the Boneworm throws it
 			s.Do("wait 0.1");
-			Assert.True(bone.transform.position.x > -60);
+			Assert.True(bone.transform.position.x > 30);
 			s.Do("wait 2.5");
 			Assert.True(bone == null);	// landed, burst and gone
+			s.NoErrors();
+		}
+
+		/// <summary>The slime's blows poison, the bawig's spit blinds and the wisp's touch burns: met
+		/// where they stand, a blow builds up the hero's status; the wisp's touch sets him alight at
+		/// once, and bursts it.</summary>
+		[Theory]
+		[InlineData("Slime", "Poison")]
+		[InlineData("PaleBawig", "Blind")]
+		[InlineData("WillOWisp", "Burn")]
+		public void TheirBlowsPoisonBlindAndBurnTheHero(string kind, string status)
+		{
+			Session s = EnemyTests.Near(kind, kind == "Slime" ? -3 : 4);
+			Component e = GameObject.Find(kind).GetComponent(kind);
+			string walk = kind == "PaleBawig" ? "wait 0.2" : kind == "Slime" ? "hold RightArrow 0.2" : "hold LeftArrow 0.2";	// up to it, or through the wisp
+			for (int i = 0; i < 20 && Field<float>(Data, status + "Value") == 0; i++) s.Do(walk);
+			Assert.True(Field<float>(Data, status + "Value") > 0);
+			Assert.True(Data.PlayerCurrHP < 500);
+			if (kind == "WillOWisp")
+			{
+				Assert.True(Data.Burn);
+				s.Do("wait 0.1");
+				Assert.True(e.GetComponent<Animator>().GetBool("Death"));
+			}
 			s.NoErrors();
 		}
 	}

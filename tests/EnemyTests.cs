@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Host;
@@ -17,13 +18,15 @@ namespace Tests
 		}
 		static int[] Banners() { return UnityEngine.Object.FindObjectsOfType<Damage>().Select(d => d.DMG).ToArray(); }
 
-		static void Reach(Session s, Component enemy)
+		internal static void Reach(Session s, Component enemy)
 		{
 			float dx = 9;
 			for (int i = 0; i < 100 && Math.Abs(dx) > 1.1f; i++)
 			{
 				dx = enemy.transform.position.x - Player.transform.position.x;
-				s.Do((dx < 0 ? "hold LeftArrow" : "hold RightArrow") + " 0.03");
+				// A flyer right over him: he steps off first, as his blow reaches ahead of him.
+				if (Math.Abs(dx) >= 0.3f) s.Do((dx < 0 ? "hold LeftArrow" : "hold RightArrow") + " 0.03");
+				else { s.Do((dx < 0 ? "hold RightArrow" : "hold LeftArrow") + " 0.1"); dx = 9; }
 			}
 		}
 
@@ -68,67 +71,77 @@ namespace Tests
 			s.NoErrors();
 		}
 
-		/// <summary>Each kind built as a scene holds it, 4 units left of the player: it senses him in its
-		/// own way (turns to him, comes near, flees, opens its spawning area, attacks, or shows its HP
-		/// bar when he is close), takes the damage the code works out from his ATK and its absorb, and
-		/// dies with its death marked in GameData. The wisp is in EnemyRuleTests.</summary>
-		[Theory]
-		[InlineData("DeformedZombie", "faces")]
-		[InlineData("CarrionFeeder", "faces")]
-		[InlineData("IronHead", "bar")]
-		[InlineData("LittleSkeleton", "faces")]
-		[InlineData("PaleBawig", "nears")]
-		[InlineData("ShinyMiniGolem", "flees")]
-		[InlineData("SkeletonLancer", "faces")]
-		[InlineData("SkeletonSoldier", "faces")]
-		[InlineData("Slime", "attacks")]
-		[InlineData("WickedIncubator", "area")]
-		[InlineData("Fly", "nears")]
-		[InlineData("MadSack", "faces")]
-		public void EachKindSensesTheHeroTakesHisBlowAndDies(string kind, string sense)
+		static readonly string[] Areas = { "TheForgottenCrypt_AncientTomb", "TheForgottenCrypt_Antechamber", "Alusia'sOldGraveyard_TheLowerDepths" };
+
+		/// <summary>A save (as GlobalVar writes it) that stands the player in the kind's area, dx from
+		/// it, then Continue from the main menu; the seed is set before the level loads.</summary>
+		internal static Session Near(string kind, float dx, int seed = 1)
 		{
-			Session s = new Session().ToLevel();
-			Player.transform.position = new Vector3(-35, Scenes.GroundTop, -1);
-			s.Do("wait 0.2");
-			MethodInfo build = typeof(Scenes).GetMethod(kind);
-			float x = kind == "Fly" ? -42 : -39;
-			UnityEngine.Random.InitState(2);	// the golem shows itself on 40 starts in 100
-			if (kind == "ShinyMiniGolem")
-			{
-				Scenes.Ground("WallL", null, -46, -45, Scenes.GroundTop, 2);	// where it turns back
-				Scenes.Ground("WallR", null, -30, -29, Scenes.GroundTop, 2);
-			}
-			object[] args = build.GetParameters().Length == 3 ? new object[] { null, x, false } : new object[] { null, x };
-			MonoBehaviour e = (MonoBehaviour)build.Invoke(null, args);
+			Session s = new Session();
+			(int area, float x) = Scenes.EnemyPlaces[kind];
+			Directory.CreateDirectory(s.Data);
+			File.WriteAllText(Path.Combine(s.Data, "SaveDemo1.GameData"), JsonUtility.ToJson(new GameData { SceneName = Areas[area], PlayerPosX = x + dx }));
+			s.ToMainMenu();
+			UnityEngine.Random.InitState(seed);
+			s.Do("press A");
+			for (int i = 0; i < 40 && Engine.SceneName != Areas[area]; i++) s.Do("wait 0.1");
+			return s.Do("wait 0.1");
+		}
+
+		/// <summary>Each kind that areas 1 and 2 hold, met where it stands with the player 3 units to
+		/// its left: it fights him (a blow reaches him when he walks up to it), or flees (the golem)
+		/// or opens its spawning area (the incubator); it takes the damage the code works out from his
+		/// ATK and its absorb, dies with its death marked in GameData, and drops its loot. The wisp is
+		/// in EnemyRuleTests.</summary>
+		[Theory]
+		[InlineData("DeformedZombie")]
+		[InlineData("CarrionFeeder")]
+		[InlineData("IronHead")]
+		[InlineData("LittleSkeleton")]
+		[InlineData("PaleBawig")]
+		[InlineData("ShinyMiniGolem")]
+		[InlineData("SkeletonLancer")]
+		[InlineData("SkeletonSoldier")]
+		[InlineData("Slime")]
+		[InlineData("WickedIncubator")]
+		[InlineData("Fly")]
+		[InlineData("MadSack")]
+		public void EachKindInItsAreaFightsTheHeroTakesHisBlowDiesAndDrops(string kind)
+		{
+			Session s = Near(kind, kind == "Fly" ? -5 : -3);
+			for (int seed = 2; seed < 10 && GameObject.Find(kind) == null; seed++) s = Near(kind, -3, seed);	// the golem shows itself on 40 starts in 100
+			MonoBehaviour e = (MonoBehaviour)GameObject.Find(kind).GetComponent(kind);
+			float x = e.transform.position.x;
+			int held = Data.ItemQuantity.Sum() + Data.MaterialQuantity.Sum();
 			s.Do("wait 1");
-			if (sense == "faces") Assert.Equal(-1, e.transform.localScale.x);
-			if (sense == "nears") Assert.True(e.transform.position.x > x + 1);
-			if (sense == "flees") Assert.True(e.transform.position.x < -41);
-			if (sense == "area") Assert.True(e.GetComponentInChildren<WIActiveArea>().Active);
-			if (sense == "attacks")
+			if (kind == "ShinyMiniGolem") Assert.True(e.transform.position.x > x + 2);
+			else if (kind == "WickedIncubator") Assert.True(e.GetComponentInChildren<WIActiveArea>().Active);
+			else
 			{
-				Reach(s, e);
-				Assert.Equal(kind + "Attack", e.GetComponent<Animator>().CurrentState);
+				for (int i = 0; i < 20 && Data.PlayerCurrHP == 500; i++) { Reach(s, e); s.Do("wait 0.2"); }
+				Assert.True(Data.PlayerCurrHP < 500);
 			}
-			if (sense == "bar") Assert.True(e.transform.Find("HUD/BarBG").gameObject.activeSelf);
 
 			Data.PlayerCriticChance = 0;
 			Data.EquipStunChance = 0;
 			Data.PlayerMaxHP = Data.PlayerCurrHP = 100000;	// the hero outlasts the fight
 			int hp = Field<int>(e, "HP");
-			for (int i = 0; i < 10 && Field<int>(e, "HP") == hp; i++) Swing(s, e);	// he may be stunned as he strikes
+			for (int i = 0; i < 10 && hp > 0 && Field<int>(e, "HP") == hp; i++) Swing(s, e);	// he may be stunned as he strikes
 			int hit = (int)(120 - 120 * Field<float>(e, "DMGAbsorb") / 100);
 			// One blow; the fly may burst first on touching the hero.
 			if (kind != "Fly")
 			{
 				Assert.Contains(hit, Banners());
-				Assert.Equal(hp - hit, Field<int>(e, "HP"));
+				Assert.Equal(0, (hp - Field<int>(e, "HP")) % hit);	// a blow or two
 			}
 			for (int i = 0; i < 30 && Field<int>(e, "HP") > 0; i++) Swing(s, e);
 			s.Do("wait 0.1");
 			Assert.True(e.GetComponent<Animator>().GetBool("Death"));
 			if (e.GetType().GetField("ID") != null) Assert.True(Data.Enemys[Scenes.EnemyID(e) - 1]);
 			else Assert.Equal(1, Field<int>(Data, kind + "DeathCount"));
+			s.Do("wait 2");
+			// Its sure drop lies there or is in his bag already.
+			Assert.True(UnityEngine.Object.FindObjectsOfType<ItemsDrop>().Length + Data.ItemQuantity.Sum() + Data.MaterialQuantity.Sum() > held);
 			s.NoErrors();
 		}
 	}

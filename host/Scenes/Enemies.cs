@@ -13,9 +13,71 @@ namespace Host
 		/// <summary>The Zombie's place in the first level (job 9's zone runs from -20 to -45).</summary>
 		public const float ZombieX = -30;
 
+		/// <summary>Each kind's area and place (x) in areas 1 and 2, left to right as a player who enters
+		/// at the left end (-195) meets them, one or two at a time. The fighters keep out of -74..-53,
+		/// where the first area's Boneworm and pit lie; the wisp, which only floats, keeps apart from
+		/// them, so that a player it sets alight can pick up the balm it drops.</summary>
+		public static readonly Dictionary<string, (int Area, float X)> EnemyPlaces = new Dictionary<string, (int Area, float X)>
+		{
+			{ "BawigCocoon", (1, -99) }, { "Bats", (1, -96) }, { "DeformedZombie", (1, -48) }, { "PaleBawig", (1, -38) },
+			{ "LittleSkeleton", (1, -28) }, { "Crow", (1, -19) }, { "ZombieTrap", (1, -16) }, { "Fly", (1, -6) },
+			{ "CarrionFeeder", (1, 4) }, { "IronHead", (1, 15) }, { "MadSack", (1, 27) },
+			{ "Slime", (2, -80) }, { "WillOWisp", (2, -66) }, { "ShinyMiniGolem", (2, -47) }, { "SkeletonLancer", (2, -35) },
+			{ "SkeletonSoldier", (2, -27) }, { "WickedIncubator", (2, -18) },
+		};
+		static float X(string kind) { return EnemyPlaces[kind].X; }
+
 		static partial void LevelEnemies(LevelScene level)
 		{
-			Zombie(null, ZombieX);
+			if (level.Area == 0) Zombie(null, ZombieX, 1);
+			// Their drops: material 1 and 2 (the store's two currencies), the illusions' feed (materials
+			// 3, 19, 32), the seeds (33-37), a bonus item (46, Strength Oil; 41, Lucky Clover), and the
+			// balm (10) for the burn of the wisp that drops it.
+			if (level.Area == 1)
+			{
+				Drops(BawigCocoon(null, X("BawigCocoon")), Material(33, 100), Material(3, 50));
+				Bats(null, X("Bats"), GroundTop + 3, 3);
+				Drops(DeformedZombie(null, X("DeformedZombie"), 101), Material(2, 100), Material(1, 50));
+				Drops(PaleBawig(null, X("PaleBawig"), 102), Material(19, 100), Material(1, 50));
+				Drops(LittleSkeleton(null, X("LittleSkeleton")), Material(3, 100), Material(1, 50));
+				Crow(null, X("Crow"), GroundTop);
+				Drops(ZombieTrap(null, X("ZombieTrap"), 103).Zombie.GetComponent<Zombie>(), Material(34, 100), Item(1, 30));
+				Drops(Fly(null, X("Fly"), 104), Material(2, 100));
+				Drops(CarrionFeeder(null, X("CarrionFeeder"), 105), Material(32, 100), Material(2, 50));
+				Drops(IronHead(null, X("IronHead"), 106), Item(46, 100), Material(1, 50));
+				Drops(MadSack(null, X("MadSack"), 107), Material(35, 100), Material(2, 50));
+			}
+			if (level.Area == 2)
+			{
+				// The slime crawls and the golem runs to and fro, each between two low walls that the
+				// player jumps.
+				Pen("Slime", 4);
+				Drops(Slime(null, X("Slime"), 201), Material(2, 100), Material(36, 50));
+				Drops(WillOWisp(null, X("WillOWisp"), 202), Material(32, 100), Item(10, 100));
+				Pen("ShinyMiniGolem", 5);
+				Drops(ShinyMiniGolem(null, X("ShinyMiniGolem")), Material(37, 100), Item(41, 100));
+				Drops(SkeletonLancer(null, X("SkeletonLancer"), 203), Material(3, 100), Material(2, 50));
+				Drops(SkeletonSoldier(null, X("SkeletonSoldier"), 204), Material(2, 100), Item(46, 50));
+				Drops(WickedIncubator(null, X("WickedIncubator"), 205), Material(19, 100), Material(36, 100));
+			}
+		}
+
+		/// <summary>Two walls a unit high and wide, that far either side of the kind's place.</summary>
+		static void Pen(string kind, float half)
+		{
+			Ground(kind + "WallLeft", null, X(kind) - half - 1, X(kind) - half, GroundTop, GroundTop + 1);
+			Ground(kind + "WallRight", null, X(kind) + half, X(kind) + half + 1, GroundTop, GroundTop + 1);
+		}
+
+		/// <summary>A material or a consumable that a dead enemy drops, with its chance in percent.</summary>
+		static (GameObject, int) Material(int id, int chance) { return (DropPrefab("DropMaterial" + id, id, true), chance); }
+		static (GameObject, int) Item(int id, int chance) { return (DropPrefab("DropItem" + id, id, false), chance); }
+
+		/// <summary>The enemy's own drops (its Items and ItemsDropPerc) in place of the shared ones.</summary>
+		static void Drops(Component enemy, params (GameObject Drop, int Chance)[] drops)
+		{
+			Set(enemy, "Items", Array.ConvertAll(drops, d => d.Drop));
+			Set(enemy, "ItemsDropPerc", new List<int>(Array.ConvertAll(drops, d => d.Chance)));
 		}
 
 		// ---- Prefabs (public: the bosses reuse them) ----
@@ -274,9 +336,9 @@ namespace Host
 
 		// ---- The kinds ----
 
-		public static Zombie Zombie(Transform parent, float x)
+		public static Zombie Zombie(Transform parent, float x, int id)
 		{
-			Zombie z = Enemy<Zombie>("Zombie", 1, parent, x, GroundTop, 0.8f, 1.6f);
+			Zombie z = Enemy<Zombie>("Zombie", id, parent, x, GroundTop, 0.8f, 1.6f);
 			Build.Obj("Puke", z.transform, -0.5f, 1.3f);
 			GameObject puke = Missile("ZombiePuke", true);
 			ZombiePuke p = puke.AddComponent<ZombiePuke>();
@@ -304,9 +366,9 @@ namespace Host
 			return go;
 		}
 
-		public static DeformedZombie DeformedZombie(Transform parent, float x)
+		public static DeformedZombie DeformedZombie(Transform parent, float x, int id)
 		{
-			DeformedZombie dz = Enemy<DeformedZombie>("DeformedZombie", 2, parent, x, GroundTop, 1, 2);
+			DeformedZombie dz = Enemy<DeformedZombie>("DeformedZombie", id, parent, x, GroundTop, 1, 2);
 			dz.transform.Find("Foot").gameObject.AddComponent<AudioSource>();
 			RuntimeAnimatorController c = Clips(dz, true, true, "ApplyDeathForce", "SpawnSpiritAndSoul", "Death");
 			// Each swing but the last of a burst starts the clip again (ContinueAttack).
@@ -315,9 +377,9 @@ namespace Host
 			return dz;
 		}
 
-		public static CarrionFeeder CarrionFeeder(Transform parent, float x)
+		public static CarrionFeeder CarrionFeeder(Transform parent, float x, int id)
 		{
-			CarrionFeeder feeder = Enemy<CarrionFeeder>("CarrionFeeder", 3, parent, x, GroundTop, 1.4f, 1);
+			CarrionFeeder feeder = Enemy<CarrionFeeder>("CarrionFeeder", id, parent, x, GroundTop, 1.4f, 1);
 			RuntimeAnimatorController c = Clips(feeder, true, false, "ApplyDeathForce", "SpawnSpiritAndSoul", "Death");
 			// A lunge into a wall stuns it for four rounds of its stun clip.
 			c.State("CarrionFeederStun", 0.4f, true).Event(0.4f, "CountStunCycle");
@@ -328,9 +390,9 @@ namespace Host
 			return feeder;
 		}
 
-		public static IronHead IronHead(Transform parent, float x)
+		public static IronHead IronHead(Transform parent, float x, int id)
 		{
-			IronHead head = Enemy<IronHead>("IronHead", 4, parent, x, GroundTop, 1, 1.8f);
+			IronHead head = Enemy<IronHead>("IronHead", id, parent, x, GroundTop, 1, 1.8f);
 			RuntimeAnimatorController c = Clips(head, false, true, "SpawnSpiritAndSoul", "Death");
 			// It leaps at the player and strikes where it lands (the Ground bool).
 			c["IronHeadIdle"].When("Attack1", true, "IronHeadAttack");
@@ -349,12 +411,14 @@ namespace Host
 			return skeleton;
 		}
 
-		public static PaleBawig PaleBawig(Transform parent, float x)
+		public static PaleBawig PaleBawig(Transform parent, float x, int id)
 		{
-			PaleBawig bawig = Enemy<PaleBawig>("PaleBawig", 6, parent, x, GroundTop + 1.5f, 1, 1, true);
+			PaleBawig bawig = Enemy<PaleBawig>("PaleBawig", id, parent, x, GroundTop + 1.5f, 1, 1, true);
 			Build.Obj("PukePoint", bawig.transform, 0.3f, -0.3f);
 			GameObject puke = Missile("PaleBawigPuke", true);
 			puke.AddComponent<PaleBawigPuke>().ParticlesEffect = ParticlesPrefab("BawigPukeParticles");
+			// Its spit blinds: each hit builds up blindness toward the hero's resistance (1000).
+			puke.GetComponent<EnemyDMG>().BlindDMG = 350;
 			bawig.BawigPuke = puke;
 			bawig.transform.Find("Foot").gameObject.AddComponent<AudioSource>();
 			RuntimeAnimatorController c = Clips(bawig, false, true, "ApplyDeathForce");
@@ -373,9 +437,9 @@ namespace Host
 			return golem;
 		}
 
-		public static SkeletonLancer SkeletonLancer(Transform parent, float x)
+		public static SkeletonLancer SkeletonLancer(Transform parent, float x, int id)
 		{
-			SkeletonLancer lancer = Enemy<SkeletonLancer>("SkeletonLancer", 8, parent, x, GroundTop, 0.8f, 1.8f);
+			SkeletonLancer lancer = Enemy<SkeletonLancer>("SkeletonLancer", id, parent, x, GroundTop, 0.8f, 1.8f);
 			Build.Obj("Evade", lancer.transform, 1.5f, -0.05f);
 			RuntimeAnimatorController c = Clips(lancer, true, true, "ApplyDeathForce", "SpawnSpiritAndSoul", "Death");
 			Attack(c, "SkeletonLancer", "Attack1", "SkeletonLancerAttack", 0.8f).Event(0.2f, "PlayAttackAudio", 4).Event(0.2f, "StartSpeedAttack", 1)
@@ -386,9 +450,9 @@ namespace Host
 			return lancer;
 		}
 
-		public static SkeletonSoldier SkeletonSoldier(Transform parent, float x)
+		public static SkeletonSoldier SkeletonSoldier(Transform parent, float x, int id)
 		{
-			SkeletonSoldier soldier = Enemy<SkeletonSoldier>("SkeletonSoldier", 9, parent, x, GroundTop, 0.8f, 1.8f);
+			SkeletonSoldier soldier = Enemy<SkeletonSoldier>("SkeletonSoldier", id, parent, x, GroundTop, 0.8f, 1.8f);
 			RuntimeAnimatorController c = Clips(soldier, true, true, "ApplyDeathForce", "SpawnSpiritAndSoul", "Death");
 			for (int i = 1; i <= 2; i++)
 				Attack(c, "SkeletonSoldier", "Attack" + i, "SkeletonSoldierAttack" + i, 0.7f).Event(0.15f, "PlayAttackAudio", 4).Event(0.2f, "StartSpeedAttack", i)
@@ -402,19 +466,21 @@ namespace Host
 			return soldier;
 		}
 
-		public static Slime Slime(Transform parent, float x)
+		public static Slime Slime(Transform parent, float x, int id)
 		{
-			Slime slime = Enemy<Slime>("Slime", 10, parent, x, GroundTop, 0.8f, 0.6f);
+			Slime slime = Enemy<Slime>("Slime", id, parent, x, GroundTop, 0.8f, 0.6f);
 			Build.Picture("Body", slime.transform, 1, 0, 0.3f);
+			// Its blows poison: each builds up poison toward the hero's resistance (1000).
+			slime.transform.Find("EnemyAttack").GetComponent<EnemyDMG>().PoisonDMG = 250;
 			RuntimeAnimatorController c = Clips(slime, false, true, "SpawnSpiritAndSoul", "Death");
 			c.State("SlimeAttack", 0.8f).Event(0.1f, "StopVelocityX").Event(0.2f, "PlayAttackAudio", 4).Event(0.3f, "HideWarning")
 				.Box("EnemyAttack", 0.3f, 0.5f).Event(0.8f, "EndAttack").Then("SlimeIdle");
 			return slime;
 		}
 
-		public static WickedIncubator WickedIncubator(Transform parent, float x)
+		public static WickedIncubator WickedIncubator(Transform parent, float x, int id)
 		{
-			WickedIncubator incubator = Enemy<WickedIncubator>("WickedIncubator", 11, parent, x, GroundTop, 1.5f, 2);
+			WickedIncubator incubator = Enemy<WickedIncubator>("WickedIncubator", id, parent, x, GroundTop, 1.5f, 2);
 			GameObject area = Build.Obj("ActiveArea", incubator.transform, 0, 1);
 			area.AddComponent<AudioSource>();
 			HitBox(area, Vector2.zero, new Vector2(12, 4), true);
@@ -427,23 +493,25 @@ namespace Host
 			return incubator;
 		}
 
-		public static WillOWisp WillOWisp(Transform parent, float x)
+		public static WillOWisp WillOWisp(Transform parent, float x, int id)
 		{
-			WillOWisp wisp = Enemy<WillOWisp>("WillOWisp", 12, parent, x, GroundTop + 1.5f, 0.8f, 0.8f, true, false, 200);
-			// The wisp burns on touch: its fire box is always on.
+			WillOWisp wisp = Enemy<WillOWisp>("WillOWisp", id, parent, x, GroundTop + 1.5f, 0.8f, 0.8f, true, false, 200);
+			// The wisp burns on touch: its fire box is always on, and one touch sets the hero alight.
 			AlwaysOnAttack(wisp, 0.8f);
+			wisp.transform.Find("EnemyAttack").GetComponent<EnemyDMG>().BurnDMG = 1000;
 			Build.Picture("Eye", wisp.transform);
+			// The touch that bursts it reaches as far as its fire, so that it bursts as it burns.
 			GameObject touch = Build.Obj("CollisionDeath", wisp.transform);
-			HitBox(touch, Vector2.zero, new Vector2(0.6f, 0.6f), true);
+			HitBox(touch, Vector2.zero, new Vector2(0.9f, 0.9f), true);
 			touch.AddComponent<EnemyCollisionDeath>();
 			OwnBody(touch);
 			Clips(wisp, false, false, "SpawnSpiritAndSoul", "Death");
 			return wisp;
 		}
 
-		public static Fly Fly(Transform parent, float x)
+		public static Fly Fly(Transform parent, float x, int id)
 		{
-			Fly fly = Enemy<Fly>("Fly", 13, parent, x, GroundTop + 1.5f, 0.5f, 0.5f, true, false, 400);
+			Fly fly = Enemy<Fly>("Fly", id, parent, x, GroundTop + 1.5f, 0.5f, 0.5f, true, false, 400);
 			// It stings with its whole body, on while it flies.
 			AlwaysOnAttack(fly, 0.5f);
 			// Its flying clip flickers its body and sting (AttackActive); the Stun and Death bools lead
@@ -463,25 +531,25 @@ namespace Host
 			box.enabled = true;
 		}
 
-		public static MadSack MadSack(Transform parent, float x)
+		public static MadSack MadSack(Transform parent, float x, int id)
 		{
-			MadSack sack = Enemy<MadSack>("MadSack", 14, parent, x, GroundTop, 1, 1.4f);
+			MadSack sack = Enemy<MadSack>("MadSack", id, parent, x, GroundTop, 1, 1.4f);
 			RuntimeAnimatorController c = Clips(sack, true, true, "ApplyDeathForce", "SpawnSpiritAndSoul", "Death");
 			for (int i = 1; i <= 2; i++)
 				Attack(c, "MadSack", "Attack" + i, "MadSackAttack" + i, 0.6f + 0.2f * i).Event(0.15f, "PlayAttackAudio", 4).Event(0.2f, "StartSpeedAttack", i)
 					.Box("EnemyAttack", 0.25f, 0.45f).Event(0.45f, "StopSpeedAttack");
 			// Low on HP it laughs, then bursts (Explosion) with its attack box on.
 			From(c, "MadSack", "Laugh", c.State("MadSackLaugh", 1)).Then("MadSackAttack3");
-			c.State("MadSackAttack3", 0.8f).Box("EnemyAttack", 0.4f, 0.6f).Event(0.45f, "Explosion");
+			// The burst plays no death clip (Remove), so it gives up the sack's soul and drops itself.
+			c.State("MadSackAttack3", 0.8f).Box("EnemyAttack", 0.4f, 0.6f).Event(0.45f, "Explosion").Event(0.6f, "SpawnSpiritAndSoul");
 			return sack;
 		}
 
 		/// <summary>A hanging Zombie that the trap's trigger wakes.</summary>
-		public static ZombieTrap ZombieTrap(Transform parent, float x)
+		public static ZombieTrap ZombieTrap(Transform parent, float x, int id)
 		{
 			GameObject hook = Build.Obj("ZombieHook", parent, x, GroundTop + 4);
-			Zombie z = Zombie(hook.transform, 0);
-			z.ID = 15;
+			Zombie z = Zombie(hook.transform, 0, id);
 			z.ZombieTrap = true;
 			z.transform.localPosition = Vector3.zero;
 			GameObject trigger = Build.Obj("ZombieTrap", parent, x + 3, GroundTop + 1.5f);
