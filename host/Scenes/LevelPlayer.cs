@@ -68,7 +68,7 @@ namespace Host
 			foreach (Vector2 t in level.Territories)
 			{
 				if (t.x > x) Ground("Ground", world, x, t.x, GroundTop - 2, GroundTop);
-				Ground("EnemyGround", world, t.x, t.y, GroundTop - 2, GroundTop);
+				Ground("EnemyGround", world, Math.Max(t.x, x), t.y, GroundTop - 2, GroundTop);
 				x = t.y;
 			}
 			Ground("Ground", world, x, GroundRight, GroundTop - 2, GroundTop);

@@ -42,7 +42,12 @@ namespace Host
 
 			Transform world = Build.Obj("World").transform;
 			if (level.Area == 0) AncientTombWorld(world);
-			if (level.Area == 2) LowerDepthsWorld(world);
+			if (level.Area == 2)
+			{
+				LowerDepthsWorld(world);
+				// The gate's two enemies keep to the stretch before it.
+				level.Territories.Add(new Vector2(GateSlimeX - 4, GateSkeletonX + 4));
+			}
 			if (level.Area == 3) GardenWorld(world, level.MenuSound);
 		}
 
@@ -138,8 +143,7 @@ namespace Host
 			urn.Medium = true;
 
 			// The gate stays until both of its enemies are dead.
-			MonoBehaviour slime = Slime(world, GateSlimeX), skeleton = LittleSkeleton(world, GateSkeletonX);
-			Set(slime, "ID", 251);
+			MonoBehaviour slime = Slime(world, GateSlimeX, 251), skeleton = LittleSkeleton(world, GateSkeletonX);
 			Set(skeleton, "ID", 252);
 			EnemyBlock(world, EnemyGateX, 23, new[] { slime.gameObject, skeleton.gameObject });
 			Treasure(world, A2SupplyChestX, 24, Join(Many(candle, 2), Many(miasma, 5), new[] { Pickup("EmberOil", 43, false), Pickup("MoonSeed", 36, true) }));
