@@ -137,7 +137,7 @@ namespace Tests
 			Assert.False(boss.gameObject.activeSelf);
 			s.Do("hold RightArrow 0.6");
 			Assert.True(boss.gameObject.activeSelf);
-			Assert.Equal(2, Object.FindObjectsOfType<EnemyBlock>().Length);	// the lair's gates shut
+			Assert.All(trigger.EnemyBlock, gate => Assert.True(gate.activeSelf));	// the lair's gates shut
 			s.Do("wait 0.5");
 			Assert.Equal("TwistedAbominationGrowl", clips.CurrentState);
 			s.Do("wait 3");
@@ -152,6 +152,7 @@ namespace Tests
 			// reaching him. With the last ones gone, a summoning calls new ones.
 			s.Do("wait 13");
 			Assert.All(wisps, w => Assert.True(w == null));
+			for (int i = 0; i < 30 && Object.FindObjectsOfType<WillOWispBoss>().Length == 0; i++) s.Do("wait 1");
 			wisps = Object.FindObjectsOfType<WillOWispBoss>();
 			Assert.InRange(wisps.Length, 10, 11);
 

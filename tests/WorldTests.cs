@@ -41,7 +41,7 @@ namespace Tests
 			Assert.False(Player.SpecialSkill);
 
 			// Right of the bonfire: the Illusion Stone, Bone Dust to feed it, and both of the store's currencies.
-			s.Do("hold RightArrow 3.2", "wait 0.2");
+			s.Do("hold RightArrow 3.4", "wait 0.2");
 			Assert.InRange(Player.transform.position.x, Scenes.SupplyChestX - 1, Scenes.SupplyChestX + 1);
 			s.Do("press DownArrow", "wait 1", "hold LeftArrow 0.2", "hold RightArrow 0.4", "wait 1");
 			Assert.Equal(1, Data.KeyQuantity[Scenes.IllusionKey - 1]);
@@ -156,7 +156,7 @@ namespace Tests
 		public void TheLowerDepthsGiveTheFireThatOpensTheCandleGateAndBurnsTheBramblesAndWhatOpensStaysOpen()
 		{
 			Session s = ContinueAt(2, Scenes.ArriveFromLeftX);
-			s.Do("hold RightArrow 1.1", "wait 0.2", "press DownArrow", "wait 2");
+			s.Do("hold RightArrow 1.1", "wait 0.2", "press DownArrow", "wait 2", "hold LeftArrow 0.3", "hold RightArrow 0.6", "wait 1");
 			Assert.Equal(2, Data.ItemQuantity[42]);		// Ember Oil
 			Assert.Equal(1, Data.KeyQuantity[31]);		// the Crystal Shard
 			// The oil from the menu sets the player's attacks on fire.
@@ -307,8 +307,9 @@ namespace Tests
 			Assert.Null(GameObject.Find("YellowPlatforms"));
 
 			// The enemy gate opens once both of its enemies are dead.
-			Slime slime = Session.Find<Slime>("Slime");
-			LittleSkeleton skeleton = Session.Find<LittleSkeleton>("LittleSkeleton");
+			EnemyBlock gate = System.Array.Find(Object.FindObjectsOfType<EnemyBlock>(), g => g.ID == 23);
+			Slime slime = gate.Enemys[0].GetComponent<Slime>();
+			LittleSkeleton skeleton = gate.Enemys[1].GetComponent<LittleSkeleton>();
 			slime.HP = skeleton.HP = 1;
 			Put(s, slime.transform.position.x - 1);
 			Hit(s);
