@@ -405,7 +405,7 @@ namespace Host
 			// It leaps at the player and strikes where it lands (the Ground bool).
 			c["IronHeadIdle"].When("Attack1", true, "IronHeadAttack");
 			c.State("IronHeadAttack", 0.5f).Event(0, "FlipX").Event(0.05f, "PlayAttackAudio", 4).Event(0.05f, "StartSpeedAttack", 1)
-				.Event(0.05f, "StartJump", 600).Event(0.05f, "SpawnJumpSmoke").When("Ground", true, "IronHeadLand");
+				.Event(0.05f, "StartJump", 600).Event(0.05f, "SpawnJumpSmoke").Event(0.3f, "StopSpeedAttack").When("Ground", true, "IronHeadLand");
 			c.State("IronHeadLand", 0.5f).Event(0, "StopSpeedAttack").Box("EnemyAttack", 0, 0.2f).Event(0.5f, "EndAttack").When("Attack1", false, "IronHeadIdle");
 			return head;
 		}
