@@ -16,15 +16,6 @@ namespace Tests
 			Player.transform.position = new Vector3(x, y, Player.transform.position.z);
 		}
 
-		/// <summary>A save that puts the player in that area at x, continued from the main menu (its
-		/// cursor starts on Continue when a save is there).</summary>
-		static Session ContinueAt(string scene, float x)
-		{
-			Session s = new Session();
-			File.WriteAllText(Path.Combine(s.Data, "SaveDemo1.GameData"), JsonUtility.ToJson(new GameData { SceneName = scene, PlayerPosX = x }));
-			return s.ToLevel();
-		}
-
 		[Fact]
 		public void FallingIntoThePitShowsTheDefeatScreenAndTheTombGivesTheSoulsBack()
 		{
@@ -128,7 +119,7 @@ namespace Tests
 		[Fact]
 		public void TheLowerDepthsTwistedAbominationCallsItsWispsOnItsClipAndFallsAndTheWayOnOpens()
 		{
-			Session s = ContinueAt("Alusia'sOldGraveyard_TheLowerDepths", Scenes.TwistedTriggerX - 3);
+			Session s = Session.ContinueAt(2, Scenes.TwistedTriggerX - 3);
 			UnityEngine.Random.InitState(6);
 			BossTrigger trigger = Session.Find<BossTrigger>("BossTrigger");
 			TwistedAbomination boss = trigger.Boss.GetComponent<TwistedAbomination>();
@@ -180,7 +171,7 @@ namespace Tests
 		public void TheGardensWillOWispsBurnAtATouchAndGoOutAtABlow()
 		{
 			Vector2 low = Scenes.WispPlaces[2];
-			Session s = ContinueAt("Alusia'sOldGraveyard_GardenOfSkulls", low.x - 3);
+			Session s = Session.ContinueAt(3, low.x - 3);
 			WillOWispBoss wisp = System.Array.Find(Object.FindObjectsOfType<WillOWispBoss>(), w => w.transform.position.x == low.x);
 			Assert.NotNull(wisp);
 			s.Do("hold RightArrow 0.5", "wait 0.3");

@@ -75,7 +75,6 @@ namespace Tests
 			s.NoErrors();
 		}
 
-		static readonly string[] Areas = { "TheForgottenCrypt_AncientTomb", "TheForgottenCrypt_Antechamber", "Alusia'sOldGraveyard_TheLowerDepths" };
 
 		/// <summary>A save (as GlobalVar writes it) that stands the player in the kind's area, dx from
 		/// it, then Continue from the main menu; the seed is set before the level loads.</summary>
@@ -84,11 +83,11 @@ namespace Tests
 			Session s = new Session();
 			(int area, float x) = Scenes.EnemyPlaces[kind];
 			Directory.CreateDirectory(s.Data);
-			File.WriteAllText(Path.Combine(s.Data, "SaveDemo1.GameData"), JsonUtility.ToJson(new GameData { SceneName = Areas[area], PlayerPosX = x + dx }));
+			File.WriteAllText(Path.Combine(s.Data, "SaveDemo1.GameData"), JsonUtility.ToJson(new GameData { SceneName = Scenes.LevelChain[area], PlayerPosX = x + dx }));
 			s.ToMainMenu();
 			UnityEngine.Random.InitState(seed);
 			s.Do("press A");
-			for (int i = 0; i < 40 && Engine.SceneName != Areas[area]; i++) s.Do("wait 0.1");
+			for (int i = 0; i < 40 && Engine.SceneName != Scenes.LevelChain[area]; i++) s.Do("wait 0.1");
 			return s.Do("wait 0.1");
 		}
 

@@ -50,6 +50,17 @@ namespace Tests
 		/// <summary>From the start through the main menu's New Game and Loading into the first level, the player standing.</summary>
 		public Session ToLevel() { return ToMainMenu().Do("press A", "wait 3"); }
 
+		/// <summary>A save that puts the player in that area (its place in Scenes.LevelChain) at x, then
+		/// Continue from the main menu, whose cursor starts on Continue when a save is there.</summary>
+		public static Session ContinueAt(int area, float x, Action<GameData> with = null)
+		{
+			Session s = new Session();
+			GameData data = new GameData { SceneName = Scenes.LevelChain[area], PlayerPosX = x };
+			with?.Invoke(data);
+			File.WriteAllText(Path.Combine(s.Data, "SaveDemo1.GameData"), JsonUtility.ToJson(data));
+			return s.ToLevel();
+		}
+
 		/// <summary>No script threw while the session ran.</summary>
 		public void NoErrors() { Assert.Empty(Debug.Exceptions); }
 	}

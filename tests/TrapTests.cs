@@ -18,16 +18,6 @@ namespace Tests
 			Player.Rigidbody2D.velocity = Vector2.zero;
 		}
 
-		/// <summary>A save that puts the player at the area's left entry, continued from the main menu.</summary>
-		static Session ToArea(int area)
-		{
-			Session s = new Session();
-			string[] areas = { "TheForgottenCrypt_AncientTomb", "TheForgottenCrypt_Antechamber", "Alusia'sOldGraveyard_TheLowerDepths", "Alusia'sOldGraveyard_GardenOfSkulls" };
-			GameData data = new GameData { SceneName = areas[area], PlayerPosX = Scenes.ArriveFromLeftX };
-			File.WriteAllText(Path.Combine(s.Data, "SaveDemo1.GameData"), JsonUtility.ToJson(data));
-			return s.ToMainMenu().Do("wait 2", "press A", "wait 3");
-		}
-
 		static void WaitFor(Session s, Func<bool> done, float seconds)
 		{
 			for (float t = 0; t < seconds && !done(); t += 0.05f) s.Do("wait 0.05");
@@ -88,7 +78,7 @@ namespace Tests
 		[Fact]
 		public void TheAntechamberIsCrossedUnderTheAxeOverTheBladeUpTheLiftAlongThePlatformsAndByTheRope()
 		{
-			Session s = ToArea(1);
+			Session s = Session.ContinueAt(1, Scenes.ArriveFromLeftX);
 			s.Do("hold RightArrow 1.7", "wait 1");
 			Assert.Equal(450, Data.PlayerCurrHP);				// the axe's blade swept through him
 			Assert.True(Player.transform.position.x < Scenes.AxeX);		// and threw him back
@@ -136,7 +126,7 @@ namespace Tests
 		[Fact]
 		public void TheLiftGoesBackDownOnlyWithThePlayerOnIt()
 		{
-			Session s = ToArea(1);
+			Session s = Session.ContinueAt(1, Scenes.ArriveFromLeftX);
 			CagePlatform lift = Session.Find<CagePlatform>("CagePlatform");
 			Transform cage = lift.transform.Find("Platform");
 			Place(Scenes.LiftX, 0.5f);
@@ -161,7 +151,7 @@ namespace Tests
 		[Fact]
 		public void VanishingPlatformsFadeUnderThePlayerAndComeBackUnlessOnlyOnce()
 		{
-			Session s = ToArea(1);
+			Session s = Session.ContinueAt(1, Scenes.ArriveFromLeftX);
 			VanishPlatform again = Session.Find<VanishPlatform>("VanishPlatform");
 			VanishPlatform once = Scenes.VanishPlatform(null, Scenes.SpringX - 3, 2);
 			once.OnyOneTime = true;
@@ -184,7 +174,7 @@ namespace Tests
 		[Fact]
 		public void TrapsSwingSpinAndRunAndThePlatformTurns()
 		{
-			Session s = ToArea(1);
+			Session s = Session.ContinueAt(1, Scenes.ArriveFromLeftX);
 			SwingingAxe axe = Session.Find<SwingingAxe>("SwingingAxe");
 			RotatingBlade blade = Session.Find<RotatingBlade>("RotatingBlade");
 			LizardRopeTrap lizard = Session.Find<LizardRopeTrap>("LizardRopeTrap");
@@ -213,7 +203,7 @@ namespace Tests
 		[Fact]
 		public void TheRopeHoldsTheFallingPlayerUntilHeLetsGo()
 		{
-			Session s = ToArea(1);
+			Session s = Session.ContinueAt(1, Scenes.ArriveFromLeftX);
 			float rope = Scenes.GroundTop + Scenes.RopeY;
 			Place(Scenes.RopeX + 2, rope - 1.3f);
 			s.Do("wait 0.5");
@@ -229,7 +219,7 @@ namespace Tests
 		[Fact]
 		public void TheSceneryDriftsAroundItsPlace()
 		{
-			Session s = ToArea(3);
+			Session s = Session.ContinueAt(3, Scenes.ArriveFromLeftX);
 			Transform far = GameObject.Find("Background").transform.Find("Far"), near = GameObject.Find("Background").transform.Find("Near");
 			s.Do("hold RightArrow 5");
 			Assert.Equal(-2, far.localPosition.x, 1);		// the layers slid against the steps until the first was 2 off
@@ -253,7 +243,7 @@ namespace Tests
 		[Fact]
 		public void StormsDripsEyesAndSoundsKeepTheirTimes()
 		{
-			Session s = ToArea(3);
+			Session s = Session.ContinueAt(3, Scenes.ArriveFromLeftX);
 			Thunder storm = Session.Find<Thunder>("Thunder");
 			GameObject bolt = null;
 			WaitFor(s, () => (bolt = Array.Find(storm.Thunders, b => b.activeSelf)) != null, 7);

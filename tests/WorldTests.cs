@@ -10,17 +10,6 @@ namespace Tests
 		static PlayerControl Player { get { return Session.Find<PlayerControl>("Player"); } }
 		static GameData Data { get { return Session.Global.GameData; } }
 
-		static readonly string[] Areas = { "TheForgottenCrypt_AncientTomb", "TheForgottenCrypt_Antechamber", "Alusia'sOldGraveyard_TheLowerDepths", "Alusia'sOldGraveyard_GardenOfSkulls" };
-
-		/// <summary>A save that places the player at x in that area (with what else it holds), then Continue.</summary>
-		static Session ContinueAt(int area, float x, System.Action<GameData> with = null)
-		{
-			Session s = new Session();
-			GameData data = new GameData { SceneName = Areas[area], PlayerPosX = x };
-			with?.Invoke(data);
-			File.WriteAllText(Path.Combine(s.Data, "SaveDemo1.GameData"), JsonUtility.ToJson(data));
-			return s.ToLevel();
-		}
 
 		[Fact]
 		public void ANewGameFindsASwordAndItsFirstRecipeBesideTheStartEquipsItAndUsesItsSkill()
@@ -155,7 +144,7 @@ namespace Tests
 		[Fact]
 		public void TheLowerDepthsGiveTheFireThatOpensTheCandleGateAndBurnsTheBramblesAndWhatOpensStaysOpen()
 		{
-			Session s = ContinueAt(2, Scenes.ArriveFromLeftX);
+			Session s = Session.ContinueAt(2, Scenes.ArriveFromLeftX);
 			s.Do("hold RightArrow 1.1", "wait 0.2", "press DownArrow", "wait 2", "hold LeftArrow 0.3", "hold RightArrow 0.6", "wait 1");
 			Assert.Equal(2, Data.ItemQuantity[42]);		// Ember Oil
 			Assert.Equal(1, Data.KeyQuantity[31]);		// the Crystal Shard
@@ -187,7 +176,7 @@ namespace Tests
 			// What the save marks by ID is gone on the next Continue.
 			Session.Global.SaveAllData();
 			s = s.Restart().ToLevel();
-			Assert.Equal(Areas[2], Engine.SceneName);
+			Assert.Equal(Scenes.LevelChain[2], Engine.SceneName);
 			Assert.Null(GameObject.Find("SpiritBlock"));
 			Assert.Null(GameObject.Find("InvisibleWall"));
 			Assert.Null(GameObject.Find("PlantBlock"));
@@ -198,7 +187,7 @@ namespace Tests
 		[Fact]
 		public void TheLockPickCountsOnlyPressesOverTheKeyholeAndOpensItsChestBackLeavesItLocked()
 		{
-			Session s = ContinueAt(3, Scenes.LockChestX - 3);
+			Session s = Session.ContinueAt(3, Scenes.LockChestX - 3);
 			GameObject game = UnityEngine.Camera.main.transform.Find("BurgleMiniGame").gameObject;
 			Transform pick = game.transform.Find("Picklock"), hole = game.transform.Find("KeyHole");
 			Treasure chest = Session.Find<Treasure>("Treasure31");
@@ -232,7 +221,7 @@ namespace Tests
 		[Fact]
 		public void AVaseTakesOneSeedOnlyWhenHeldAndABuildingSpendsItsMaterials()
 		{
-			Session s = ContinueAt(3, Scenes.VaseX - 3);
+			Session s = Session.ContinueAt(3, Scenes.VaseX - 3);
 			GameObject window = UnityEngine.Camera.main.transform.Find("SeedsWindow").gameObject;
 			Vases vase = Session.Find<Vases>("Vase");
 			s.Do("hold RightArrow 0.5", "wait 0.2");
@@ -269,7 +258,7 @@ namespace Tests
 		public void TheLowerDepthsCrystalsLeverTombsAndEnemyGateDoTheirPart()
 		{
 			// The alchemy crystal lights its step for its time while the Crystal Shard is held.
-			Session s = ContinueAt(2, Scenes.AlchemyCrystalX, d => d.KeyQuantity[31] = 1);
+			Session s = Session.ContinueAt(2, Scenes.AlchemyCrystalX, d => d.KeyQuantity[31] = 1);
 			Transform step = GameObject.Find("CrystalPlatform").transform.Find("Platform");
 			s.Do("press DownArrow", "wait 0.1");
 			Assert.True(step.gameObject.activeSelf);

@@ -10,7 +10,7 @@ namespace Host
 	{
 		/// <summary>The levels in the order their exits join them: each leads left to the one before
 		/// it and right to the one after it.</summary>
-		static readonly string[] LevelChain = {
+		public static readonly string[] LevelChain = {
 			"TheForgottenCrypt_AncientTomb", "TheForgottenCrypt_Antechamber",
 			"Alusia'sOldGraveyard_TheLowerDepths", "Alusia'sOldGraveyard_GardenOfSkulls" };
 
