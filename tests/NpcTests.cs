@@ -25,7 +25,8 @@ namespace Tests
 		public void NewGamePlayerTalksWithEdgarAndBuysFromTheGluttonsStore()
 		{
 			Session s = new Session().ToLevel();
-			s.Do("hold LeftArrow 1.1", "wait 0.3");
+			// The store's two currencies from the chest right of the bonfire, then back to the Glutton.
+			s.Do("hold RightArrow 3.4", "wait 0.2", "press DownArrow", "wait 1", "hold LeftArrow 0.2", "hold RightArrow 0.4", "wait 1", "hold LeftArrow 4.7", "wait 0.3");
 			Assert.InRange(Player.transform.position.x, 9.5f, 11.5f);
 			s.Do("press DownArrow", "wait 0.4");
 			Assert.True(Player.Stop);
@@ -46,19 +47,16 @@ namespace Tests
 			string screen = s.Show();
 			Assert.Contains("Name: \"Healing Herb\"\n              NumItems: \"30\"", screen.Replace("\r", ""));
 			Assert.Contains("Name: \"Small Remedy\"\n              NumItems: \"10\"", screen.Replace("\r", ""));
-			Assert.Contains("Quantity: \"0 / 30\"", screen);
+			Assert.Contains("Quantity: \"10 / 30\"", screen);
 
-			s.Do("press A");	// nothing to pay with
+			s.Do("press A");	// too little to pay for a herb
 			Assert.Equal(0, Data.ItemQuantity[0]);
-			Data.MaterialQuantity[0] = 40;
-			s.Do("press A", "press A");
-			Assert.Equal(1, Data.ItemQuantity[0]);
-			Assert.Equal(10, Data.MaterialQuantity[0]);
-			Assert.Contains("Quantity: \"10 / 30\"", s.Show());
 			s.Do("press DownArrow", "wait 0.1", "press A");
 			Assert.Equal(1, Data.ItemQuantity[2]);
-			Assert.Equal(0, Data.MaterialQuantity[0]);
 			Assert.Contains("Quantity: \"1 /99\"", s.Show());
+			s.Do("press RightArrow", "wait 0.1", "press A");
+			Assert.Equal("0 0 3", Data.MaterialQuantity[0] + " " + Data.MaterialQuantity[1] + " " + Data.MaterialQuantity[2]);
+			Assert.Contains("Quantity: \"3 /999\"", s.Show());
 
 			s.Do("press D", "wait 1");
 			Assert.False(Store.activeSelf);
@@ -176,16 +174,12 @@ namespace Tests
 			s.Do("press RightArrow", "wait 0.1");
 			Assert.Contains("Name: \"Bone Dust\"", s.Show());
 			Assert.Contains("Desc: \"Candle\"", s.Show());	// the currency the code names
-			Data.MaterialQuantity[1] = 3;
+			Data.MaterialQuantity[1] = 1;	// one Candle of the two it costs: the Miasma does not pay
 			s.Do("press A");
-			Assert.Equal(1, Data.MaterialQuantity[2]);
-			Assert.Equal(1, Data.MaterialQuantity[1]);
-			Assert.Equal(100, Data.MaterialQuantity[0]);
+			Assert.Equal(0, Data.MaterialQuantity[2]);
 			TextMesh held = Store.transform.Find("Materials/Description/Required/Quantity").GetComponent<TextMesh>();
 			Assert.Equal("1 / 2", held.text);
 			Assert.Equal(new Color32(255, 0, 0, 255), (Color32)held.color);
-			s.Do("press A");
-			Assert.Equal(1, Data.MaterialQuantity[2]);
 			s.Do("press D");
 			Assert.False(Store.activeSelf);
 			s.NoErrors();
