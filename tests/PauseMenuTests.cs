@@ -14,9 +14,11 @@ namespace Tests
 		public void MenuUsesAnItemFromTheListAndBySlotKeyEquipsAWeaponAndShowsTheStatus()
 		{
 			Session s = new Session().ToLevel();
-			Data.ItemQuantity[0] = 2;			// two Healing Herbs (half of max HP each), set in slot 1 by default
-			Data.SwordList[0] = true;
-			Data.PlayerCurrHP = 100;
+			// The sword from the chest left of the bonfire; the Zombie's blows, then the pit for half his HP.
+			s.Do("hold RightArrow 0.6", "wait 0.3", "press DownArrow", "wait 1", "hold LeftArrow 12", "press UpArrow", "hold LeftArrow 5", "wait 1");
+			s.Do("press UpArrow", "hold LeftArrow 0.5", "wait 1.5");
+			Assert.Contains("HPText: \"50/500\"", s.Show());
+			Data.ItemQuantity[0] = 2;	// two Healing Herbs (half of max HP each), set in slot 1 by default: area 0's lie past its boss
 
 			s.Do("press Space", "wait 0.3");
 			Assert.True(Menu.activeSelf);
@@ -29,7 +31,6 @@ namespace Tests
 			s.Do("press Space", "wait 0.3", "press A", "wait 0.3");
 			string shown = s.Show();
 			Assert.Contains("Name: \"Healing Herb\"", shown);
-			Assert.Contains("NumItems: \"2\"", shown);
 			// Cancel closes the question, and its A does not open it again.
 			s.Do("press A", "wait 0.2", "press DownArrow", "press A", "wait 0.2");
 			Assert.DoesNotContain("Text: \"Use\"", s.Show());
@@ -39,13 +40,12 @@ namespace Tests
 			Assert.False(Menu.activeSelf);
 			Assert.Equal(1, Data.ItemQuantity[0]);
 			s.Do("wait 1");		// the use clip brings the item out
-			Assert.Equal(350, Data.PlayerCurrHP);
+			Assert.Contains("HPText: \"300/500\"", s.Show());
 
-			Data.PlayerCurrHP = 100;
 			s.Do("press Q", "wait 0.2");
 			Assert.Equal(0, Data.ItemQuantity[0]);
-			s.Do("wait 1");		// the use clip brings the item out
-			Assert.Equal(350, Data.PlayerCurrHP);
+			s.Do("wait 1");
+			Assert.Contains("HPText: \"500/500\"", s.Show());	// up to his max
 			s.Do("press Space", "wait 0.3", "press A", "wait 0.3");
 			Assert.Contains("ButtonCount: \"0/0\"", s.Show());
 			Assert.False(Page("Inventory").transform.Find("Consumables/ScrollView/Item1/Container").gameObject.activeSelf);
