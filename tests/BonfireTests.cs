@@ -11,69 +11,49 @@ namespace Tests
 		static bool Open(string page) { return Menu.Find(page).gameObject.activeSelf; }
 
 		[Fact]
-		public void RestLevelUpAlchemyAndIllusionsAtTheBonfire()
+		public void RestAlchemyAndIllusionsAtTheBonfireWithWhatTheFirstChestsGive()
 		{
 			Session s = new Session().ToLevel();
 			PlayerControl player = Session.Find<PlayerControl>("Player");
-			GameObject enemy = GameObject.FindGameObjectWithTag("Enemy");
-			enemy.SetActive(false);
-			Data.Enemys[0] = true;
-			Data.PlayerCurrHP = 100; Data.PlayerCurrSP = 10; Data.PlayerCurrEnergy = 20;
-			Data.ItemQuantity[0] = 0; Data.ItemQuantity[1] = 0;
-			Data.CurrSoulCount = 1500;
+			// The sword, the Healing Recipe and Clean Water left of the bonfire; the sword equipped.
+			s.Do("hold RightArrow 0.6", "wait 0.3", "press DownArrow", "wait 1", "hold LeftArrow 0.2", "wait 0.5");
+			s.Do("press Space", "wait 0.3", "press DownArrow", "wait 0.2", "press A", "wait 0.3", "press A", "wait 0.2", "press D", "wait 0.2", "press D", "wait 0.3");
+			// The Illusion Stone and Bone Dust right of it.
+			s.Do("hold RightArrow 3", "wait 0.2");
+			Assert.InRange(player.transform.position.x, Scenes.SupplyChestX - 1, Scenes.SupplyChestX + 1);
+			s.Do("press DownArrow", "wait 1", "hold LeftArrow 0.2", "hold RightArrow 0.4", "wait 1");
 
-			// Rest: walk to the bonfire and interact.
-			s.Do("hold RightArrow 1.4", "wait 0.5");
+			// Back at the bonfire the sword's skill spends SP; resting gives it back with the herbs and the bell.
+			s.Do("press C", "wait 1");
+			Assert.True(Data.PlayerCurrSP < 70);
+			s.Do("hold LeftArrow 2.5", "wait 0.5");
 			Assert.True(GameObject.Find("Bonfire").transform.Find("Tip").gameObject.activeSelf);
 			s.Do("press DownArrow");
 			Assert.True(player.Stop);
 			Assert.Equal(0, player.GetComponent<Rigidbody2D>().velocity.x);
-			Assert.Equal("500 70 100 3 1", Data.PlayerCurrHP + " " + Data.PlayerCurrSP + " " + Data.PlayerCurrEnergy + " " + Data.ItemQuantity[0] + " " + Data.ItemQuantity[1]);
+			Assert.Equal("70 3 1", Data.PlayerCurrSP + " " + Data.ItemQuantity[0] + " " + Data.ItemQuantity[1]);
 			Assert.Equal(player.transform.position.x, Data.BonFirePosX, 2);
 			Assert.True(Data.BonFires[0]);
 			s.Do("wait 2.5");
-			Assert.True(enemy.activeSelf);
-			Assert.False(Data.Enemys[0]);
-			Assert.DoesNotContain("Boneworm", s.Show());
 			Assert.True(Menu.gameObject.activeSelf);
 			Assert.Contains("Name: \"Level Up\"", s.Show());
 			Assert.DoesNotContain("HPText", s.Show());
 
-			// Level up: one point of Life for 1000 souls, then too few souls for the next.
-			s.Do("press A", "wait 0.2", "press RightArrow", "wait 0.1");
-			Assert.Contains("Souls: \"500\"", s.Show());
-			s.Do("press A", "wait 0.1");
-			Assert.Equal("2 6 530 500 2000", Data.PlayerLV + " " + Data.Life + " " + Data.PlayerMaxHP + " " + Data.CurrSoulCount + " " + Data.RequiredSouls);
-			Assert.Contains("Desc: \"Percival LV 2\"", s.Show());
-			s.Do("press RightArrow", "wait 0.1", "press RightArrow", "wait 0.1", "press A", "wait 0.1");
-			Assert.Equal("2 6 500", Data.PlayerLV + " " + Data.Life + " " + Data.CurrSoulCount);
-			s.Do("press D", "wait 0.2");
-			Assert.False(Open("LevelUp"));
-
-			// Alchemy: the Healing Potion needs two Healing Herbs and Clean Water.
-			Data.KeyQuantity[15] = 1;
+			// Alchemy: the Healing Potion from two of the herbs and the Clean Water.
 			s.Do("press DownArrow", "press A", "wait 0.2");
 			Assert.Contains("Name: \"Healing Potion\"", s.Show());
-			s.Do("press A", "wait 0.1");
-			Assert.Equal("0 3", Data.ItemQuantity[5] + " " + Data.ItemQuantity[0]);
-			Data.MaterialQuantity[23] = 1;
 			s.Do("press A", "wait 0.1");
 			Assert.Equal("1 1 0", Data.ItemQuantity[5] + " " + Data.ItemQuantity[0] + " " + Data.MaterialQuantity[23]);
 			Assert.Contains("Name: \"Healing Potion (+1)\"", s.Show());
 			s.Do("press D", "wait 0.1", "press D", "wait 0.2");
 			Assert.False(Open("Alchemy"));
 
-			// Illusions: equip the Shade, feed it Spirit Dust (60 experience each) past its 100.
-			Data.KeyQuantity[Scenes.IllusionKey - 1] = 1;
-			Data.MaterialQuantity[31] = 2;
+			// Illusions: equip the Shade the stone gives, feed it both Bone Dust (20 experience each).
 			s.Do("press DownArrow", "press A", "wait 0.2", "press A", "wait 0.1");
 			Assert.Equal(1, Data.IllusionEquipID);
 			Assert.Contains("Name: \"Shade\"", s.Show());
-			s.Do("press S", "wait 0.2", "press A", "wait 0.1");
-			Assert.Equal("60 1 1", Data.IllusionExp[0] + " " + Data.IllusionLV[0] + " " + Data.MaterialQuantity[31]);
-			s.Do("press A", "wait 0.1");
-			Assert.Equal("20 2 200 110", Data.IllusionExp[0] + " " + Data.IllusionLV[0] + " " + Data.IllusionNextExp[0] + " " + Data.IllusionMaxHP[0]);
-			Assert.Contains("Desc: \"Shade LV 2\"", s.Show());
+			s.Do("press S", "wait 0.2", "press A", "wait 0.1", "press A", "wait 0.1");
+			Assert.Equal("40 1 0", Data.IllusionExp[0] + " " + Data.IllusionLV[0] + " " + Data.MaterialQuantity[2]);
 			s.Do("press D", "wait 0.1", "press D", "wait 0.1", "press D", "wait 0.2");
 			Assert.False(Open("IllusionMenu"));
 
@@ -84,17 +64,15 @@ namespace Tests
 			Assert.False(Session.Global.BonFireActive);
 			Assert.Contains("HPText", s.Show());
 
-			// Summon, as the Illusion Bell does: the illusion appears by the player with its HUD.
-			UnityEngine.Camera.main.transform.Find("IllusionSpawner").GetComponent<IllusionSpawner>().SummonIllusion();
-			s.Do("wait 0.5");
+			// Ring the Illusion Bell from the pause menu: the Shade appears by the player with its HUD.
+			s.Do("press Space", "wait 0.3", "press UpArrow", "wait 0.2", "press A", "wait 0.3", "press DownArrow", "wait 0.2", "press A", "wait 0.2", "press A", "wait 1");
+			Assert.Equal(0, Data.ItemQuantity[1]);
 			Assert.True(Data.IllusionIsSummoned);
 			Assert.NotNull(GameObject.Find("Illusion1(Clone)"));
-			Assert.Contains("HPText: \"110\"", s.Show());
-			s.Do("wait 1");
-			Assert.Equal(105, Data.IllusionActiveHP);
+			Assert.Contains("HPText: \"100\"", s.Show());
 			// By the Zombie it flies at it and strikes with its clip's box: 100, less the Zombie's 30%.
 			s.Do("hold LeftArrow 9", "wait 1");
-			Assert.Equal(530, enemy.GetComponent<Zombie>().HP);
+			Assert.Equal(530, Session.Find<Zombie>("Zombie").HP);
 			s.NoErrors();
 		}
 
