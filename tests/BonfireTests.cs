@@ -93,14 +93,21 @@ namespace Tests
 			Assert.Equal("0 3000 7", Text("LevelUp/LVSection/LblSoul/Souls") + " " + Text("LevelUp/LVSection/LblRequiredSouls/Souls") + " " + Text("LevelUp/AttributeSection/LblLife/Next"));
 			s.Do("press LeftArrow", "wait 0.1");
 			Assert.Equal("2000 2000 6", Text("LevelUp/LVSection/LblSoul/Souls") + " " + Text("LevelUp/LVSection/LblRequiredSouls/Souls") + " " + Text("LevelUp/AttributeSection/LblLife/Next"));
+			s.Do("press A", "wait 0.1");
+			Assert.Equal("2 6 530 2000 2000", Data.PlayerLV + " " + Data.Life + " " + Data.PlayerMaxHP + " " + Data.CurrSoulCount + " " + Data.RequiredSouls);
+			Assert.Contains("Desc: \"Percival LV 2\"", s.Show());
+
+			// Too few souls for a second point; leaving without confirming spends nothing.
+			s.Do("press RightArrow", "wait 0.1", "press RightArrow", "wait 0.1");
+			Assert.Equal("0 3000 7", Text("LevelUp/LVSection/LblSoul/Souls") + " " + Text("LevelUp/LVSection/LblRequiredSouls/Souls") + " " + Text("LevelUp/AttributeSection/LblLife/Next"));
 			s.Do("press D", "wait 0.2");
-			Assert.Equal("3000 1000 5 1", Data.CurrSoulCount + " " + Data.RequiredSouls + " " + Data.Life + " " + Data.PlayerLV);
+			Assert.Equal("2000 2000 6 2", Data.CurrSoulCount + " " + Data.RequiredSouls + " " + Data.Life + " " + Data.PlayerLV);
 
 			// An attribute stops at 99: nothing is spent.
 			Data.Life = 99;
 			s.Do("press A", "wait 0.2", "press RightArrow", "wait 0.1", "press A", "wait 0.1");
-			Assert.Equal("3000 ", Text("LevelUp/LVSection/LblSoul/Souls") + " " + Text("LevelUp/AttributeSection/LblLife/Next"));
-			Assert.Equal("3000 99 1", Data.CurrSoulCount + " " + Data.Life + " " + Data.PlayerLV);
+			Assert.Equal("2000 ", Text("LevelUp/LVSection/LblSoul/Souls") + " " + Text("LevelUp/AttributeSection/LblLife/Next"));
+			Assert.Equal("2000 99 2", Data.CurrSoulCount + " " + Data.Life + " " + Data.PlayerLV);
 			s.NoErrors();
 		}
 
