@@ -76,11 +76,13 @@ namespace Tests
 			s.NoErrors();
 		}
 
-		/// <summary>From the start into the level and the bonfire's menu, with these souls.</summary>
+		/// <summary>From the start into the level and the bonfire's menu, with these souls and the Zombie lying dead.</summary>
 		static Session AtBonfire(int souls)
 		{
 			Session s = new Session().ToLevel();
 			Data.CurrSoulCount = souls;
+			Data.Enemys[0] = true;
+			Session.Find<Zombie>("Zombie").gameObject.SetActive(false);
 			return s.Do("hold RightArrow 1.4", "wait 0.5", "press DownArrow", "wait 2.5");
 		}
 
@@ -89,7 +91,10 @@ namespace Tests
 		[Fact]
 		public void LevelUpCostsRiseByAThousandUndoRefundsAndOnlyConfirmSpends()
 		{
-			Session s = AtBonfire(3000).Do("press A", "wait 0.2", "press RightArrow", "wait 0.1", "press RightArrow", "wait 0.1");
+			Session s = AtBonfire(3000);
+			Assert.False(Data.Enemys[0]);		// the rest raised the dead Zombie
+			Assert.True(Session.Find<Zombie>("Zombie").gameObject.activeSelf);
+			s.Do("press A", "wait 0.2", "press RightArrow", "wait 0.1", "press RightArrow", "wait 0.1");
 			Assert.Equal("0 3000 7", Text("LevelUp/LVSection/LblSoul/Souls") + " " + Text("LevelUp/LVSection/LblRequiredSouls/Souls") + " " + Text("LevelUp/AttributeSection/LblLife/Next"));
 			s.Do("press LeftArrow", "wait 0.1");
 			Assert.Equal("2000 2000 6", Text("LevelUp/LVSection/LblSoul/Souls") + " " + Text("LevelUp/LVSection/LblRequiredSouls/Souls") + " " + Text("LevelUp/AttributeSection/LblLife/Next"));
