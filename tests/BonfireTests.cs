@@ -23,7 +23,7 @@ namespace Tests
 			Assert.InRange(player.transform.position.x, Scenes.SupplyChestX - 1, Scenes.SupplyChestX + 1);
 			s.Do("press DownArrow", "wait 1", "hold LeftArrow 0.2", "hold RightArrow 0.4", "wait 1");
 
-			// Back at the bonfire the sword's skill spends SP; resting gives it back with the herbs and the bell.
+			// The sword's skill spends SP; back at the bonfire, resting gives it back with the herbs and the bell.
 			s.Do("press C", "wait 1");
 			Assert.True(Data.PlayerCurrSP < 70);
 			s.Do("hold LeftArrow 2.5", "wait 0.5");
