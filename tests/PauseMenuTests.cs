@@ -14,11 +14,12 @@ namespace Tests
 		public void MenuUsesAnItemFromTheListAndBySlotKeyEquipsAWeaponAndShowsTheStatus()
 		{
 			Session s = new Session().ToLevel();
-			// The sword from the chest left of the bonfire; the Zombie's blows, then the pit for half his HP.
-			s.Do("hold RightArrow 0.6", "wait 0.3", "press DownArrow", "wait 1", "hold LeftArrow 12", "press UpArrow", "hold LeftArrow 5", "wait 1");
+			// A rest at the bonfire gives three Healing Herbs (half of max HP each, in slot 1 by default); then the
+			// sword from the chest left of it; the Zombie's blows, then the pit for half his HP.
+			s.Do("hold RightArrow 1.4", "wait 0.5", "press DownArrow", "wait 2.5", "press D", "wait 0.3");
+			s.Do("hold LeftArrow 0.8", "wait 0.3", "press DownArrow", "wait 1", "hold LeftArrow 12", "press UpArrow", "hold LeftArrow 5", "wait 1");
 			s.Do("press UpArrow", "hold LeftArrow 0.5", "wait 1.5");
 			Assert.Contains("HPText: \"50/500\"", s.Show());
-			Data.ItemQuantity[0] = 2;	// two Healing Herbs (half of max HP each), set in slot 1 by default: area 0's lie past its boss
 
 			s.Do("press Space", "wait 0.3");
 			Assert.True(Menu.activeSelf);
@@ -38,16 +39,18 @@ namespace Tests
 			Assert.Contains("Text: \"Use\"", s.Show());
 			s.Do("press A", "wait 0.2");
 			Assert.False(Menu.activeSelf);
-			Assert.Equal(1, Data.ItemQuantity[0]);
+			Assert.Equal(2, Data.ItemQuantity[0]);
 			s.Do("wait 1");		// the use clip brings the item out
 			Assert.Contains("HPText: \"300/500\"", s.Show());
 
 			s.Do("press Q", "wait 0.2");
-			Assert.Equal(0, Data.ItemQuantity[0]);
+			Assert.Equal(1, Data.ItemQuantity[0]);
 			s.Do("wait 1");
 			Assert.Contains("HPText: \"500/500\"", s.Show());	// up to his max
+			s.Do("press Q", "wait 1.2");
+			Assert.Equal(0, Data.ItemQuantity[0]);
 			s.Do("press Space", "wait 0.3", "press A", "wait 0.3");
-			Assert.Contains("ButtonCount: \"0/0\"", s.Show());
+			Assert.Contains("ButtonCount: \"1/1\"", s.Show());		// the herbs are gone from the list; the rest's bell is left
 			Assert.False(Page("Inventory").transform.Find("Consumables/ScrollView/Item1/Container").gameObject.activeSelf);
 
 			s.Do("press D", "wait 0.2", "press DownArrow", "wait 0.2", "press A", "wait 0.3");
