@@ -233,9 +233,13 @@ namespace Tests
 			s.Do("press D", "wait 0.2");
 			Assert.False(window.activeSelf);
 			Assert.False(Player.Stop);
-			Data.MaterialQuantity[32] = 2;
-			s.Do("press DownArrow", "wait 0.1", "press A", "wait 0.3");
+			// The urn behind him drops its seed; he walks back over it to the vase.
+			s.Do("hold LeftArrow 0.85", "hold RightArrow 0.05");
+			for (int hit = 0; hit < 3 && !Data.Loots[350]; hit++) s.Do("press A", "wait 0.3");
+			s.Do("wait 1.5", "hold LeftArrow 0.3", "wait 0.3", "hold RightArrow 0.85", "wait 0.2");
 			Assert.Equal(1, Data.MaterialQuantity[32]);
+			s.Do("press DownArrow", "wait 0.1", "press A", "wait 0.3");
+			Assert.Equal(0, Data.MaterialQuantity[32]);
 			Assert.True(vase.SpawnedPlant.GetComponent<ItemsLoot>().IsSpawned);
 			Assert.False(window.activeSelf);
 			Assert.False(Player.Stop);
