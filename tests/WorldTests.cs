@@ -244,13 +244,23 @@ namespace Tests
 			Assert.False(window.activeSelf);
 			Assert.False(Player.Stop);
 
-			Data.MaterialQuantity[3] = 1;
-			Put(s, Scenes.BuildingX);
-			Assert.Contains("Text: \"Rag  1/2\"", s.Show());
+			s.Do("hold RightArrow 1.6", "wait 0.2");
+			Assert.Contains("Text: \"Rag  0/2\"", s.Show());
 			s.Do("press DownArrow", "wait 0.2");
 			Assert.False(Player.Stop);
-			Data.MaterialQuantity[3] = 2;
-			s.Do("press DownArrow", "wait 3");
+			// The two Rags are in the lock-picked chest on the way back.
+			Transform pick = UnityEngine.Camera.main.transform.Find("BurgleMiniGame/Picklock"), hole = pick.parent.Find("KeyHole");
+			s.Do("hold LeftArrow 0.85", "wait 0.2");
+			Random.InitState(1);	// a pick that moves
+			s.Do("press DownArrow");
+			for (int i = 0; i < 3; i++)
+			{
+				for (int f = 0; f < 300 && Mathf.Abs(pick.localPosition.x - hole.localPosition.x) > 0.05f; f++) Engine.Frame();
+				s.Do("press A");
+			}
+			s.Do("wait 1", "hold LeftArrow 0.2", "hold RightArrow 0.4", "wait 1");
+			Assert.Equal(2, Data.MaterialQuantity[3]);
+			s.Do("hold RightArrow 0.7", "wait 0.2", "press DownArrow", "wait 3");
 			Assert.True(Data.Building[30]);
 			Assert.Equal(0, Data.MaterialQuantity[3]);
 			Assert.True(GameObject.Find("Bridge").activeSelf);
