@@ -114,8 +114,11 @@ namespace Tests
 			Assert.Equal(2, Data.VladDialogPhase);
 			Talk(s, "Vlad");	// too few wings: one line, no question
 			Assert.Equal(2, Data.VladDialogPhase);
-			Data.MaterialQuantity[5] = 25;
-			s.Do("wait 0.2", "press DownArrow", "wait 4");
+			// The twenty wings are in the lock-picked chest back along the way.
+			s.Do("hold LeftArrow 2.2", "wait 0.2");
+			WorldTests.PickTheLock(s);
+			Assert.Equal(20, Data.MaterialQuantity[5]);
+			s.Do("hold RightArrow 1.9", "wait 0.2", "press DownArrow", "wait 4");
 			GameObject confirm = Camera.Find("DialogUI/Confirm").gameObject;
 			Assert.True(confirm.activeSelf);
 			Assert.Equal("You have twenty grave shards. Trade them for the key?", Line);
@@ -123,12 +126,12 @@ namespace Tests
 			Assert.False(confirm.activeSelf);
 			s.Do("press A", "wait 0.5");
 			Assert.Equal(2, Data.VladDialogPhase);
-			Assert.Equal(25, Data.MaterialQuantity[5]);
+			Assert.Equal(20, Data.MaterialQuantity[5]);
 			s.Do("wait 0.2", "press DownArrow", "wait 4", "press UpArrow", "press A", "wait 2");	// YES
 			Assert.Equal("A fair deal. Here is your key.", Line);
 			s.Do("press A", "wait 0.5");
 			Assert.Equal(3, Data.VladDialogPhase);
-			Assert.Equal(5, Data.MaterialQuantity[5]);
+			Assert.Equal(0, Data.MaterialQuantity[5]);
 			Assert.Equal(1, Data.KeyQuantity[6]);
 
 			// His key opens the chest beyond him: the Long Sword.

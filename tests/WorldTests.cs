@@ -218,6 +218,21 @@ namespace Tests
 			s.NoErrors();
 		}
 
+		/// <summary>Opens the lock-picked chest the player stands at, each press with the pick over the
+		/// keyhole, and picks up what it drops.</summary>
+		internal static void PickTheLock(Session s)
+		{
+			Transform pick = UnityEngine.Camera.main.transform.Find("BurgleMiniGame/Picklock"), hole = pick.parent.Find("KeyHole");
+			Random.InitState(1);	// a pick that moves
+			s.Do("press DownArrow");
+			for (int i = 0; i < 3; i++)
+			{
+				for (int f = 0; f < 300 && Mathf.Abs(pick.localPosition.x - hole.localPosition.x) > 0.05f; f++) Engine.Frame();
+				s.Do("press A");
+			}
+			s.Do("wait 1", "hold LeftArrow 0.2", "hold RightArrow 0.4", "wait 1");
+		}
+
 		[Fact]
 		public void AVaseTakesOneSeedOnlyWhenHeldAndABuildingSpendsItsMaterials()
 		{
@@ -249,16 +264,8 @@ namespace Tests
 			s.Do("press DownArrow", "wait 0.2");
 			Assert.False(Player.Stop);
 			// The two Rags are in the lock-picked chest on the way back.
-			Transform pick = UnityEngine.Camera.main.transform.Find("BurgleMiniGame/Picklock"), hole = pick.parent.Find("KeyHole");
 			s.Do("hold LeftArrow 0.85", "wait 0.2");
-			Random.InitState(1);	// a pick that moves
-			s.Do("press DownArrow");
-			for (int i = 0; i < 3; i++)
-			{
-				for (int f = 0; f < 300 && Mathf.Abs(pick.localPosition.x - hole.localPosition.x) > 0.05f; f++) Engine.Frame();
-				s.Do("press A");
-			}
-			s.Do("wait 1", "hold LeftArrow 0.2", "hold RightArrow 0.4", "wait 1");
+			PickTheLock(s);
 			Assert.Equal(2, Data.MaterialQuantity[3]);
 			s.Do("hold RightArrow 0.7", "wait 0.2", "press DownArrow", "wait 3");
 			Assert.True(Data.Building[30]);
