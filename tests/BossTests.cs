@@ -20,10 +20,19 @@ namespace Tests
 		public void FallingIntoThePitShowsTheDefeatScreenAndTheTombGivesTheSoulsBack()
 		{
 			Session s = new Session().ToLevel();
-			Data.CurrSoulCount = 500;
+			// The Zombie on the way gives its 120 souls to his blows.
+			Zombie z = Session.Find<Zombie>("Zombie");
+			s.Do("hold LeftArrow 6.5");
+			for (int i = 0; i < 40 && z.HP > 0; i++)
+			{
+				EnemyTests.Reach(s, z);
+				s.Do("press A", "wait 0.5");
+			}
+			s.Do("wait 2");
+			int hp = Data.PlayerCurrHP;
 			Put(-55.2f, Scenes.GroundTop + Scenes.BankHeight);	// from the bank's end, walking on over the pit
 			s.Do("wait 0.5", "hold LeftArrow 0.4", "wait 1");
-			Assert.Equal(250, Data.PlayerCurrHP);	// half his HP, and back on the bank
+			Assert.Equal(hp - 250, Data.PlayerCurrHP);	// half his HP, and back on the bank
 			Assert.Equal("Reborn", Player.Animator.CurrentState);
 			Assert.InRange(Player.transform.position.x, -57, -56);
 			s.Do("wait 0.7");
@@ -39,20 +48,20 @@ namespace Tests
 			Assert.Contains("Player at (17.50, -0.17) HP 500/500", show);
 			Assert.DoesNotContain("PlayerDefeated", show);
 			Assert.Contains("SoulText: \"0\"", show);
-			// The tomb stands where he last stood safe, on the bank by the pit, and holds the 500 souls.
+			// The tomb stands where he last stood safe, on the bank by the pit, and holds the 120 souls.
 			GameObject tomb = GameObject.Find("PlayerTomb(Clone)");
 			Assert.InRange(tomb.transform.position.x, -57, -56);
 			Assert.Equal(Scenes.GroundTop + Scenes.BankHeight + 0.1f, tomb.transform.position.y, 1);
-			Assert.Equal(500, Data.PlayerSoulCount);
+			Assert.Equal(120, Data.PlayerSoulCount);
 
 			Put(-55.5f, Scenes.GroundTop + Scenes.BankHeight);
 			s.Do("hold LeftArrow 0.2", "wait 0.5");
-			Assert.Equal(500, Data.CurrSoulCount);
+			Assert.Equal(120, Data.CurrSoulCount);
 			Assert.False(Data.PlayerSoul);
 			Assert.Null(GameObject.Find("PlayerTomb(Clone)"));
 			show = s.Show();
-			Assert.Contains("SoulText: \"500\"", show);
-			Assert.Contains("Spirits recovered (+500)", show);
+			Assert.Contains("SoulText: \"120\"", show);
+			Assert.Contains("Spirits recovered (+120)", show);
 			s.NoErrors();
 		}
 
