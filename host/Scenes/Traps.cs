@@ -80,11 +80,11 @@ namespace Host
 			BoxCollider2D box = go.GetComponent<BoxCollider2D>();
 			box.offset = new Vector2(0, 0.3f);
 			box.enabled = false;
-			// Each clip lets the trap count again at its end; the rising one holds the box on from
-			// 0.2 s over its last frame, until the spikes go down.
+			// Each clip lets the trap count again at its end; the rising one switches the box on at 0.2 s
+			// and holds it on its last frame, until the spikes go down.
 			RuntimeAnimatorController clips = new RuntimeAnimatorController();
 			clips.State("SpikeTrapDeActive", 0.5f).Event(0.5f, "ResetCount");
-			clips.State("SpikeTrapActive", 0.5f).Box("", 0.2f, float.MaxValue).Event(0.5f, "ResetCount");
+			clips.State("SpikeTrapActive", 0.5f).Box("", 0.2f, 0.5f).Event(0.5f, "ResetCount");
 			go.AddComponent<Animator>().runtimeAnimatorController = clips;
 			SpikeTrap trap = go.AddComponent<SpikeTrap>();
 			trap.ActiveTime = 2;

@@ -70,11 +70,7 @@ namespace Host
 		static void AncientTombWorld(Transform world)
 		{
 			// The Short Sword (a sword, ID 1) and the Healing Recipe (key 16) with the Clean Water it asks for.
-			GameObject sword = KeyDrop("ShortSword", 1);
-			Equip_KeyDrop weapon = sword.GetComponent<Equip_KeyDrop>();
-			weapon.Key = false;
-			weapon.Equip = weapon.Sword = true;
-			Treasure(world, StartChestX, 2, new[] { Pickup("CleanWater", 24, true) }, KeyDrop("HealingRecipe", 16)).EquipItem = sword;
+			Treasure(world, StartChestX, 2, new[] { Pickup("CleanWater", 24, true) }, KeyDrop("HealingRecipe", 16)).EquipItem = SwordDrop("ShortSword", 1);
 			// The Illusion Stone (key 23) with Bone Dust to feed the illusion, and the store's two
 			// currencies: ten Solid Miasma (material 1) and two Candles (material 2).
 			Treasure(world, SupplyChestX, 3, Join(Many(Pickup("BoneDust", 3, true), 2), Many(Pickup("SolidMiasma", 1, true), 10),
@@ -166,11 +162,7 @@ namespace Host
 			locked.None = false;
 			locked.RequiredKey = true;
 			locked.KeyItemID = 7;
-			GameObject sword = KeyDrop("LongSword", 2);
-			Equip_KeyDrop weapon = sword.GetComponent<Equip_KeyDrop>();
-			weapon.Key = false;
-			weapon.Equip = weapon.Sword = true;
-			locked.EquipItem = sword;
+			locked.EquipItem = SwordDrop("LongSword", 2);
 		}
 
 		// ---- Under the camera ----
@@ -293,6 +285,16 @@ namespace Host
 			drop.Lights = new[] { Build.Picture("Light", go.transform).transform };
 			drop.LightSpeed = new float[] { 90 };
 			return go;
+		}
+
+		/// <summary>A sword that a chest gives (Equip_KeyDrop as an equipment, not a key), by its ID.</summary>
+		static GameObject SwordDrop(string name, int id)
+		{
+			GameObject sword = KeyDrop(name, id);
+			Equip_KeyDrop weapon = sword.GetComponent<Equip_KeyDrop>();
+			weapon.Key = false;
+			weapon.Equip = weapon.Sword = true;
+			return sword;
 		}
 
 		/// <summary>A burst of particles (job 9's builder), made once a level.</summary>

@@ -32,7 +32,8 @@ namespace UnityEngine
 			return this;
 		}
 		/// <summary>The clip's curve switches on the collider of the child at this path ("" for its own
-		/// object) from one time to the other; it is off again when the state is left.</summary>
+		/// object) from one time to the other; a window that runs to the clip's end holds on its last
+		/// frame. It is off again when the state is left.</summary>
 		public AnimatorState Box(string path, float on, float off) { boxes.Add(Tuple.Create(path, on, off)); return this; }
 		/// <summary>Goes to that state as soon as the bool parameter has this value.</summary>
 		public AnimatorState When(string parameter, bool value, string to) { transitions.Add(Tuple.Create(parameter, value, to)); return this; }
@@ -80,6 +81,9 @@ namespace UnityEngine
 		float time;
 		int firedEvents, plays;
 
+		/// <summary>A controller with states to run (an empty one, like none, only holds what it is told).</summary>
+		bool Runs { get { return controller != null && controller.entry != null; } }
+
 		public RuntimeAnimatorController runtimeAnimatorController
 		{
 			get { return controller; }
@@ -100,8 +104,8 @@ namespace UnityEngine
 		public void Play(string stateName, int layer) { Play(stateName); }
 		public void Play(string stateName, int layer, float normalizedTime)
 		{
-			AnimatorState next = controller != null && controller.entry != null ? controller[stateName] : null;
-			if (controller != null && controller.entry != null && next == null) { Debug.LogWarning("Animator.Play: state '" + stateName + "' could not be found on " + name); return; }
+			AnimatorState next = Runs ? controller[stateName] : null;
+			if (Runs && next == null) { Debug.LogWarning("Animator.Play: state '" + stateName + "' could not be found on " + name); return; }
 			Enter(stateName, next, normalizedTime * (next?.length ?? 0));
 		}
 
@@ -114,7 +118,7 @@ namespace UnityEngine
 		/// entry state plays from its start.</summary>
 		internal void Rebind()
 		{
-			if (controller == null || controller.entry == null) return;
+			if (!Runs) return;
 			parameters.Clear();
 			Enter(controller.entry, controller[controller.entry], 0);
 		}
@@ -137,7 +141,7 @@ namespace UnityEngine
 			{
 				Transform target = box.Item1 == "" ? transform : transform.Find(box.Item1);
 				if (target == null) continue;
-				bool on = t >= 0 && t >= box.Item2 && t < box.Item3;
+				bool on = t >= 0 && t >= box.Item2 && (t < box.Item3 || box.Item3 >= s.length);
 				foreach (Component c in target.GetComponents(typeof(Collider2D)))
 					((Collider2D)c).enabled = on;
 			}

@@ -53,7 +53,7 @@ namespace UnityEngine
 	/// <summary>A collider's surface: its friction (the engine's default 0.4).</summary>
 	public class PhysicsMaterial2D : Object
 	{
-		public float friction = 0.4f;
+		public float friction = Physics2D.DefaultFriction;
 	}
 
 	public class Collider2D : Behaviour
@@ -125,6 +125,8 @@ namespace UnityEngine
 		public static Vector2 gravity = new Vector2(0, -9.81f);
 		public const int DefaultRaycastLayers = ~(1 << 2);
 		const float Skin = 0.01f, RestGap = 0.001f;
+		/// <summary>The friction of a collider without a material, as the engine's default material has.</summary>
+		internal const float DefaultFriction = 0.4f;
 		static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 		// The same contacts in the order the colliders were made, so that messages go out in a fixed order.
 		static List<(Collider2D, Collider2D)> touchingInOrder = new List<(Collider2D, Collider2D)>();
@@ -223,7 +225,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>A collider's friction; the engine mixes two as the root of their product.</summary>
-		static float Friction(Collider2D c) { return c.sharedMaterial != null ? c.sharedMaterial.friction : 0.4f; }
+		static float Friction(Collider2D c) { return c.sharedMaterial != null ? c.sharedMaterial.friction : DefaultFriction; }
 
 		static void Contacts(List<Collider2D> all)
 		{
