@@ -59,6 +59,7 @@ namespace Tests
 			Assert.True(Data.Sword);
 			Assert.Equal(1, Data.EquipID);
 			Assert.Equal(1, Data.WeaponNumberID);
+			Assert.True(Player.transform.Find("PlayerWeapons/Sword").gameObject.activeSelf);	// in his hand at once
 			// Its ATK 30 and its ranks: strength C (5 * 0.7) and dexterity E (5 * 0.5).
 			Assert.Equal(30 + 3 + 2, Data.EquipAttackBonus);
 			s.Do("press D", "wait 0.2", "press DownArrow", "wait 0.2", "press A", "wait 0.3");

@@ -67,7 +67,7 @@ namespace Tests
 			Assert.InRange(Camera.position.x, x - 0.2f, x + 0.2f);
 			Assert.Contains("HPText", s.Show());
 
-			s.Do("hold RightArrow 4.5", "wait 3");
+			s.Do("hold RightArrow 5.5", "wait 3");
 			Assert.Equal("TheForgottenCrypt_Antechamber", Engine.SceneName);
 			Assert.Contains("scene: Loading\nscene: TheForgottenCrypt_Antechamber", s.Output.ToString().Replace("\r", ""));
 			Assert.Contains("Player at (-195.00, -0.17)", s.Show());
@@ -136,12 +136,20 @@ namespace Tests
 			Assert.Equal(1, Player.transform.localScale.x);
 			Assert.True(Player.transform.position.x < 17);
 			Assert.Equal(1, Data.PlayerScaleX);
+			float x = Player.transform.position.x;
 			Input.SetKey(KeyCode.RightArrow, true);
 			s.Do("press S");
 			Input.SetKey(KeyCode.RightArrow, false);
 			Assert.Equal(-1, Player.transform.localScale.x);
 			Assert.Equal("Evade", State);
 			Assert.Equal(15, Player.Rigidbody2D.velocity.x, 2);	// the Evade clip's push: 2.5 times the run speed, ahead
+			s.Do("wait 0.6");
+			float evade = Player.transform.position.x - x;
+			x = Player.transform.position.x;
+			s.Do("press S");	// with no direction: the hop back, as far
+			Assert.Equal("EvadeJump", State);
+			s.Do("wait 0.6");
+			Assert.InRange(x - Player.transform.position.x, evade * 0.8f, evade * 1.2f);
 			s.NoErrors();
 		}
 

@@ -208,7 +208,8 @@ namespace Host
 			Build.Obj("GS1", p, -0.25f, -0.05f);
 			Build.Obj("GS2", p, 0.25f, -0.05f);
 			Build.Obj("EG", p, -0.6f, -0.05f);
-			Build.Obj("JEG", p, 0.6f, -0.05f);
+			// The standing evade's sensor sits deeper than its hop rises (0.21), so that the hop keeps its speed over ground.
+			Build.Obj("JEG", p, 0.6f, -0.3f);
 			Build.Obj("WH1", p, -0.45f, 1.6f);
 			Build.Obj("WH2", p, -0.45f, 1.3f);
 			Build.Obj("ES", p, -0.5f, 0.5f);
@@ -236,15 +237,15 @@ namespace Host
 			HitBox(collision, new Vector2(0, 0.8f), new Vector2(0.5f, 1.4f), true);
 			collision.AddComponent<PlayerCollision>();
 
+			// PlayerWeapons sits on the player (it reads his Animator); its sprites under the child that Door switches.
 			GameObject weapons = Build.Obj("PlayerWeapons", p, 0, 0.8f);
-			weapons.AddComponent<Animator>();
 			GameObject[] held = new GameObject[WeaponNames.Length];
 			for (int i = 0; i < held.Length; i++)
 			{
 				held[i] = Build.Picture(WeaponNames[i], weapons.transform).gameObject;
 				held[i].SetActive(false);
 			}
-			weapons.AddComponent<PlayerWeapons>().Weapons = held;
+			player.AddComponent<PlayerWeapons>().Weapons = held;
 
 			// Status effects shown on the player.
 			StatusEffect(p, "PoisonEffect").Poison = true;
