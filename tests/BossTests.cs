@@ -92,8 +92,11 @@ namespace Tests
 			// through it (an evade towards it) when it lunges at him, and away from its spit.
 			int attacks = 0;
 			bool attacking = true;
+			float lowest = 9;	// of its bones
 			for (int i = 0; i < 300 && worm; i++)
 			{
+				foreach (BoneBullet bone in Object.FindObjectsOfType<BoneBullet>())
+					if (bone.GetComponent<Collider2D>().enabled) lowest = Mathf.Min(lowest, bone.transform.position.y);	// till it bursts
 				float dx = worm.transform.position.x - Player.transform.position.x;
 				string toward = dx > 0 ? "RightArrow" : "LeftArrow";
 				bool now = clips.CurrentState.StartsWith("BoneWormAttack");
@@ -110,6 +113,7 @@ namespace Tests
 				s.Do("wait 0.05");
 			}
 			Assert.InRange(attacks, 1, 10);		// its clips end each attack, and it attacks again
+			Assert.InRange(lowest, Scenes.GroundTop - 0.2f, 8);	// its bones that miss land on the floor and burst there
 			Assert.True(Data.Bosses[0]);
 			Assert.False(Session.Global.PlayerDeath);
 			Assert.True(clips.GetBool("Death"));

@@ -143,7 +143,7 @@ namespace Tests
 			EnemyTests.Reach(s, cocoon);
 			s.Do("press A", "wait 0.5");	// his swing breaks the cocoon
 			Assert.False(cocoon.transform.Find("Cocoon").gameObject.activeSelf);
-			Assert.Equal(2, Object.FindObjectsOfType<ItemsDrop>().Length);
+			Assert.Equal("1 1", Data.MaterialQuantity[32] + " " + Data.MaterialQuantity[2]);	// its seed and Bone Dust land on the floor by him
 			Assert.True(bats.ka[0].GetComponent<Animator>().GetBool("Fly"));	// within 4 of the hero
 			Assert.True(bats.ka[0].position.x < Scenes.EnemyPlaces["Bats"].X);	// to his side, over him
 			s.Do("wait 3");

@@ -89,7 +89,7 @@ namespace Tests
 			Transform cage = GameObject.Find("CagePlatform").transform.Find("Platform");
 			Assert.Equal(cage.gameObject, Player.MovingPlatform);
 			Assert.Equal(450, Data.PlayerCurrHP);
-			s.Do("press DownArrow", "wait 2.3");
+			s.Do("press DownArrow", "wait 5.3");	// and waits there for the turning platform to lie flat again
 			Assert.Equal(Scenes.GroundTop + Scenes.LiftRise + 0.1f, Top(cage), 1);
 			Assert.Equal(Top(cage), Player.transform.position.y, 2);
 
@@ -115,9 +115,10 @@ namespace Tests
 
 			// Along the rope the lizard runs into him and knocks him down; he walks on.
 			s.Do("hold RightArrow 1");
+			WaitFor(s, () => Data.PlayerCurrHP < 450, 6);
 			Assert.Equal(425, Data.PlayerCurrHP);
 			Assert.False(Player.RopeHang);
-			s.Do("hold RightArrow 1");
+			s.Do("wait 1.5", "hold RightArrow 1");
 			Assert.True(Player.transform.position.x > Scenes.RopeX + 2);
 			Assert.Equal(Scenes.GroundTop, Player.transform.position.y, 2);
 			s.NoErrors();
@@ -197,6 +198,16 @@ namespace Tests
 			z = turning.eulerAngles.z;
 			s.Do("wait 1.5");											// a quarter every 2 s, turned in 1
 			Assert.InRange((turning.eulerAngles.z - z + 360) % 360, 40, 50);
+
+			// Its box turns with it: standing on it as it lies flat, he is tipped off as it stands upright.
+			Func<bool> flat = () => Top(turning) < turning.position.y + 0.2f;
+			WaitFor(s, () => !flat(), 4);
+			WaitFor(s, flat, 4);
+			Place(Scenes.TurningX - 1, Top(turning));
+			s.Do("wait 0.3");
+			Assert.Equal(Top(turning), Player.transform.position.y, 2);
+			s.Do("wait 3");
+			Assert.Equal(Scenes.GroundTop, Player.transform.position.y, 2);
 			s.NoErrors();
 		}
 

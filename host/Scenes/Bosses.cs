@@ -242,17 +242,8 @@ namespace Host
 			worm.GetComponent<Animator>().runtimeAnimatorController = BonewormClips();
 			worm.HP = 2000;
 			worm.Bone = ParticlesPrefab("BoneBits");
-			GameObject bullet = Build.Prefab("BoneBullet");
-			bullet.tag = "EnemyAttack";
-			bullet.AddComponent<SpriteRenderer>().sprite = new Sprite("BoneBullet");
-			bullet.AddComponent<Rigidbody2D>();
-			BoxCollider2D box = bullet.AddComponent<BoxCollider2D>();
-			box.isTrigger = true;
-			box.size = new Vector2(0.3f, 0.3f);
-			bullet.AddComponent<AudioSource>().clip = new AudioClip("BoneBreak");
-			bullet.AddComponent<EnemyDMG>();
-			bullet.AddComponent<BoneBullet>().ParticlesEffect = ParticlesPrefab("BoneBulletBits");
-			worm.BoneBullet = bullet;
+			// Its bones are solid, so that those that miss land and burst.
+			worm.BoneBullet = BoneBulletPrefab();
 			return worm;
 		}
 

@@ -70,7 +70,11 @@ namespace UnityEngine
 				Vector3 s = transform.lossyScale;
 				Vector2 size = LocalSize;
 				Vector3 center = transform.TransformPoint(new Vector3(offset.x, offset.y, 0));
-				return new Bounds(new Vector3(center.x, center.y, 0), new Vector3(Math.Abs(size.x * s.x), Math.Abs(size.y * s.y), 0));
+				// A box turns with its object, as in the engine, and its bounds enclose it; a circle's stay.
+				Quaternion r = this is CircleCollider2D ? Quaternion.identity : transform.rotation;
+				Vector3 right = r * Vector3.right, up = r * Vector3.up;
+				float w = Math.Abs(size.x * s.x), h = Math.Abs(size.y * s.y);
+				return new Bounds(new Vector3(center.x, center.y, 0), new Vector3(Math.Abs(right.x) * w + Math.Abs(up.x) * h, Math.Abs(right.y) * w + Math.Abs(up.y) * h, 0));
 			}
 		}
 		public bool OverlapPoint(Vector2 p) { return bounds.Contains(p); }
@@ -206,12 +210,10 @@ namespace UnityEngine
 					// Pushed out the shorter way: a collider that came up or down into the body (a lift) is met by the y pass.
 					if (alongX && Math.Min(a.max.y - b.min.y, b.max.y - a.min.y) < Math.Min(a.max.x - b.min.x, b.max.x - a.min.x)) continue;
 					Vector3 p = body.transform.position;
-					// The direction of the hit comes from the motion relative to the collider, which may be moving (kinematic).
-					Vector2 rel = body.velocity - (c.attachedRigidbody != null ? c.attachedRigidbody.velocity : Vector2.zero);
-					float v = alongX ? rel.x : rel.y;
+					// Out of the collider the shorter way, as the engine pushes, whichever way the body moves.
 					float push;
-					if (alongX) push = v > 0 || (v == 0 && a.center.x < b.center.x) ? b.min.x - a.max.x : b.max.x - a.min.x;
-					else push = v > 0 || (v == 0 && a.center.y < b.center.y) ? b.min.y - a.max.y : b.max.y - a.min.y;
+					if (alongX) push = a.max.x - b.min.x < b.max.x - a.min.x ? b.min.x - a.max.x : b.max.x - a.min.x;
+					else push = a.max.y - b.min.y < b.max.y - a.min.y ? b.min.y - a.max.y : b.max.y - a.min.y;
 					// Like the engine's contact offset, a body landing on a collider rests a hair above its top.
 					if (!alongX && push > 0)
 					{
