@@ -36,9 +36,7 @@ public class BurgleMiniGames : MonoBehaviour
 		Max         = transform.Find ("Max");
 		Picklock    = transform.Find ("Picklock");
 		KeyHole     = transform.Find ("KeyHole");
-		// Random.Range with ints excludes the max, so this gives -1, 0 or 1. With 0 the pick
-		// starts at Max and never moves, because Update only moves it for 1 or -1.
-		Direction   = Random.Range (-1, 2);
+		Direction   = Random.Range (0, 2) * 2 - 1;
 		KeyHolePos  = Random.Range (Min.localPosition.x, Max.localPosition.x);
 		KeyHole.localPosition = new Vector3 (KeyHolePos, KeyHole.localPosition.y, KeyHole.localPosition.z);
 		if (Direction == 1) {

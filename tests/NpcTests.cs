@@ -121,7 +121,7 @@ namespace Tests
 			s.Do("hold RightArrow 1.9", "wait 0.2", "press DownArrow", "wait 4");
 			GameObject confirm = Camera.Find("DialogUI/Confirm").gameObject;
 			Assert.True(confirm.activeSelf);
-			Assert.Equal("You have twenty grave shards. Trade them for the key?", Line);
+			Assert.Equal("You have twenty bat wings. Trade them for the key?", Line);
 			s.Do("press A", "wait 2.5");	// NO, where it opens
 			Assert.False(confirm.activeSelf);
 			s.Do("press A", "wait 0.5");
