@@ -76,6 +76,15 @@ namespace Tests
 			s.NoErrors();
 		}
 
+		[Fact]
+		public void ARestInTheLowerDepthsRaisesItsEnemiesWithoutErrors()
+		{
+			Session s = Session.ContinueAt(2, Scenes.BonfireX - 1);
+			s.Do("press DownArrow", "wait 2.5");
+			Assert.True(Menu.gameObject.activeSelf);
+			s.NoErrors();
+		}
+
 		/// <summary>From the start into the level and the bonfire's menu, with these souls and the Zombie lying dead.</summary>
 		static Session AtBonfire(int souls)
 		{

@@ -198,8 +198,15 @@ namespace Tests
 			Assert.False(game.activeSelf);
 			Assert.False(Player.Stop);
 			Assert.False(Data.Treasures[30]);
+			for (int i = 0; i < 6; i++)	// each opening sets the pick going, one way or the other
+			{
+				s.Do("press DownArrow");
+				float x = pick.localPosition.x;
+				s.Do("wait 0.1");
+				Assert.NotEqual(x, pick.localPosition.x);
+				s.Do("press D");
+			}
 
-			Random.InitState(1);	// a pick that moves, the keyhole where the presses below find it
 			s.Do("press DownArrow");
 			for (int success = 0; success < 3; success++)
 			{
@@ -223,7 +230,6 @@ namespace Tests
 		internal static void PickTheLock(Session s)
 		{
 			Transform pick = UnityEngine.Camera.main.transform.Find("BurgleMiniGame/Picklock"), hole = pick.parent.Find("KeyHole");
-			Random.InitState(1);	// a pick that moves
 			s.Do("press DownArrow");
 			for (int i = 0; i < 3; i++)
 			{
@@ -319,7 +325,8 @@ namespace Tests
 			// The enemy gate opens once both of its enemies are dead.
 			EnemyBlock gate = System.Array.Find(Object.FindObjectsOfType<EnemyBlock>(), g => g.ID == 23);
 			Slime slime = gate.Enemys[0].GetComponent<Slime>();
-			LittleSkeleton skeleton = gate.Enemys[1].GetComponent<LittleSkeleton>();
+			SkeletonLancer skeleton = gate.Enemys[1].GetComponent<SkeletonLancer>();
+			Assert.InRange(slime.transform.position.x, Scenes.GateSlimeX - 2, Scenes.GateSlimeX + 2);	// held at its post by its walls
 			slime.HP = skeleton.HP = 1;
 			Put(s, slime.transform.position.x - 1);
 			Hit(s);

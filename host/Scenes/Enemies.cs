@@ -13,6 +13,9 @@ namespace Host
 		/// <summary>The Zombie's place in the first level (job 9's zone runs from -20 to -45).</summary>
 		public const float ZombieX = -30;
 
+		/// <summary>The lancer that stands alone in area 1, where no incubator hatches skeletons.</summary>
+		public const float LoneLancerX = -28;
+
 		/// <summary>Each kind's area and place (x) in areas 1 and 2, left to right as a player who enters
 		/// at the left end (-195) meets them, one or two at a time. The fighters keep out of -74..-53,
 		/// where the first area's Boneworm and pit lie; the wisp, which only floats, keeps apart from
@@ -20,7 +23,7 @@ namespace Host
 		public static readonly Dictionary<string, (int Area, float X)> EnemyPlaces = new Dictionary<string, (int Area, float X)>
 		{
 			{ "BawigCocoon", (1, -99) }, { "Bats", (1, -96) }, { "DeformedZombie", (1, -48) }, { "PaleBawig", (1, -38) },
-			{ "LittleSkeleton", (1, -28) }, { "Crow", (1, -19) }, { "ZombieTrap", (1, -16) }, { "Fly", (1, -6) },
+			{ "Crow", (1, -19) }, { "ZombieTrap", (1, -16) }, { "Fly", (1, -6) },
 			{ "CarrionFeeder", (1, 4) }, { "IronHead", (1, 15) }, { "MadSack", (1, 27) },
 			{ "Slime", (2, -80) }, { "WillOWisp", (2, -66) }, { "ShinyMiniGolem", (2, -47) }, { "SkeletonLancer", (2, -35) },
 			{ "SkeletonSoldier", (2, -27) }, { "WickedIncubator", (2, -18) },
@@ -35,7 +38,7 @@ namespace Host
 				level.Territories.Add(new Vector2(ZombieX - 15, ZombieX + 15));
 			}
 			// Each kind that walks the ground keeps to its own stretch of it, centred on its place.
-			foreach (string kind in new[] { "DeformedZombie", "PaleBawig", "LittleSkeleton", "ZombieTrap", "CarrionFeeder", "IronHead", "MadSack", "Slime", "ShinyMiniGolem", "SkeletonLancer", "SkeletonSoldier", "WickedIncubator" })
+			foreach (string kind in new[] { "DeformedZombie", "PaleBawig", "ZombieTrap", "CarrionFeeder", "IronHead", "MadSack", "Slime", "ShinyMiniGolem", "SkeletonLancer", "SkeletonSoldier", "WickedIncubator" })
 				if (EnemyPlaces[kind].Area == level.Area) level.Territories.Add(new Vector2(X(kind) - 4, X(kind) + 4));
 			// Their drops: material 1 and 2 (the store's two currencies), the illusions' feed (materials
 			// 3, 19, 32), the seeds (33-37), a bonus item (46, Strength Oil; 41, Lucky Clover), and the
@@ -46,7 +49,9 @@ namespace Host
 				Bats(null, X("Bats"), GroundTop + 3, 3);
 				Drops(DeformedZombie(null, X("DeformedZombie"), 101), Material(2, 100), Material(1, 50));
 				Drops(PaleBawig(null, X("PaleBawig"), 102), Material(19, 100), Material(1, 50));
-				Drops(LittleSkeleton(null, X("LittleSkeleton")), Material(3, 100), Material(1, 50));
+				// A LittleSkeleton comes only from its WickedIncubator: a lancer stands alone here.
+				level.Territories.Add(new Vector2(LoneLancerX - 4, LoneLancerX + 4));
+				Drops(SkeletonLancer(null, LoneLancerX, 108), Material(3, 100), Material(1, 50));
 				Crow(null, X("Crow"), GroundTop);
 				Drops(ZombieTrap(null, X("ZombieTrap"), 103).Zombie.GetComponent<Zombie>(), Material(34, 100), Item(1, 30));
 				Drops(Fly(null, X("Fly"), 104), Material(2, 100));
@@ -58,22 +63,24 @@ namespace Host
 			{
 				// The slime crawls and the golem runs to and fro, each between two low walls that the
 				// player jumps.
-				Pen("Slime", 4);
+				Pen("Slime", X("Slime"), 4);
 				Drops(Slime(null, X("Slime"), 201), Material(2, 100), Material(36, 50));
 				Drops(WillOWisp(null, X("WillOWisp"), 202), Material(32, 100), Item(10, 100));
-				Pen("ShinyMiniGolem", 5);
+				Pen("ShinyMiniGolem", X("ShinyMiniGolem"), 5);
 				Drops(ShinyMiniGolem(null, X("ShinyMiniGolem")), Material(37, 100), Item(41, 100));
 				Drops(SkeletonLancer(null, X("SkeletonLancer"), 203), Material(3, 100), Material(2, 50));
 				Drops(SkeletonSoldier(null, X("SkeletonSoldier"), 204), Material(2, 100), Item(46, 50));
-				Drops(WickedIncubator(null, X("WickedIncubator"), 205), Material(19, 100), Material(36, 100));
+				WickedIncubator incubator = WickedIncubator(null, X("WickedIncubator"), 205);
+				Drops(incubator, Material(19, 100), Material(36, 100));
+				Drops(incubator.LittleSkeleton.GetComponent<LittleSkeleton>(), Material(3, 100), Material(1, 50));
 			}
 		}
 
-		/// <summary>Two walls a unit high and wide, that far either side of the kind's place.</summary>
-		static void Pen(string kind, float half)
+		/// <summary>Two walls a unit high and wide, that far either side of the kind's place x.</summary>
+		static void Pen(string kind, float x, float half)
 		{
-			Ground(kind + "WallLeft", null, X(kind) - half - 1, X(kind) - half, GroundTop, GroundTop + 1);
-			Ground(kind + "WallRight", null, X(kind) + half, X(kind) + half + 1, GroundTop, GroundTop + 1);
+			Ground(kind + "WallLeft", null, x - half - 1, x - half, GroundTop, GroundTop + 1);
+			Ground(kind + "WallRight", null, x + half, x + half + 1, GroundTop, GroundTop + 1);
 		}
 
 		/// <summary>A material or a consumable that a dead enemy drops, with its chance in percent.</summary>
@@ -401,6 +408,8 @@ namespace Host
 		public static IronHead IronHead(Transform parent, float x, int id)
 		{
 			IronHead head = Enemy<IronHead>("IronHead", id, parent, x, GroundTop, 1, 1.8f);
+			// It comes down on the player's place: its box strikes there, under it.
+			head.transform.Find("EnemyAttack").GetComponent<BoxCollider2D>().offset = new Vector2(0, 0.9f);
 			RuntimeAnimatorController c = Clips(head, false, true, "SpawnSpiritAndSoul", "Death");
 			// It leaps at the player and strikes where it lands (the Ground bool).
 			c["IronHeadIdle"].When("Attack1", true, "IronHeadAttack");

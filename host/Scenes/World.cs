@@ -138,9 +138,9 @@ namespace Host
 			ItemsLoot urn = LootObject("Urn", world, A2UrnX, 251, new[] { miasma, candle }, new[] { 100, 100 });
 			urn.Medium = true;
 
-			// The gate stays until both of its enemies are dead.
-			MonoBehaviour slime = Slime(world, GateSlimeX, 251), skeleton = LittleSkeleton(world, GateSkeletonX);
-			Set(skeleton, "ID", 252);
+			// The gate stays until both of its enemies are dead; its slime crawls between low walls.
+			Pen("GateSlime", GateSlimeX, 2);
+			MonoBehaviour slime = Slime(world, GateSlimeX, 251), skeleton = SkeletonLancer(world, GateSkeletonX, 252);
 			EnemyBlock(world, EnemyGateX, 23, new[] { slime.gameObject, skeleton.gameObject });
 			Treasure(world, A2SupplyChestX, 24, Join(Many(candle, 2), Many(miasma, 5), new[] { Pickup("EmberOil", 43, false), Pickup("MoonSeed", 36, true) }));
 		}
