@@ -93,8 +93,8 @@ namespace Tests
 
 		/// <summary>Each kind that areas 1 and 2 hold, met where it stands with the player 3 units to
 		/// its left (a LittleSkeleton as its incubator hatches it): it fights him (a blow reaches him
-		/// when he walks up to it), or flees (the golem) or opens its spawning area (the incubator); it takes the damage the code works out from his
-		/// ATK and its absorb, dies with its death marked in GameData, and drops its loot. The wisp is
+		/// when he walks up to it), or flees (the golem) or opens its spawning area (the incubator); it
+		/// takes the damage the code works out from his ATK and its absorb, dies with its death marked in GameData, and drops its loot. The wisp is
 		/// in EnemyRuleTests.</summary>
 		[Theory]
 		[InlineData("DeformedZombie")]
@@ -111,9 +111,9 @@ namespace Tests
 		[InlineData("MadSack")]
 		public void EachKindInItsAreaFightsTheHeroTakesHisBlowDiesAndDrops(string kind)
 		{
-			string name = kind == "LittleSkeleton" ? "LittleSkeleton(Clone)" : kind;
-			Session s = Near(kind == "LittleSkeleton" ? "WickedIncubator" : kind, kind == "Fly" ? -5 : -3);
-			for (int seed = 2; seed < 10 && kind != "LittleSkeleton" && GameObject.Find(kind) == null; seed++) s = Near(kind, -3, seed);	// the golem shows itself on 40 starts in 100
+			string at = kind == "LittleSkeleton" ? "WickedIncubator" : kind, name = at == kind ? kind : kind + "(Clone)";
+			Session s = Near(at, kind == "Fly" ? -5 : -3);
+			for (int seed = 2; seed < 10 && GameObject.Find(at) == null; seed++) s = Near(at, -3, seed);	// the golem shows itself on 40 starts in 100
 			for (int i = 0; i < 20 && GameObject.Find(name) == null; i++) s.Do("wait 0.5");
 			MonoBehaviour e = (MonoBehaviour)GameObject.Find(name).GetComponent(kind);
 			float x = e.transform.position.x;
