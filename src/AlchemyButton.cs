@@ -142,10 +142,13 @@ public class AlchemyButton : MonoBehaviour
 
 	/// <summary>
 	/// Checks every ingredient against cost times ItemCountID and the 99 cap, then spends them and
-	/// adds the result. The Ready flags are only cleared on success, so after a failed attempt a
-	/// flag set then can still count later.
+	/// adds the result. The Ready flags are cleared at the start of every attempt, so a flag
+	/// set by an earlier attempt never counts later.
 	/// </summary>
 	public virtual void ItemsCrafting() {
+		Item1Ready = false;
+		Item2Ready = false;
+		Item3Ready = false;
 		if (IsItem1Consumable && Global.GameData.ItemQuantity[(IDItem1 - 1)] >= Item1CraftQuantity * ItemCountID)
 		{
 			Item1Ready = true;
@@ -210,7 +213,7 @@ public class AlchemyButton : MonoBehaviour
 			Global.GameData.ItemQuantity[(IDCraftItem - 1)] = Global.GameData.ItemQuantity[(IDCraftItem - 1)] + ItemCountID;
 			Item1Ready = false;
 			Item2Ready = false;
-			Item3Ready = false;
+			Item3Ready = IDItem3 == 0;
 			ScrollView.AlchemyItemShow.SetActive(true);
 			// The popup shows the crafted count, so it is called before ItemCountID goes back to
 			// one.
