@@ -132,7 +132,7 @@ public class AlchemyCrystal : MonoBehaviour{
 	}
 
 	public virtual void OnTriggerEnter2D (Collider2D coll) {
-		if (coll.gameObject.tag == "PlayerCollider" && !this.Active) {
+		if (coll.gameObject.tag == "PlayerCollider") {
 			if (!this.Global.AlchemyCrystalActive) {
 				this.transform.Find("Tip").gameObject.SetActive(true);
 				// Shows the key's icon, name and owned count against the one needed, e.g. "Key
