@@ -27,9 +27,9 @@ public class AudioDistance : MonoBehaviour{
 	
 	public virtual float SetAudio () {
 		this.Distance = Vector2.Distance(this.transform.position, this.Player.transform.position);
-		// 100 / MaxDistance is integer division: 30 gives 3, so 10 units away is Perc 30 and
-		// volume 0.7. A MaxDistance over 100 gives 0 and full volume everywhere.
-		this.Perc = this.Distance * (100 / this.MaxDistance);
+		// 100f / MaxDistance is float division: 30 gives 3.33, so 10 units away is Perc 33.3 and
+		// volume about 0.67. A MaxDistance over 100 gives a scale below 1.
+		this.Perc = this.Distance * (100f / this.MaxDistance);
 		// Past MaxDistance the value turns negative; AudioSource clamps volume to the 0..1 range.
 		this.Sound.volume = (100 - this.Perc) / 100;
 		

@@ -271,7 +271,7 @@ namespace Tests
 			s.Do("hold RightArrow 3.95", "wait 0.3");
 			AudioDistance sound = Scenes.AudioDistance(null, Player.transform.position.x + 10, Scenes.GroundTop);
 			s.Do("wait 0.1");
-			Assert.Equal(0.7f, sound.GetComponent<AudioSource>().volume, 2);	// 10 units of 30 away
+			Assert.Equal(2 / 3f, sound.GetComponent<AudioSource>().volume, 2);	// 10 units of 30 away
 			SpriteRenderer look = eye.GetComponent<SpriteRenderer>();
 			WaitFor(s, () => look.color.a == 0, 6);			// it blinks
 			s.Do("wait 0.25");
