@@ -61,6 +61,7 @@ public class Bats : MonoBehaviour{
 			};
 		}
 		else {
+			this.CountAlive = 0;
 			for (var i2 = 0; i2 < this.ka.Length; i2++) {
 				if (this.ka[i2] != null) {
 					var x = this.ka[i2].position.x + this.XSpeedList[i2] * Time.deltaTime;
@@ -79,8 +80,8 @@ public class Bats : MonoBehaviour{
 					
 				}
 				else {
-					// CountAlive is not reset between frames, so it counts null slots again every
-					// step and may reach ka.Length before all bats are gone.
+					// CountAlive is reset every step, so it reaches ka.Length only when all bats
+					// are gone.
 					this.CountAlive += 1;
 					
 					if (this.CountAlive == this.ka.Length) Destroy(this.gameObject);
