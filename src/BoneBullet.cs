@@ -53,8 +53,9 @@ public class BoneBullet : MonoBehaviour {
 			VelocitySet = true;
 		}
 		// Landing is detected when vertical speed reads exactly zero after having been upward;
-		// this stays true while resting, so Remove may be started again each frame.
+		// the flag is cleared on landing so Remove is started only once.
 		if (RB.velocity.y == 0 && VelocitySet) {
+			VelocitySet = false;
 			Instantiate(ParticlesEffect, gameObject.transform.position, Quaternion.identity);
 			StartCoroutine(Remove());
 		}
