@@ -167,8 +167,7 @@ public class BonusIcon : MonoBehaviour
 
                 BonusTimeCount = Global.GameData.MalusStopItemCount * ItemAlchemyProficency(Global.GameData.AlchemyProficency);
                 break;
-            // Slow Action sets no count and has no case in RemoveBonusEffects or
-            // SetBonusTimeCount, so its effect value stays set after removal.
+            // Slow Action sets no count and has no case in SetBonusTimeCount.
             case 15: //Slow Action
                 Global.GameData.EffectMalusFreeze = 10;
                 break;
@@ -257,6 +256,9 @@ public class BonusIcon : MonoBehaviour
                 Global.GameData.EffectMalusStopItem = false;
 
                 Global.GameData.MalusStopItemCount = 0;
+                break;
+            case 15: //Slow Action
+                Global.GameData.EffectMalusFreeze = 0;
                 break;
             case 16: //MalusDMG
                 Global.GameData.EffectMalusDMG =  0;
