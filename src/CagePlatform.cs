@@ -81,7 +81,7 @@ public class CagePlatform : MonoBehaviour
 	public virtual void FixedUpdate ()
 	{
 		if (!Global.Pause) {
-			if (CanMove && !PlatformCollision.BottomSensor) {
+			if (CanMove && (!PlatformCollision.BottomSensor || Direction.y > 0)) {
 				// Direction is a unit vector, so the speed is Speed*dt units per second. For
 				// example, 400 * 0.02 gives 8.
 				PlatformRb.velocity =  (Direction) * (Speed * Time.fixedDeltaTime);
