@@ -116,7 +116,7 @@ public class IronMaiden : MonoBehaviour
 	
 	public virtual void StartMoving()
 	{
-		// Platform collider is off while moving, so OnCollisionExit2D will not fire and
+		// Platform collider is off while moving, so OnCollisionExit2D ignores the exit and
 		// CanInteract stays true for the ride.
 		Platform.GetComponent<Collider2D>().enabled = false;
 		Platform.GetComponent<SpriteRenderer>().sprite = Images[1];
@@ -200,7 +200,7 @@ public class IronMaiden : MonoBehaviour
 
     void OnCollisionExit2D(Collision2D coll)
     {
-        if (coll.gameObject.tag == "Player")
+        if (coll.gameObject.tag == "Player" && PlatformCollider2D.enabled)
         {
             Platform.transform.Find("Tip").gameObject.SetActive(false);
             CanInteract = false;
