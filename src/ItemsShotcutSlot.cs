@@ -56,10 +56,11 @@ public class ItemsShotcutSlot : MonoBehaviour
 		}
 		else
 		{
-			// An empty slot clears the icon and text, but it leaves ItemQuantityChange unchanged,
-			// so a later item with the same count would not refresh its text.
+			// An empty slot clears the icon and text, and resets ItemQuantityChange
+			// so a later item with the same count still refreshes its text.
 			SpriteRenderer.sprite = null;
 			Quantity.text = string.Empty;
+			ItemQuantityChange = -1;
 		}
 	}
 	
