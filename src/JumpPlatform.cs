@@ -58,9 +58,11 @@ public class JumpPlatform : MonoBehaviour {
 	public void OnCollisionStay2D(Collision2D coll) {
 		if (coll.gameObject.tag == "Player") {
 			if (Player.transform.Find("Foot").position.y >= GetComponent<Collider2D>().bounds.max.y) {
+				if (!Touched) {
+					GetComponent<AudioSource>().Play();
+					StartCoroutine("EffectBehaviour");
+				}
 				Touched = true;
-				GetComponent<AudioSource>().Play();
-				StartCoroutine("EffectBehaviour");
 				Animator.SetBool("Action",true); 
 			}
 		}
