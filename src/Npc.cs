@@ -337,7 +337,7 @@ public class Npc : MonoBehaviour {
 	{
 		// While the confirm box or the shop is open, normal dialogue input is ignored and only the
 		// YES/NO result is handled.
-		if (!DialogUIScript.Confirm.activeSelf && GluttonEmporium != null && !GluttonEmporium.activeSelf)
+		if (!DialogUIScript.Confirm.activeSelf && (GluttonEmporium == null || !GluttonEmporium.activeSelf))
 		{
 			if ((Global.DialogActive && IsDialogStart) && ((Input.GetKeyDown(Global.GameControl.Confirm) && !InputX.JoystickConnected)
 				|| Input.GetButtonDown(Global.GameControl.JoystickButtonA)))
