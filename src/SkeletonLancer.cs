@@ -275,6 +275,7 @@ public class SkeletonLancer : MonoBehaviour
 			Animator.Play("SkeletonLancerStun", -1, 0);
 			Attack = false;
 			IsEndAttack = false;
+			IsInAttack = false;
 			float Force = 1;
 			// Strong attacks double the knockback only when the player is the source; traps and
 			// illusions always use force 1.
