@@ -274,6 +274,7 @@ public class SkeletonSoldier : MonoBehaviour
                     // EndStun is expected to be called from that clip.
                     Animator.Play("SkeletonSoldierStun", -1, 0);
                     Attack = false;
+                    IsInAttack = false;
                     IsEndAttack = false;
                     float Power = 1.0f;
                     if(Global.PlayerStrongAttack)
