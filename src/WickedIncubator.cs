@@ -393,9 +393,9 @@ public class WickedIncubator : UnityEngine.MonoBehaviour
                     FireDMG += (Global.GameData.PlayerATK + Global.GameData.EquipAttackBonus) * 20 / 100;
                 if (Global.GameData.EffectAttackToFire)
                 {
-                    // Converting to fire zeroes physical damage and adds only ATK/100 as fire, so
-                    // ATK 150 adds 1.
-                    FireDMG += (Global.GameData.PlayerATK + Global.GameData.EquipAttackBonus) / 100;
+                    // Converting to fire zeroes physical damage and adds the full attack as fire, so
+                    // ATK 150 adds 150.
+                    FireDMG += Global.GameData.PlayerATK + Global.GameData.EquipAttackBonus;
                     DMG = 0;
                 }
                 FireDMG = (int)(FireDMG - FireDMGAbsorb * FireDMG / 100);
