@@ -91,6 +91,7 @@ public class WillOWispBoss : MonoBehaviour
         }
         transform.position = StartPos;
         HP = MaxHP;
+        CanMove = false;
     }
 
     public void Remove()
