@@ -267,6 +267,7 @@ public class Zombie : MonoBehaviour {
 			Animator.Play("ZombieStun");
 			Attack = false;
 			IsEndAttack = false;
+			IsInAttack = false;
 			float Faktor = 1;
 			// Only a strong attack from the player doubles the horizontal knockback. Items, traps
 			// and illusions always use factor 1.
