@@ -514,9 +514,9 @@ public class LittleSkeleton : MonoBehaviour {
 				if (Global.GameData.EffectBonusFireAttack == true)
 					Df += (Global.GameData.PlayerATK + Global.GameData.EquipAttackBonus) * 20 / 100;
 				if (Global.GameData.EffectAttackToFire == true) {
-					// Converting to fire adds only 1% of attack as fire damage and zeroes physical
+					// Converting to fire adds the full attack as fire damage and zeroes physical
 					// damage.
-					Df += (Global.GameData.PlayerATK + Global.GameData.EquipAttackBonus) / 100;
+					Df += Global.GameData.PlayerATK + Global.GameData.EquipAttackBonus;
 					Da = 0;
 				}
 				Df = (int)(Df - FireDMGAbsorb * Df / 100);
