@@ -28,7 +28,7 @@ namespace Host
 			Transform world = Build.Obj("Npcs").transform;
 			if (level.Area == 0)
 			{
-				Npc edgar = NpcAt(level, "Edgar", world, EdgarX, store);
+				Npc edgar = NpcAt(level, "Edgar", world, EdgarX, null);
 				edgar.Edgar = true;
 				edgar.Graveyard = true;
 				NpcAt(level, "Glutton", world, GluttonX, store).Glutton = true;
@@ -36,14 +36,15 @@ namespace Host
 			// Vlad trades a key for twenty Bat Wings (material 6), which the lock-pick chest beside him holds.
 			if (level.Area == 3)
 			{
-				Npc vlad = NpcAt(level, "Vlad", world, VladX, store);
+				Npc vlad = NpcAt(level, "Vlad", world, VladX, null);
 				vlad.Vlad = true;
 				vlad.Graveyard = true;
 			}
 		}
 
 		/// <summary>An NPC standing on the ground at x, with the place the player walks to (Point), the
-		/// interact tip and a trigger that the player's Collision box touches.</summary>
+		/// interact tip and a trigger that the player's Collision box touches; `store` is the Glutton's
+		/// Emporium, null for an NPC who sells nothing.</summary>
 		public static Npc NpcAt(LevelScene level, string name, Transform parent, float x, GameObject store)
 		{
 			GameObject go = Build.Obj(name, parent, x, GroundTop);
