@@ -148,6 +148,10 @@ namespace Tests
 			Data.ItemQuantity[13] = 99; Data.MaterialQuantity[11] = 2; Data.MaterialQuantity[14] = 1; Data.MaterialQuantity[25] = 1;
 			s.Do("press A", "wait 0.1");
 			Assert.Equal("99 2", Data.ItemQuantity[13] + " " + Data.MaterialQuantity[11]);
+			// Nor does that refused craft's check count later: with the Sulfur gone, nothing is made.
+			Data.ItemQuantity[13] = 0; Data.MaterialQuantity[11] = 0;
+			s.Do("press A", "wait 0.1");
+			Assert.Equal("0 0", Data.ItemQuantity[13] + " " + Data.MaterialQuantity[11]);
 			s.NoErrors();
 		}
 
