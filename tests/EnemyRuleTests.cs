@@ -80,6 +80,27 @@ namespace Tests
 			s.NoErrors();
 		}
 
+		/// <summary>Attack-to-fire turns the whole blow into fire on the incubator and the skeletons it
+		/// hatches too: 120 less their fire absorb 20 is 96.</summary>
+		[Fact]
+		public void AttackToFireBurnsTheIncubatorAndItsSkeletonsWithTheWholeBlow()
+		{
+			Session s = EnemyTests.Near("WickedIncubator", -3);
+			for (int i = 0; i < 20 && GameObject.Find("LittleSkeleton(Clone)") == null; i++) s.Do("wait 0.5");
+			s.Do("wait 1");	// the hatched skeleton has landed
+			Data.PlayerCriticChance = 0;
+			Data.EquipStunChance = 0;
+			Data.EffectAttackToFire = true;
+			foreach (string kind in new[] { "WickedIncubator", "LittleSkeleton" })
+			{
+				Component e = GameObject.Find(kind == "LittleSkeleton" ? kind + "(Clone)" : kind).GetComponent(kind);
+				int hp = Field<int>(e, "HP");
+				e.SendMessage("OnTriggerEnter2D", Attack);	// the engine's message as the attack box touches it
+				Assert.Equal(hp - 96, Field<int>(e, "HP"));
+			}
+			s.NoErrors();
+		}
+
 		[Fact]
 		public void AHitStunsByTheEquipmentChanceTwiceAsOftenWhenStrongAndKnocksTheEnemyBack()
 		{
