@@ -89,18 +89,18 @@ public class AlchemyButton : MonoBehaviour
 	public virtual void OnEnable() {
 		Global = ((GlobalVar)(GameObject.Find("GlobalVar").GetComponent(typeof(GlobalVar))));
 		ScrollView = Parent.GetComponent<AlchemyScrollView>();
-		Button = ((GameObject)transform.Find("Container").gameObject);
-		Name = ((TextMesh)(Button.transform.Find("Name").GetComponent<TextMesh>()));
-		Icon = ((SpriteRenderer)(Button.transform.Find("Icon").GetComponent<SpriteRenderer>()));
-		Quantity = ((TextMesh)(Button.transform.Find("Quantity").GetComponent<TextMesh>()));
+		Button = transform.Find("Container").gameObject;
+		Name = Button.transform.Find("Name").GetComponent<TextMesh>();
+		Icon = Button.transform.Find("Icon").GetComponent<SpriteRenderer>();
+		Quantity = Button.transform.Find("Quantity").GetComponent<TextMesh>();
 		RightArrow = Button.transform.Find("Arrow2");
 		LeftArrow = Button.transform.Find("Arrow1");
-		LockedItem = ((GameObject)ScrollView.AlchemyDescription.transform.Find("LockedItem").gameObject);
+		LockedItem = ScrollView.AlchemyDescription.transform.Find("LockedItem").gameObject;
 		CheckOneTime = false;
 		Item1Ready = false;
 		Item2Ready = false;
 		Item3Ready = false;
-		GameSystem = ((GameSystem)(Camera.main.transform.Find("GameSystem").GetComponent<GameSystem>()));
+		GameSystem = Camera.main.transform.Find("GameSystem").GetComponent<GameSystem>();
 		// Registers with the list on every enable; the list has to cope with the same button being
 		// added again.
 		ScrollView.ActiveButtonArray.Add(gameObject);

@@ -28,7 +28,7 @@ public class Help : MonoBehaviour{
 	// Use this for initialization
 	public virtual void  Start (){
 		Global = (GlobalVar) GameObject.Find("GlobalVar").GetComponent(typeof(GlobalVar));
-		GameSystem = (GameSystem) Camera.main.transform.Find("GameSystem").GetComponent<GameSystem>();
+		GameSystem = Camera.main.transform.Find("GameSystem").GetComponent<GameSystem>();
 		
 		Names = transform.Find("Names");
 		Descriptions = transform.Find("Descriptions");

@@ -60,7 +60,7 @@ public class IllusionButton : MonoBehaviour{
 	public virtual void OnEnable(){
 	
 		Global = (GlobalVar) GameObject.Find("GlobalVar").GetComponent(typeof(GlobalVar));
-		GameSystem = (GameSystem) Camera.main.transform.Find("GameSystem").GetComponent<GameSystem>();
+		GameSystem = Camera.main.transform.Find("GameSystem").GetComponent<GameSystem>();
 		ScrollView = Parent.GetComponent<IllusionScrollView>();
 		
 		Button = transform.Find("Container").gameObject;

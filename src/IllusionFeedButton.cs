@@ -37,7 +37,7 @@ public class IllusionFeedButton : MonoBehaviour{
 	// Use this for initialization
 	public virtual void OnEnable () {
 		Global = (GlobalVar) GameObject.Find("GlobalVar").GetComponent(typeof(GlobalVar));
-		GameSystem = (GameSystem) Camera.main.transform.Find("GameSystem").GetComponent<GameSystem>();
+		GameSystem = Camera.main.transform.Find("GameSystem").GetComponent<GameSystem>();
 		ScrollView = Parent.GetComponent<IllusionFeedScrollView>();
 		IllusionScrollView = ScrollViewIllusion.GetComponent<IllusionScrollView>();
 

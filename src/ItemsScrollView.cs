@@ -141,7 +141,7 @@ public class ItemsScrollView : MonoBehaviour
 		AllButtons = 0;
 		IDCount = 1;
 		SelectLight.localPosition = new Vector3(SelectLight.localPosition.x, StartPosY, SelectLight.localPosition.z);
-		((GameObject)SelectLight.gameObject).SetActive(false);
+		SelectLight.gameObject.SetActive(false);
 	}
 	
 	/// <summary>
@@ -155,12 +155,12 @@ public class ItemsScrollView : MonoBehaviour
 		AllButtons = ActiveButtonArray.Count;
 		if (AllButtons > 0)
 		{
-			((GameObject)SelectLight.gameObject).SetActive(true);
+			SelectLight.gameObject.SetActive(true);
 			FillScrollView();
 		}
 		else
 		{
-			((GameObject)SelectLight.gameObject).SetActive(false);
+			SelectLight.gameObject.SetActive(false);
 		}
 		if (AllButtons > 0)
 		{

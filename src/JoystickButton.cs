@@ -33,10 +33,10 @@ public class JoystickButton : MonoBehaviour
 	public virtual void  OnEnable()
 	{
 		Global = GameObject.Find("GlobalVar").GetComponent<GlobalVar>();
-		Text = ((GameObject)transform.Find("Text").gameObject).GetComponent<TextMesh>();
-		JoystickMapping = ((GameObject)transform.parent.gameObject).GetComponent<JoystickMappingScrollView>();
+		Text = transform.Find("Text").gameObject.GetComponent<TextMesh>();
+		JoystickMapping = transform.parent.gameObject.GetComponent<JoystickMappingScrollView>();
 		SpriteRenderer = GetComponent<SpriteRenderer>();
-		IconSprite = ((GameObject)transform.Find("Icon").gameObject).GetComponent<SpriteRenderer>();
+		IconSprite = transform.Find("Icon").gameObject.GetComponent<SpriteRenderer>();
 		// Resets to the starting row on every enable, so scrolling from a previous visit does not
 		// carry over.
 		transform.localPosition = new Vector3(transform.localPosition.x, StartPosY, transform.localPosition.z);

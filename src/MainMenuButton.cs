@@ -26,7 +26,7 @@ public class MainMenuButton : MonoBehaviour
 		GameSystem = (GameSystem)Camera.main.transform.Find("GameSystem").GetComponent(typeof(GameSystem));
 
 		Menu = (MainMenu)transform.parent.GetComponent(typeof(MainMenu));
-		Container = (GameObject)transform.Find("Light").gameObject;
+		Container = transform.Find("Light").gameObject;
 
 		Name = (TextMesh)transform.Find("Name").GetComponent(typeof(TextMesh));
 		// ID is 1-based, so ID 1 reads MainMenuButton[0].

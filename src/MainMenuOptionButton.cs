@@ -29,7 +29,7 @@ public class MainMenuOptionButton : MonoBehaviour
 	{
 		Global = (GlobalVar)GameObject.Find("GlobalVar").GetComponent(typeof(GlobalVar));
 		Options = (MainMenuOptions)transform.parent.GetComponent(typeof(MainMenuOptions));
-		ButtonLight = (GameObject)transform.Find("Light").gameObject;
+		ButtonLight = transform.Find("Light").gameObject;
 		Text = (TextMesh)transform.Find("Text").GetComponent(typeof(TextMesh));
 		Text.text = Options.GameSystem.OptionsButton[ID - 1];
 		CheckAudio();

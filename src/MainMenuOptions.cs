@@ -41,8 +41,8 @@ public class MainMenuOptions : MonoBehaviour
 
 		MenuScript = (MainMenu)GameMenu.GetComponent(typeof(MainMenu));
 
-		UpArrow = (Transform)transform.Find("ArrowUp");
-		DownArrow = (Transform)transform.Find("ArrowDown");
+		UpArrow = transform.Find("ArrowUp");
+		DownArrow = transform.Find("ArrowDown");
 
 		ScreenAdapter.LeftAnchor(transform.Find("Effect1"), 2.6f);
 		ScreenAdapter.RightAnchor(transform.Find("Effect2"), 2.6f);

@@ -17,17 +17,17 @@ public class MovingPlatformCollision : MonoBehaviour {
 		
 	public virtual void Start()
 	{
-		Player = (GameObject)GameObject.Find("Player");
-		PlayerControl = (PlayerControl)Player.GetComponent<PlayerControl>();
-		Collider2D = (Collider2D)GetComponent<Collider2D>();
+		Player = GameObject.Find("Player");
+		PlayerControl = Player.GetComponent<PlayerControl>();
+		Collider2D = GetComponent<Collider2D>();
 	}
 	
 	public virtual void Update()
 	{ 
 		// Casts a horizontal line 0.2 units below the collider's bottom edge, spanning its full
 		// width, and reports true only when something on the PlayerCollider layer crosses it.
-		BottomSensor = (bool)Physics2D.Linecast(new Vector2((float)Collider2D.bounds.min.x, (float)(Collider2D.bounds.min.y 
-			- 0.2f)), new Vector2((float)Collider2D.bounds.max.x, (float)(Collider2D.bounds.min.y - 0.2f)), 1 << 
+		BottomSensor = Physics2D.Linecast(new Vector2(Collider2D.bounds.min.x, Collider2D.bounds.min.y 
+			- 0.2f), new Vector2(Collider2D.bounds.max.x, Collider2D.bounds.min.y - 0.2f), 1 << 
 			LayerMask.NameToLayer("PlayerCollider"));
 	}
 	
@@ -38,11 +38,11 @@ public class MovingPlatformCollision : MonoBehaviour {
 			// The platform is claimed only while the player's Foot is above the collider's top
 			// edge and no other platform is already held, so touching its side or underside never
 			// attaches the player.
-			if ((!(Player.transform.Find("Foot").position.y <= ((Collider2D)GetComponent<Collider2D>()).bounds.max.y))
-				 && null == (UnityEngine.Object)PlayerControl.MovingPlatform)
+			if ((!(Player.transform.Find("Foot").position.y <= GetComponent<Collider2D>().bounds.max.y))
+				 && null == PlayerControl.MovingPlatform)
 			{
 				MovingPlatformTouched = true;
-				PlayerControl.MovingPlatform = (GameObject)gameObject;
+				PlayerControl.MovingPlatform = gameObject;
 			}
 		}
 	}
@@ -54,7 +54,7 @@ public class MovingPlatformCollision : MonoBehaviour {
 			MovingPlatformTouched = false;
 			// Exit clears the reference even when this platform was never the one claimed in
 			// OnCollisionStay2D.
-			PlayerControl.MovingPlatform = (GameObject)null;
+			PlayerControl.MovingPlatform = null;
 		}
 	}
 

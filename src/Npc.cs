@@ -63,24 +63,24 @@ public class Npc : MonoBehaviour {
 	
 	public virtual void Start()
 	{
-		Global = (GlobalVar)((GameObject)GameObject.Find("GlobalVar")).GetComponent(typeof(GlobalVar));
-		GameSystem = (GameSystem)((Component)((Component)Camera.main).transform.Find("GameSystem")).GetComponent<GameSystem>();
-	 	Player = (GameObject)GameObject.Find("Player");
-		PlayerControl = (PlayerControl)Player.GetComponent<PlayerControl>();
-	 	PlayerHUD = (GameObject)((Component)((Component)Camera.main).transform.Find("HUD")).gameObject;
-		Point = (Transform)((Component)transform.Find("Point"));
-		DialogUI = (GameObject)((Component)((Component)Camera.main).transform.Find("DialogUI")).gameObject;
-		DialogUIScript = (DialogUI)DialogUI.GetComponent<DialogUI>();
-		DialogTextBox = (Text)((Component)DialogUI.transform.Find("Bar1").Find("Dialogue").Find("Text")).GetComponent<Text>();
-		DialogNpcName = (TextMesh)((Component)DialogUI.transform.Find("Bar1").Find("Name")).GetComponent<TextMesh>();
-		LetterAudio = (AudioSource)((Component)DialogUI.transform.Find("Bar1").Find("Dialogue").Find("Text")).GetComponent<AudioSource>();
+		Global = (GlobalVar)GameObject.Find("GlobalVar").GetComponent(typeof(GlobalVar));
+		GameSystem = Camera.main.transform.Find("GameSystem").GetComponent<GameSystem>();
+	 	Player = GameObject.Find("Player");
+		PlayerControl = Player.GetComponent<PlayerControl>();
+	 	PlayerHUD = Camera.main.transform.Find("HUD").gameObject;
+		Point = transform.Find("Point");
+		DialogUI = Camera.main.transform.Find("DialogUI").gameObject;
+		DialogUIScript = DialogUI.GetComponent<DialogUI>();
+		DialogTextBox = DialogUI.transform.Find("Bar1").Find("Dialogue").Find("Text").GetComponent<Text>();
+		DialogNpcName = DialogUI.transform.Find("Bar1").Find("Name").GetComponent<TextMesh>();
+		LetterAudio = DialogUI.transform.Find("Bar1").Find("Dialogue").Find("Text").GetComponent<AudioSource>();
 		RemoveNpc();
 	}
 
 	public virtual void PlayAudio(int Index)
 	{
-		((Component)this).GetComponent<AudioSource>().clip = NpcAudios[Index];
-		((Component)this).GetComponent<AudioSource>().Play();
+		GetComponent<AudioSource>().clip = NpcAudios[Index];
+		GetComponent<AudioSource>().Play();
 	}
 	
 	/// <summary>
@@ -91,7 +91,7 @@ public class Npc : MonoBehaviour {
 	{
 		if (Vlad && Graveyard && Global.GameData.VladDialogPhase >= 3)
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
 
@@ -186,7 +186,7 @@ public class Npc : MonoBehaviour {
 				} else {
 					// Not enough kills: only the first line plays and, since EventCompleted stays
 					// false, the phase does not advance.
-					DialogLines = (int)0;
+					DialogLines = 0;
 				}
 			}
 		}
@@ -202,7 +202,7 @@ public class Npc : MonoBehaviour {
 					DialogCount = (int)1;
 					StartEvent = true;
 				} else {
-					DialogLines = (int)0;
+					DialogLines = 0;
 				}
 			}
 		}
@@ -216,21 +216,21 @@ public class Npc : MonoBehaviour {
 		{
 			Global.GameData.KeyQuantity[6] = 1;
 			Global.GameData.MaterialQuantity[5] -= 20;
-			PlayAudio((int)0);
+			PlayAudio(0);
 		}
 		
 		if (Edgar && Graveyard)
 		{
 			if (3 == Global.GameData.EdgarDialogPhase)
 			{
-				Global.GameData.HammerList[0] = (bool)true;
-				PlayAudio((int)0);
+				Global.GameData.HammerList[0] = true;
+				PlayAudio(0);
 			}
 			
 			if (5 == Global.GameData.EdgarDialogPhase)
 			{
 				Global.GameData.CurrSoulCount += 20000;
-				PlayAudio((int)0);
+				PlayAudio(0);
 			}
 		}
 	}
@@ -355,7 +355,7 @@ public class Npc : MonoBehaviour {
 				{
 					DialogNpcName.text = string.Empty;
 					DialogTextBox.text = string.Empty;
-					DialogCount = (int)0;
+					DialogCount = 0;
 					CurrentText = (string)DialogText[DialogCount];
 					IsDialogStart = false;
 					Global.DialogActive = false;
@@ -439,11 +439,11 @@ public class Npc : MonoBehaviour {
 					tipScale.x = transform.localScale.x;
 					transform.Find("Tip").localScale = tipScale;
 					PlayerHUD.SetActive(false);
-					((Component)transform.Find("Tip")).gameObject.SetActive(false);
+					transform.Find("Tip").gameObject.SetActive(false);
 					PlayerStopMoving = false;
 					
 					Global.DialogActive = true;
-					CanPress = (bool)false;
+					CanPress = false;
 					DialogUIScript.ShowBars(0.3f, true);
 					InizializeDialog();
 				}
@@ -487,7 +487,7 @@ public class Npc : MonoBehaviour {
 	{
 		if (Global.DialogActive && !PlayerStopMoving)
 		{
-			PlayerControl.Animator.SetBool("Move", (bool)true);
+			PlayerControl.Animator.SetBool("Move", true);
 			FlipPlayerX(false);
 			// Moves the player along x only, toward Point, keeping its y and a fixed z of -1, at
 			// PlayerSPD/50 per second.
@@ -499,7 +499,7 @@ public class Npc : MonoBehaviour {
 			if (Player.transform.position == new Vector3(Point.transform.position.x, (float)Player.transform.position.y, -1))
 			{
 				FlipPlayerX(true);
-				PlayerControl.Animator.SetBool("Move", (bool)false);
+				PlayerControl.Animator.SetBool("Move", false);
 				this.StartCoroutine_Auto(WaitBeforeStartDialog(0.6f));
 				PlayerStopMoving = true;
 			}
@@ -510,8 +510,8 @@ public class Npc : MonoBehaviour {
 	{
 		if (coll.gameObject.tag == "PlayerCollider")
 		{
-			((Component)transform.Find("Tip")).gameObject.SetActive(true);
-			Touched = (bool)true;
+			transform.Find("Tip").gameObject.SetActive(true);
+			Touched = true;
 		}
 	}
 
@@ -519,8 +519,8 @@ public class Npc : MonoBehaviour {
 	{
 		if (coll.gameObject.tag == "PlayerCollider")
 		{
-			((Component)transform.Find("Tip")).gameObject.SetActive(false);
-			Touched = (bool)false;
+			transform.Find("Tip").gameObject.SetActive(false);
+			Touched = false;
 		}
 	}
 

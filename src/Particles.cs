@@ -9,10 +9,10 @@ public class Particles : MonoBehaviour {
 	
 	public virtual void Start()
 	{
-		ParticleSystem = (ParticleSystem)((Component)this).GetComponent<ParticleSystem>();
+		ParticleSystem = GetComponent<ParticleSystem>();
 		// The object is destroyed after one particle lifetime, measured from Start, whatever the
 		// emitter's duration is.
-		UnityEngine.Object.Destroy((UnityEngine.Object)gameObject, ParticleSystem.startLifetime);
+		UnityEngine.Object.Destroy(gameObject, ParticleSystem.startLifetime);
 	}
 
 	public virtual void Main() {}

@@ -38,14 +38,14 @@ public class PlantBlock : MonoBehaviour {
 	
 	public virtual void Start()
 	{
-		Global = (GlobalVar)((GameObject)GameObject.Find("GlobalVar")).GetComponent<GlobalVar>();
-		Smoke = (GameObject)((Component)transform.Find("Smoke")).gameObject;
+		Global = GameObject.Find("GlobalVar").GetComponent<GlobalVar>();
+		Smoke = transform.Find("Smoke").gameObject;
 
 		// A block already burnt in saved data is removed at load; the save index is one less than
 		// ID, so IDs start at 1.
 		if (Global.GameData.Blocks[ID - 1])
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)gameObject);
+			UnityEngine.Object.Destroy(gameObject);
 		}
 		
 		for (int i = 0; i < UnityScript.Lang.Extensions.get_length((Array)Plants); i++)
@@ -56,10 +56,10 @@ public class PlantBlock : MonoBehaviour {
 	
 	public virtual IEnumerator DestroyPlants()
 	{
-		CanHit = (bool)false;
+		CanHit = false;
 		// It is marked burnt as soon as it catches fire, before fading, so leaving the scene still
 		// counts it as destroyed.
-		Global.GameData.Blocks[ID - 1] = (bool)true;
+		Global.GameData.Blocks[ID - 1] = true;
 		yield return new WaitForSeconds((float)5);
 		StartFading = true;
 	}
@@ -94,7 +94,7 @@ public class PlantBlock : MonoBehaviour {
 			((Renderer)PlantsSprite[i]).material.SetFloat("_FlashAmount", (float)Amount);
 		}
 		
-		if (RuntimeServices.EqualityOperator(Death, (bool)false))
+		if (RuntimeServices.EqualityOperator(Death, false))
 		{
 			yield return new WaitForSeconds((float)0.15f);
 			for (int j = 0; j < Plants.Length; j++)
@@ -106,8 +106,8 @@ public class PlantBlock : MonoBehaviour {
 	
 	public virtual void HitSound(int Index)
 	{
-		((Component)this).GetComponent<AudioSource>().clip = Sounds[Index];
-		((Component)this).GetComponent<AudioSource>().Play();
+		GetComponent<AudioSource>().clip = Sounds[Index];
+		GetComponent<AudioSource>().Play();
 	}
 
 	public virtual void Update()
@@ -126,12 +126,12 @@ public class PlantBlock : MonoBehaviour {
 			// Only the first plant's alpha is checked; all plants fade at the same rate.
 			if (!(PlantsSprite[0].color.a > 0))
 			{
-				((Collider2D)((Component)this).GetComponent<Collider2D>()).enabled = (bool)false;
+				GetComponent<Collider2D>().enabled = false;
 				Smoke.GetComponent<ParticleSystem>().Stop();
 				SpawnDrops();
 				// Only this component is destroyed, so the object stays with its collider turned
 				// off and a stopped smoke system.
-				UnityEngine.Object.Destroy((UnityEngine.Object)this);
+				UnityEngine.Object.Destroy(this);
 			}
 		}
 	}

@@ -10,7 +10,7 @@ public class PlayerCollision : MonoBehaviour {
 	public virtual void Start()
 	{
 		// Expects this collider to be a child of the object holding PlayerControl.
-		PlayerControl = (PlayerControl)((Component)transform.parent).GetComponent<PlayerControl>();
+		PlayerControl = transform.parent.GetComponent<PlayerControl>();
 	}
 	
 	public virtual void OnTriggerEnter2D(Collider2D coll)
@@ -20,14 +20,14 @@ public class PlayerCollision : MonoBehaviour {
 		// hit.
 		if (coll.gameObject.tag == "EnemyAttack" && !(PlayerControl.ImmortalFrame))
 		{
-			((Component)transform.parent).GetComponent<PlayerControl>().PlayerHit = (bool)true;
-			((Component)transform.parent).GetComponent<PlayerControl>().PlayerCollider = (Collider2D)coll;
+			transform.parent.GetComponent<PlayerControl>().PlayerHit = true;
+			transform.parent.GetComponent<PlayerControl>().PlayerCollider = coll;
 		}
 		
 		if (coll.gameObject.tag == "Trap" && !(PlayerControl.ImmortalFrameTrap))
 		{
-			((Component)transform.parent).GetComponent<PlayerControl>().PlayerHit = (bool)true;
-			((Component)transform.parent).GetComponent<PlayerControl>().PlayerCollider = (Collider2D)coll;
+			transform.parent.GetComponent<PlayerControl>().PlayerHit = true;
+			transform.parent.GetComponent<PlayerControl>().PlayerCollider = coll;
 		}
 	}
 

@@ -79,7 +79,7 @@ public class WickedIncubator : UnityEngine.MonoBehaviour
         HUDHP = (EnemyHUD)HUD.Find("BarBG").GetComponent(typeof(EnemyHUD));
         // Reached through the main camera, so a camera tagged MainCamera with HUD/HPSPEnergyHUD
         // must exist at start.
-        PlayerHUD = ((UnityEngine.Component)UnityEngine.Camera.main).transform.Find("HUD").Find("HPSPEnergyHUD").gameObject;
+        PlayerHUD = UnityEngine.Camera.main.transform.Find("HUD").Find("HPSPEnergyHUD").gameObject;
         ResetAttackTime = UnityEngine.Random.Range(0.7f, 1.1f);
         // ID is 1-based into Enemys; a true entry means this enemy already died, so it is hidden
         // at scene start without replaying death.
@@ -138,7 +138,7 @@ public class WickedIncubator : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void SpawnLittleSkeleton()
     {
-        UnityEngine.GameObject o = (UnityEngine.GameObject)(UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.LittleSkeleton, this.transform.Find("SpawnPos").position, UnityEngine.Quaternion.identity);
+        UnityEngine.GameObject o = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(this.LittleSkeleton, this.transform.Find("SpawnPos").position, UnityEngine.Quaternion.identity);
         o.GetComponent<LittleSkeleton>().LV = LV;
         o.GetComponent<LittleSkeleton>().WickedIncubator = this.gameObject;
         UnityEngine.Vector3 pos = o.transform.position;
@@ -364,7 +364,7 @@ public class WickedIncubator : UnityEngine.MonoBehaviour
     {
         if (!Animator.GetBool("Death"))
         {
-            if (((UnityEngine.Component)coll).gameObject.tag == "PlayerAttack")
+            if (coll.gameObject.tag == "PlayerAttack")
             {
                 // While blinded, half of normal attacks miss entirely: no damage, no status, no
                 // drain.
@@ -454,10 +454,10 @@ public class WickedIncubator : UnityEngine.MonoBehaviour
                     soul.GetComponent<Soul>().SoulValue = DSpirits;                    
                 }
             }
-            if (((UnityEngine.Component)coll).gameObject.tag == "PlayerSkillAttack")
+            if (coll.gameObject.tag == "PlayerSkillAttack")
             {
                 PlayerSkillAttack skillatk = null;
-                skillatk = ((UnityEngine.Component)coll).gameObject.GetComponent<PlayerSkillAttack>();
+                skillatk = coll.gameObject.GetComponent<PlayerSkillAttack>();
                 // Skill poison has no proc roll; only resistence can stop it. Fire skills likewise
                 // burn unless resisted.
                 if (skillatk.Poison && !(UnityEngine.Random.Range(0f, 100f) <= PoisonResistence))
@@ -495,11 +495,11 @@ public class WickedIncubator : UnityEngine.MonoBehaviour
                 StartCoroutine(ChangeColor());
                 PlayAudio(UnityEngine.Random.Range(0, 3), 0.5f);
             }
-            if (((UnityEngine.Component)coll).gameObject.tag == "IllusionAttack")
+            if (coll.gameObject.tag == "IllusionAttack")
             {
                 StartCoroutine(ChangeColor());
                 PlayAudio(UnityEngine.Random.Range(0, 3), 0.5f);
-                IllusionAttack illatk = (IllusionAttack)((UnityEngine.Component)((UnityEngine.Component)coll).transform).GetComponent<IllusionAttack>();
+                IllusionAttack illatk = coll.transform.GetComponent<IllusionAttack>();
                 int DMG = illatk.DMG;
                 UnityEngine.GameObject hitEffect = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(HitEffect, new UnityEngine.Vector3(Foot.position.x, Foot.position.y + UnityEngine.Random.Range(0.4f, 0.6f), -0.2f), UnityEngine.Quaternion.identity);
                 hitEffect.transform.localScale = new UnityEngine.Vector2(1.2f, 1.2f);
@@ -508,7 +508,7 @@ public class WickedIncubator : UnityEngine.MonoBehaviour
                 {
                     UnityEngine.GameObject blood = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Blood, new UnityEngine.Vector2(this.transform.position.x, Foot.position.y + 0.6f), UnityEngine.Quaternion.identity);
                     blood.transform.parent = transform;
-                    blood.GetComponent<Blood>().SetVelocityX(((UnityEngine.Component)coll).gameObject.transform.position.x, this.transform.position.x, new UnityEngine.Color32(175, 17, 28, 255));
+                    blood.GetComponent<Blood>().SetVelocityX(coll.gameObject.transform.position.x, this.transform.position.x, new UnityEngine.Color32(175, 17, 28, 255));
                     // Illusion damage comes from the illusion itself, not player stats, and only
                     // absorb reduces it.
                     DMG = (int)(DMG - DMG * DMGAbsorb / 100);
@@ -525,9 +525,9 @@ public class WickedIncubator : UnityEngine.MonoBehaviour
                 dmg.GetComponent<Damage>().DMG = DMG;
                 HP -= DMG;
             }
-            if (((UnityEngine.Component)coll).gameObject.tag == "Item")
+            if (coll.gameObject.tag == "Item")
             {
-                ConsumableItems cons = ((UnityEngine.Component)coll).gameObject.GetComponent<ConsumableItems>();
+                ConsumableItems cons = coll.gameObject.GetComponent<ConsumableItems>();
                 int DMG = default (int);
                 DMG = cons.DMG;
                 if (! cons.Fire)
@@ -546,7 +546,7 @@ public class WickedIncubator : UnityEngine.MonoBehaviour
                 PlayAudio(UnityEngine.Random.Range(0, 3), 0.5f);
                 StartCoroutine(ChangeColor());
             }
-            if (((UnityEngine.Component)coll).gameObject.tag == "Trap")
+            if (coll.gameObject.tag == "Trap")
             {
                 // Traps deal 5 percent of MaxHP regardless of armour, so 525 MaxHP takes 26.
                 int DMG = MaxHP * 5 / 100;
@@ -558,7 +558,7 @@ public class WickedIncubator : UnityEngine.MonoBehaviour
                 UnityEngine.GameObject blood = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(Blood, new UnityEngine.Vector2(this.transform.position.x, Foot.position.y + 0.5f), UnityEngine.Quaternion.identity);
                 blood.transform.parent = transform;
                 // The trap must have a child named Center; blood flies away from it.
-                blood.GetComponent<Blood>().SetVelocityX(((UnityEngine.Component)coll).transform.Find("Center").position.x, this.transform.position.x, new UnityEngine.Color32(175, 17, 28, 255));
+                blood.GetComponent<Blood>().SetVelocityX(coll.transform.Find("Center").position.x, this.transform.position.x, new UnityEngine.Color32(175, 17, 28, 255));
                 UnityEngine.Object.Instantiate(Flesh, new UnityEngine.Vector2(this.transform.position.x, Foot.position.y + 0.6f), UnityEngine.Quaternion.identity);
             }
         }
