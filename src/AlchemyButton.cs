@@ -233,8 +233,7 @@ public class AlchemyButton : MonoBehaviour
 	/// stands in for its check.
 	/// </summary>
 	public virtual bool CheckNextRequiredQuantity() {
-		return !(!(Global.GameData.ItemQuantity[(IDCraftItem - 1)] + ItemCountID < 99 && ((IsItem1Consumable && Global.GameData.ItemQuantity[(IDItem1 - 1)] >= Item1CraftQuantity * (ItemCountID + 1) || IsItem1Material && Global.GameData.MaterialQuantity[(IDItem1 - 1)] >= Item1CraftQuantity * (ItemCountID + 1)) && (IsItem2Consumable && Global.GameData.ItemQuantity[(IDItem2 - 1)] >= Item2CraftQuantity * (ItemCountID + 1) || IsItem2Material && Global.GameData.MaterialQuantity[(IDItem2 - 1)] >= Item2CraftQuantity * (ItemCountID + 1))) && ((IsItem3Consumable && Global.GameData.ItemQuantity[(IDItem3 - 1)] >= Item3CraftQuantity * (ItemCountID + 1) || (IsItem3Material && Global.GameData.MaterialQuantity[(IDItem3 - 1)] >= Item3CraftQuantity * (ItemCountID + 1) || Item3Ready))))
-			);
+		return (Global.GameData.ItemQuantity[(IDCraftItem - 1)] + ItemCountID < 99 && ((IsItem1Consumable && Global.GameData.ItemQuantity[(IDItem1 - 1)] >= Item1CraftQuantity * (ItemCountID + 1) || IsItem1Material && Global.GameData.MaterialQuantity[(IDItem1 - 1)] >= Item1CraftQuantity * (ItemCountID + 1)) && (IsItem2Consumable && Global.GameData.ItemQuantity[(IDItem2 - 1)] >= Item2CraftQuantity * (ItemCountID + 1) || IsItem2Material && Global.GameData.MaterialQuantity[(IDItem2 - 1)] >= Item2CraftQuantity * (ItemCountID + 1))) && ((IsItem3Consumable && Global.GameData.ItemQuantity[(IDItem3 - 1)] >= Item3CraftQuantity * (ItemCountID + 1) || (IsItem3Material && Global.GameData.MaterialQuantity[(IDItem3 - 1)] >= Item3CraftQuantity * (ItemCountID + 1) || Item3Ready))));
 	}
 
 	/// <summary>
@@ -242,7 +241,6 @@ public class AlchemyButton : MonoBehaviour
 	/// repeats about every 0.18 s.
 	/// </summary>
 	public virtual void SelectItemQuantity() {
-		bool a = true;
 		if (Input.GetKey(Global.GameControl.Right) && !InputX.JoystickConnected || (double)Input.GetAxis("Horizontal") == 1 || (double)Input.GetAxis(Global.GameControl.JoystickDPadX) == 1 || Input.GetButton(Global.GameControl.JoystickDPadRight))
 		{
 			MoveH = 1;
@@ -262,7 +260,7 @@ public class AlchemyButton : MonoBehaviour
 			MoveH = 0;
 		}
 		// Only increasing needs the affordability check; decreasing is always allowed down to one.
-		if (MoveH > 0 && CheckNextRequiredQuantity() == a)
+		if (MoveH > 0 && CheckNextRequiredQuantity())
 		{
 			if (!Pressed)
 			{

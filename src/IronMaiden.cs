@@ -32,8 +32,6 @@ public class IronMaiden : MonoBehaviour
     // Use this for initialization
     public virtual void Start()
     {
-		var Self = this;
-		
 		Global = ((GlobalVar)(GameObject.Find("GlobalVar").GetComponent(typeof(GlobalVar))));
         Player = GameObject.Find("Player");
 		PlayerControl = Player.GetComponent<PlayerControl>();
@@ -49,7 +47,7 @@ public class IronMaiden : MonoBehaviour
 		
 		// StartTarget should be ST or ET; the platform heads there on the first ride.
 		SetDestination(StartTarget);
-		Self.ChainsSystem();
+		ChainsSystem();
     }
 	
     public virtual void SetDestination(Transform Dest)
@@ -131,8 +129,7 @@ public class IronMaiden : MonoBehaviour
 
     void Update()
      {
-		bool CanInteractExpected = true;
-        if (CanInteract && (!CanMove && PlayerControl.PlayerCanInteract() == CanInteractExpected))
+        if (CanInteract && (!CanMove && PlayerControl.PlayerCanInteract()))
         {
             // Keyboard interact counts only when no joystick is connected; the RB button works
             // either way.
@@ -148,7 +145,6 @@ public class IronMaiden : MonoBehaviour
 	
 	void FixedUpdate()
 	{
-		var Self = this;
 		if (CanMove)
 		{
 			// Arrival is when the remaining distance is less than one step; then the lift stops,
@@ -171,7 +167,7 @@ public class IronMaiden : MonoBehaviour
             }
             if (CanMove)
 			{
-				Self.ChainsSystem();
+				ChainsSystem();
 				// The player moves by the same step because the player body is kinematic and
 				// collision is off during the ride.
 				Platform.transform.position += Direction * (Speed * Time.deltaTime);
