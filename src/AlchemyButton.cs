@@ -66,9 +66,9 @@ public class AlchemyButton : MonoBehaviour
 	    private bool Item2Ready;
 	    private bool Item3Ready;
 	    /// <summary>
-	    /// True when the recipe key is held, despite the name.
+	    /// True when the recipe key is held.
 	    /// </summary>
-	    private bool UnknowRecipe;
+	    private bool KnownRecipe;
 
 	    private int MoveH;
 	    private int MoveV;
@@ -106,9 +106,9 @@ public class AlchemyButton : MonoBehaviour
 		ScrollView.ActiveButtonArray.Add(gameObject);
 		if (Global.GameData.KeyQuantity[(AlchemyArchiveID - 1)] > 0)
 		{
-			UnknowRecipe = true;
+			KnownRecipe = true;
 		}
-		if (UnknowRecipe)
+		if (KnownRecipe)
 		{
 			Icon.sprite = GameSystem.ItemIcon[(IDCraftItem - 1)];
 			Icon.color = new Color32(255, 255, 255, 255);
@@ -340,7 +340,7 @@ public class AlchemyButton : MonoBehaviour
 			{
 				Button.SetActive(false);
 			}
-			if (UnknowRecipe)
+			if (KnownRecipe)
 			{
 				// The description is refreshed once when this entry becomes selected and visible.
 				// CheckOneTime stops it being rewritten every frame and is cleared when the
@@ -372,7 +372,7 @@ public class AlchemyButton : MonoBehaviour
 				// it does not craft again.
 				if (!ScrollView.AlchemyItemShow.activeSelf)
 				{
-					if (UnknowRecipe)
+					if (KnownRecipe)
 					{
 						ItemsCrafting();
 						// Redraws the ingredient panel with the reset count so the held amounts

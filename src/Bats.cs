@@ -13,7 +13,7 @@ public class Bats : MonoBehaviour{
 	private float[] XSpeedList;
 	private float[] YSpeedList;
 	
-	private int CountAlive;
+	private int CountGone;
 	
 	public virtual void Start () {
 		this.Player = GameObject.Find("Player");
@@ -61,7 +61,7 @@ public class Bats : MonoBehaviour{
 			};
 		}
 		else {
-			this.CountAlive = 0;
+			this.CountGone = 0;
 			for (var i2 = 0; i2 < this.ka.Length; i2++) {
 				if (this.ka[i2] != null) {
 					var x = this.ka[i2].position.x + this.XSpeedList[i2] * Time.deltaTime;
@@ -80,11 +80,11 @@ public class Bats : MonoBehaviour{
 					
 				}
 				else {
-					// CountAlive is reset every step, so it reaches ka.Length only when all bats
+					// CountGone is reset every step, so it reaches ka.Length only when all bats
 					// are gone.
-					this.CountAlive += 1;
+					this.CountGone += 1;
 					
-					if (this.CountAlive == this.ka.Length) Destroy(this.gameObject);
+					if (this.CountGone == this.ka.Length) Destroy(this.gameObject);
 				};
 			};
 		};
