@@ -1,4 +1,4 @@
-// Scene data for job 7: the bonfire at x = 26 and, under the camera, its smoke and menu (level up,
+// Scene data: the bonfire at x = 26 and, under the camera, its smoke and menu (level up,
 // alchemy, illusions), the illusion spawner with its illusion and the illusion's HUD.
 using UnityEngine;
 using UnityEngine.UI;
@@ -34,7 +34,7 @@ namespace Host
 
 		static partial void LevelBonfire(LevelScene level)
 		{
-			// The alchemy page reads GameSystem's item, material and key icons (job 6 fills them).
+			// The alchemy page reads GameSystem's item, material and key icons (the pause menu's scene data fills them).
 			GameSystemItems(level);
 			Transform cam = level.Camera;
 			GameObject sound = level.MenuSound;
@@ -140,7 +140,7 @@ namespace Host
 			script.LevelUpLabels = labels.ToArray();
 			Build.Label("Desc", Build.Picture("DescriptionBG", w, 1, 0, -3.5f).transform);
 
-			// Confirming re-equips the weapon in hand through the equipment page's buttons (job 6).
+			// Confirming re-equips the weapon in hand through the pause menu's equipment page buttons.
 			Transform pause = level.Camera.Find("Menu");
 			script.EquipButtons = new GameObject[0];
 			if (pause != null)

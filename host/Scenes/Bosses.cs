@@ -1,4 +1,4 @@
-// Scene data for job 10: the death pit, the defeat screen, the player's tomb, the boss trigger with
+// Scene data: the death pit, the defeat screen, the player's tomb, the boss trigger with
 // the Boneworm behind it, the boss bar and the defeat banner, the Iron Maiden lift (area 0); the
 // Twisted Abomination's lair (area 2); the boss's will-o'-wisps (area 3).
 using System.Collections.Generic;
@@ -9,7 +9,7 @@ namespace Host
 {
 	public static partial class Scenes
 	{
-		/// <summary>Job 10's places (its zone runs from -55 to -100): the pit between two raised banks,
+		/// <summary>The places of the bosses and the death pit (their zone runs from -55 to -100): the pit between two raised banks,
 		/// the Boneworm, its trigger and the ground it holds.</summary>
 		public const float PitBankRightX = -55, PitRightX = -57, PitLeftX = -59, PitBankLeftX = -60, BankHeight = 0.5f;
 		public const float BonewormX = -64, BossTriggerX = -74, BossGroundX0 = -62, BossGroundX1 = -80;
@@ -111,7 +111,7 @@ namespace Host
 			text.gameObject.SetActive(false);
 		}
 
-		/// <summary>The defeat screen in job 5's placeholder: the text, its background and the black
+		/// <summary>The defeat screen in the level's placeholder: the text, its background and the black
 		/// screen that closes before Loading.</summary>
 		static void DefeatScreen(GameObject screen)
 		{
@@ -166,7 +166,7 @@ namespace Host
 			return trigger;
 		}
 
-		/// <summary>A spirit gate of a boss's lair (job 11's EnemyBlock), shut until its trigger opens the fight.</summary>
+		/// <summary>A spirit gate of a boss's lair (an EnemyBlock, as the world objects' gates), shut until its trigger opens the fight.</summary>
 		static GameObject LairGate(Transform parent, float x, int id, GameObject boss)
 		{
 			GameObject gate = EnemyBlock(parent, x, id, new[] { boss }).gameObject;
@@ -216,7 +216,7 @@ namespace Host
 			return lift;
 		}
 
-		/// <summary>A boss as the enemies are built (job 9's Enemy) but tagged Boss, without the small enemy bar, with
+		/// <summary>A boss as the enemies are built (Enemy) but tagged Boss, without the small enemy bar, with
 		/// its Evade sensor, its smoke and its drool.</summary>
 		static T Boss<T>(string name, int id, Transform parent, float x, float width, float height, GameObject trigger) where T : MonoBehaviour
 		{

@@ -1,4 +1,4 @@
-// Scene data for job 9: the enemies, their sensors, hit boxes, HP bars and controllers, and the
+// Scene data: the enemies, their sensors, hit boxes, HP bars and controllers, and the
 // prefabs they spawn (damage numbers, souls, spirits, blood, hit effects, drops). One builder serves
 // every kind.
 using System;
@@ -10,7 +10,7 @@ namespace Host
 {
 	public static partial class Scenes
 	{
-		/// <summary>The Zombie's place in the first level (job 9's zone runs from -20 to -45).</summary>
+		/// <summary>The Zombie's place in the first level (the enemies' zone runs from -20 to -45).</summary>
 		public const float ZombieX = -30;
 
 		/// <summary>The lancer that stands alone in area 1, where no incubator hatches skeletons.</summary>

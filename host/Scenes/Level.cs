@@ -1,4 +1,4 @@
-// Scene data for the levels: each job adds its part of the level in a file of its own.
+// Scene data for the levels: each part of the level is built in a file of its own.
 using UnityEngine;
 
 namespace Host
@@ -42,23 +42,23 @@ namespace Host
 			GroundStretches(level);
 		}
 
-		// Job 5: ground, walls and the exits; the player; the HUD under the camera.
+		// Ground, walls and the exits; the player; the HUD under the camera.
 		static partial void LevelGround(LevelScene level);
 		static partial void LevelPlayer(LevelScene level);
 		static partial void LevelHud(LevelScene level);
-		// Job 6 (with the options page of job 3 and save and exit of job 2): the pause menu.
+		// The pause menu, with its options page and save and exit.
 		static partial void LevelPauseMenu(LevelScene level);
-		// Job 7: the bonfire and its menu.
+		// The bonfire and its menu.
 		static partial void LevelBonfire(LevelScene level);
-		// Job 8: NPCs, dialogs and the store.
+		// NPCs, dialogs and the store.
 		static partial void LevelNpcs(LevelScene level);
-		// Job 9: enemies.
+		// Enemies.
 		static partial void LevelEnemies(LevelScene level);
-		// Job 10: bosses, the death terrain and the player's tomb.
+		// Bosses, the death terrain and the player's tomb.
 		static partial void LevelBosses(LevelScene level);
-		// Job 11: world objects.
+		// World objects.
 		static partial void LevelWorld(LevelScene level);
-		// Job 12: traps, platforms and scenery.
+		// Traps, platforms and scenery.
 		static partial void LevelTraps(LevelScene level);
 	}
 }

@@ -1,4 +1,4 @@
-// Scene data for job 5: the level's ground, walls and exits; the player with his sensors, hit boxes,
+// Scene data: the level's ground, walls and exits; the player with his sensors, hit boxes,
 // weapons and effects; the camera's HUD, telescope, area title and play time.
 using System;
 using System.Globalization;
@@ -391,8 +391,7 @@ namespace Host
 
 			Build.Picture("ChangeSceneEffect", cam, 0).gameObject.SetActive(false);
 			Build.Obj("PlayTime", cam).AddComponent<PlayTime>();
-			// Filled by the pause menu (job 6), the lock-picking game (job 11) and the defeat screen
-			// (job 10): the player's code switches them by these names.
+			// Filled by the pause menu, the lock-picking game and the defeat screen: the player's code switches them by these names.
 			Build.Inactive("Menu", cam);
 			Build.Inactive("BurgleMiniGame", cam);
 			Build.Inactive("PlayerDefeated", cam);

@@ -1,4 +1,4 @@
-// Scene data for job 8: the dialog bars under the camera, the NPCs Edgar and the Glutton near x = 8
+// Scene data: the dialog bars under the camera, the NPCs Edgar and the Glutton near x = 8
 // in the first area, Vlad in the garden (area 3), and the Glutton's store (the Emporium) with its two
 // pages of goods.
 using UnityEngine;
@@ -73,7 +73,7 @@ namespace Host
 		}
 
 		/// <summary>The black bars that close in for a talk, with the speaker's name, the line and the
-		/// YES / NO question; other jobs' scripts (doors, bosses) use the same bars.</summary>
+		/// YES / NO question; other scripts (doors, bosses) use the same bars.</summary>
 		public static DialogUI DialogBars(LevelScene level)
 		{
 			Transform found = level.Camera.Find("DialogUI");
@@ -103,7 +103,7 @@ namespace Host
 		/// materials, each a scroll view of rows and the description of the selected row.</summary>
 		public static GameObject Emporium(LevelScene level)
 		{
-			// The icons that the descriptions show; the pause menu (job 6) may have set them already.
+			// The icons that the descriptions show; the pause menu may have set them already.
 			GameSystem system = level.Camera.Find("GameSystem").GetComponent<GameSystem>();
 			int count = new GameData().ItemQuantity.Length;
 			if (system.ItemIconDesc == null) system.ItemIconDesc = Build.Sprites("ItemIconDesc", count);

@@ -1,4 +1,4 @@
-// Scene data for the options (job 3) and the controls (job 4): the options window of the main menu,
+// Scene data for the options and the controls: the options window of the main menu,
 // the options page of the pause menu, the screen resolution page, the keyboard and gamepad mapping
 // pages and the help screen.
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
-// Scene data for job 6: the pause menu under the camera ("Menu", GameMenu) with its pages (items,
-// equipment, status, the options page of job 3 and the save-and-exit screen of job 2), the
+// Scene data: the pause menu under the camera ("Menu", GameMenu) with its pages (items,
+// equipment, status, the options page and the save-and-exit screen), the
 // quick-use slots of the HUD, and GameSystem's item prefabs and icons.
 using UnityEngine;
 
@@ -45,7 +45,7 @@ namespace Host
 		}
 
 		/// <summary>GameSystem's Items (the prefab each consumable spawns when used) and the item,
-		/// material and key icons. Other jobs (store, alchemy, treasures) read them.</summary>
+		/// material and key icons. The store, alchemy and treasures read them.</summary>
 		public static void GameSystemItems(LevelScene level)
 		{
 			GameSystem system = level.Camera.Find("GameSystem").GetComponent<GameSystem>();

@@ -1,4 +1,4 @@
-// Scene data for job 12: the traps that hurt, the platforms that move, turn, vanish or carry, the
+// Scene data: the traps that hurt, the platforms that move, turn, vanish or carry, the
 // ropes, and the moving scenery. Area 0 holds a spike trap and a moving platform, area 1 the other
 // traps and platforms and the rope, area 3 the scenery.
 using System.Globalization;
@@ -8,7 +8,7 @@ namespace Host
 {
 	public static partial class Scenes
 	{
-		/// <summary>The places of job 12's objects in area 0 (zone -160 .. -195).</summary>
+		/// <summary>The places of the traps and platforms in area 0 (zone -160 .. -195).</summary>
 		public const float SpikeTrapX = -165, PlatformStartX = -190, PlatformEndX = -180, PlatformY = 1.55f;
 		/// <summary>Area 1 (zone -190 .. -110), in the order met from its left entry: the axe swinging over
 		/// the way, the blade on the ground, the cage lift with its switch, and at the top of its run the

@@ -1,4 +1,4 @@
-// Scene data for job 11: the world objects of the level (a tutorial block, a treasure, a breakable
+// Scene data: the world objects of the level (a tutorial block, a treasure, a breakable
 // loot object, a switch with its gear block, a pair of doors), the pickup and info logs under the
 // HUD, the tutorial window, the seeds window and the lock-picking game under the camera, and the
 // builders of the other kinds of world object.
@@ -8,7 +8,7 @@ namespace Host
 {
 	public static partial class Scenes
 	{
-		/// <summary>The places of the level's world objects (job 11's zone runs from -110 to -150).</summary>
+		/// <summary>The places of the level's world objects (their zone runs from -110 to -150).</summary>
 		public const float TutorialX = -112, TreasureX = -116, LootX = -120, BlockSwitchX = -124, DoorX = -130, ExitDoorX = -140, GearBlockX = -146;
 		/// <summary>Area 0's two chests on the way from the start: the weapon and the first recipe left of the
 		/// bonfire, the illusion stone and both currencies right of it.</summary>
@@ -238,7 +238,7 @@ namespace Host
 			seeds.MenuSoundEffect = menuSound;
 		}
 
-		/// <summary>Fills job 5's hidden "BurgleMiniGame": the pick sweeps from Min to Max over a keyhole
+		/// <summary>Fills the level's hidden "BurgleMiniGame": the pick sweeps from Min to Max over a keyhole
 		/// box on the KeyHole layer.</summary>
 		static void LockPicking(GameObject game, GameObject menuSound)
 		{
@@ -260,7 +260,7 @@ namespace Host
 
 		// ---- Prefabs ----
 
-		/// <summary>Job 9's drop on the Items layer, which (the project's layer matrix) passes through bodies
+		/// <summary>An enemy's drop on the Items layer, which (the project's layer matrix) passes through bodies
 		/// on the Default layer, the player's: a pickup flying to him does not shove him.</summary>
 		public static GameObject Pickup(string name, int id, bool material)
 		{
@@ -297,7 +297,7 @@ namespace Host
 			return sword;
 		}
 
-		/// <summary>A burst of particles (job 9's builder), made once a level.</summary>
+		/// <summary>A burst of particles (as the enemies' builder makes them), made once a level.</summary>
 		static GameObject WorldEffect(string name)
 		{
 			foreach (GameObject root in Engine.Roots())
