@@ -150,17 +150,10 @@ public class KeyboardMappingScrollView : MonoBehaviour
 		// Selection restarts at the first item with the light at UpLimit; the buttons' own
 		// positions are not touched here.
 		IDCount = 1;
-		float localPosition = transform.Find("UpLimit").localPosition.y;
-		Vector3 localPosition2 = SelectLight.localPosition;
-		localPosition2.y = localPosition;
-		SelectLight.localPosition = localPosition2;
-		float y = SelectLight.localPosition.y;
-		Vector3 localPosition4 = Cursor.localPosition;
-		localPosition4.y = y;
-		Cursor.localPosition = localPosition4;
+		SelectLight.localPosition = new Vector3(SelectLight.localPosition.x, transform.Find("UpLimit").localPosition.y, SelectLight.localPosition.z);
+		Cursor.localPosition = new Vector3(Cursor.localPosition.x, SelectLight.localPosition.y, Cursor.localPosition.z);
 		// Counter reads "IDCount/AllButtons", e.g. "1/23".
-		string text = IDCount + "/";
-		ButtonCount.text = RuntimeServices.op_Addition(text, AllButtons.ToString());
+		ButtonCount.text = IDCount + "/" + AllButtons;
 		ScreenAdapter.LeftAnchor(transform.parent.Find("Effect1"), 2.6f);
 		ScreenAdapter.RightAnchor(transform.parent.Find("Effect2"), 2.6f);
 	}
@@ -268,10 +261,7 @@ public class KeyboardMappingScrollView : MonoBehaviour
 		{
 			if (SelectLight.localPosition.y > transform.Find("DownLimit").localPosition.y)
 			{
-				float y = SelectLight.localPosition.y - DistanceY;
-				Vector3 localPosition = SelectLight.localPosition;
-				localPosition.y = y;
-				SelectLight.localPosition = localPosition;
+				SelectLight.localPosition = new Vector3(SelectLight.localPosition.x, SelectLight.localPosition.y - DistanceY, SelectLight.localPosition.z);
 			}
 			else
 			{
@@ -279,10 +269,7 @@ public class KeyboardMappingScrollView : MonoBehaviour
 				{
 					if (Index == 1)
 					{
-						float y = Buttons[i].transform.localPosition.y + DistanceY;
-						Vector3 localPosition = Buttons[i].transform.localPosition;
-						localPosition.y = y;
-						Buttons[i].transform.localPosition = localPosition;
+						Buttons[i].transform.localPosition = new Vector3(Buttons[i].transform.localPosition.x, Buttons[i].transform.localPosition.y + DistanceY, Buttons[i].transform.localPosition.z);
 					}
 				}
 			}
@@ -291,29 +278,19 @@ public class KeyboardMappingScrollView : MonoBehaviour
 		{
 			if (SelectLight.localPosition.y < transform.Find("UpLimit").localPosition.y)
 			{
-				float y = SelectLight.localPosition.y + DistanceY;
-				Vector3 localPosition3 = SelectLight.localPosition;
-				localPosition3.y = y;
-				SelectLight.localPosition = localPosition3;
+				SelectLight.localPosition = new Vector3(SelectLight.localPosition.x, SelectLight.localPosition.y + DistanceY, SelectLight.localPosition.z);
 			}
 			else
 			{
 				for (int j = 0; j < Buttons.Count; j++)
 				{
-					float y = Buttons[j].transform.localPosition.y - DistanceY;
-					Vector3 localPosition3 = Buttons[j].transform.localPosition;
-					localPosition3.y = y;
-					Buttons[j].transform.localPosition = localPosition3;
+					Buttons[j].transform.localPosition = new Vector3(Buttons[j].transform.localPosition.x, Buttons[j].transform.localPosition.y - DistanceY, Buttons[j].transform.localPosition.z);
 				}
 			}
 		}
 		// The cursor always follows the light's height.
-		float y2 = SelectLight.localPosition.y;
-		Vector3 localPosition5 = Cursor.localPosition;
-		localPosition5.y = y2;
-		Cursor.localPosition = localPosition5;
-		string text = IDCount + "/";
-		ButtonCount.text = RuntimeServices.op_Addition(text, AllButtons.ToString());
+		Cursor.localPosition = new Vector3(Cursor.localPosition.x, SelectLight.localPosition.y, Cursor.localPosition.z);
+		ButtonCount.text = IDCount + "/" + AllButtons;
 	}
 
 	/// <summary>
@@ -332,52 +309,33 @@ public class KeyboardMappingScrollView : MonoBehaviour
 			if (AllButtons > VisibleButton)
 			{
 				IDCount = AllButtons;
-				float localPosition = transform.Find("DownLimit").localPosition.y;
-				Vector3 localPosition2 = SelectLight.localPosition;
-				localPosition2.y = localPosition;
-				SelectLight.localPosition = localPosition2;
+				SelectLight.localPosition = new Vector3(SelectLight.localPosition.x, transform.Find("DownLimit").localPosition.y, SelectLight.localPosition.z);
 				for (int i = 0; i < Buttons.Count; i++)
 				{
-					float y = Buttons[i].transform.localPosition.y + DistanceY * (float)(AllButtons - VisibleButton);
-					Vector3 localPosition4 = Buttons[i].transform.localPosition;
-					localPosition4.y = y;
-					Buttons[i].transform.localPosition = localPosition4;
+					Buttons[i].transform.localPosition = new Vector3(Buttons[i].transform.localPosition.x, Buttons[i].transform.localPosition.y + DistanceY * (AllButtons - VisibleButton), Buttons[i].transform.localPosition.z);
 				}
 			}
 			else
 			{
 				// Everything fits, so no scrolling, and the light goes onto the last button.
-				float y = Buttons[AllButtons - 1].transform.localPosition.y;
-				Vector3 localPosition = SelectLight.localPosition;
-				localPosition.y = y;
-				SelectLight.localPosition = localPosition;
+				SelectLight.localPosition = new Vector3(SelectLight.localPosition.x, Buttons[AllButtons - 1].transform.localPosition.y, SelectLight.localPosition.z);
 				IDCount = AllButtons;
 			}
 		}
 		if (Index == -1)
 		{
-			float localPosition = transform.Find("UpLimit").localPosition.y;
-			Vector3 localPosition2 = SelectLight.localPosition;
-			localPosition2.y = localPosition;
-			SelectLight.localPosition = localPosition2;
+			SelectLight.localPosition = new Vector3(SelectLight.localPosition.x, transform.Find("UpLimit").localPosition.y, SelectLight.localPosition.z);
 			IDCount = 1;
 			if (AllButtons > VisibleButton)
 			{
 				for (int j = 0; j < Buttons.Count; j++)
 				{
-					float y = Buttons[j].transform.localPosition.y - DistanceY * (float)(AllButtons - VisibleButton);
-					Vector3 localPosition7 = Buttons[j].transform.localPosition;
-					localPosition7.y = y;
-					Buttons[j].transform.localPosition = localPosition7;
+					Buttons[j].transform.localPosition = new Vector3(Buttons[j].transform.localPosition.x, Buttons[j].transform.localPosition.y - DistanceY * (AllButtons - VisibleButton), Buttons[j].transform.localPosition.z);
 				}
 			}
 		}
-		float y2 = SelectLight.localPosition.y;
-		Vector3 localPosition9 = Cursor.localPosition;
-		localPosition9.y = y2;
-		Cursor.localPosition = localPosition9;
-		string text = IDCount + "/";
-		ButtonCount.text = RuntimeServices.op_Addition(text, AllButtons.ToString());
+		Cursor.localPosition = new Vector3(Cursor.localPosition.x, SelectLight.localPosition.y, Cursor.localPosition.z);
+		ButtonCount.text = IDCount + "/" + AllButtons;
 	}
 
 	/// <summary>
