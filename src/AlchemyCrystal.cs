@@ -95,9 +95,8 @@ public class AlchemyCrystal : MonoBehaviour{
 					GetComponent<Animator>().Play("CrystalActive", -1, 0);
 					this.transform.Find("Tip").gameObject.SetActive(false);
 				}
-				else {
-					// Pressing interact outside the trigger or without the key plays the failure
-					// clip.
+				else if (this.Touched) {
+					// Pressing interact inside the trigger without the key plays the failure clip.
 					this.AudioSource.clip = this.Audios[3];
 					this.AudioSource.Play();
 				};

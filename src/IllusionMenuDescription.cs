@@ -215,8 +215,8 @@ public class IllusionMenuDescription : MonoBehaviour
 			// branch below applies.
 			Global.GameData.IllusionExp[ID - 1] = Global.GameData.IllusionExp[ID - 1] - Global.GameData.IllusionNextExp[ID - 1];
 			Global.GameData.IllusionLV[ID - 1] = Global.GameData.IllusionLV[ID - 1] + 1;
-			// The threshold only grows when IllusionEquipID is 1, whatever ID is being fed.
-			if (Global.GameData.IllusionEquipID == 1)
+			// Companion 1's threshold grows by 100 a level, whichever companion is equipped.
+			if (ID == 1)
 			{
 				Global.GameData.IllusionNextExp[ID - 1] = Global.GameData.IllusionNextExp[ID - 1] + 100;
 			}

@@ -199,11 +199,10 @@ public class LevelUpPage : MonoBehaviour
         // Clears the Next column, since nothing is pending yet.
         CheckAll();
 
-        ShowStatusLight();
-
-        // The highlight was already drawn for the old IDCount by ShowStatusLight. After this reset
-        // it is drawn again only when the selection moves.
+        // The selection starts on the first attribute, with its highlight and description.
         IDCount = 1;
+
+        ShowStatusLight();
         
 		//Title Language
 		Title.GetComponent<TextMesh>().text = GameSystem.LevelUp;

@@ -156,11 +156,12 @@ public class PaleBawig : MonoBehaviour {
     /// <summary>
     /// The velocity is rebuilt from zero, so repeated calls don't stack. The horizontal speed is
     /// 275*Index*fixedDeltaTime. With the default 0.02 step and Index 1, that is 5.5 units/s. A
-    /// localScale.x of 1 moves toward negative x, and -1 moves toward positive x.
+    /// localScale.x of -1 (facing left, as FlipX sets it) moves toward negative x, and 1 toward
+    /// positive x, the way the spit flies.
     /// </summary>
     public virtual void StartSpeedAttack(int Index){
         Rigidbody2D.velocity = new Vector2(0, Rigidbody2D.velocity.y);
-        if(transform.localScale.x == 1)
+        if(transform.localScale.x == -1)
             Rigidbody2D.velocity = new Vector2(Rigidbody2D.velocity.x + -275 * Index * Time.fixedDeltaTime, Rigidbody2D.velocity.y);
         else
             Rigidbody2D.velocity = new Vector2(Rigidbody2D.velocity.x + 275  * Index * Time.fixedDeltaTime, Rigidbody2D.velocity.y);     

@@ -122,6 +122,10 @@ namespace Tests
 			s.Do("press A", "wait 0.2", "press RightArrow", "wait 0.1", "press A", "wait 0.1");
 			Assert.Equal("2000 ", Text("LevelUp/LVSection/LblSoul/Souls") + " " + Text("LevelUp/AttributeSection/LblLife/Next"));
 			Assert.Equal("2000 99 2", Data.CurrSoulCount + " " + Data.Life + " " + Data.PlayerLV);
+
+			// Left on Stamina and opened again, the page shows Life, where its selection starts.
+			s.Do("press DownArrow", "wait 0.1", "press D", "wait 0.2", "press A", "wait 0.2");
+			Assert.Equal("Life raises your health and the damage you absorb.", Text("LevelUp/DescriptionBG/Desc"));
 			s.NoErrors();
 		}
 
@@ -161,7 +165,9 @@ namespace Tests
 			Session s = AtBonfire(0);
 			Data.KeyQuantity[Scenes.IllusionKey - 1] = 1; Data.MaterialQuantity[31] = 5;
 			Data.IllusionLV[0] = 2; Data.IllusionNextExp[0] = 200; Data.IllusionMaxHP[0] = 110;
-			s.Do("press DownArrow", "press DownArrow", "press A", "wait 0.2", "press A", "wait 0.1", "press S", "wait 0.2");
+			// Fed unequipped: its threshold still grows as it levels.
+			s.Do("press DownArrow", "press DownArrow", "press A", "wait 0.2", "press S", "wait 0.2");
+			Assert.Equal(0, Data.IllusionEquipID);
 			Assert.Contains("FeedValue: \"EXP + 60\"", s.Show());
 			s.Do("press A", "wait 0.1", "press A", "wait 0.1", "press A", "wait 0.1");
 			Assert.Equal("180 2", Data.IllusionExp[0] + " " + Data.IllusionLV[0]);

@@ -194,6 +194,23 @@ namespace Tests
 			s.NoErrors();
 		}
 
+		/// <summary>The bawig, with the hero on its left, faces him and lunges at him as it spits.</summary>
+		[Fact]
+		public void ThePaleBawigLungesTowardTheHeroAsItSpits()
+		{
+			Session s = EnemyTests.Near("PaleBawig", -3);
+			GameObject bawig = GameObject.Find("PaleBawig");
+			float lunge = 0;
+			for (int i = 0; i < 300 && lunge == 0; i++)
+			{
+				s.Do("wait 0.02");
+				if (bawig.GetComponent<Animator>().GetBool("Attack1")) lunge = bawig.GetComponent<Rigidbody2D>().velocity.x;
+			}
+			Assert.Equal(-1, bawig.transform.localScale.x);
+			Assert.True(lunge < 0);
+			s.NoErrors();
+		}
+
 		/// <summary>The slime's blows poison, the bawig's spit blinds and the wisp's touch burns: met
 		/// where they stand, a blow builds up the hero's status; the wisp's touch sets him alight at
 		/// once, and bursts it.</summary>

@@ -296,6 +296,9 @@ namespace Tests
 			Put(s, Scenes.TombX);
 			s.Do("press DownArrow", "wait 3");
 			Assert.Equal(Scenes.TombBackX, Player.transform.position.x, 2);
+			// Interacting away from the crystal doesn't sound its failure.
+			AlchemyCrystal crystal = Session.Find<AlchemyCrystal>("AlchemyCrystal");
+			Assert.NotSame(crystal.Audios[3], crystal.GetComponent<AudioSource>().LastPlayed);
 			Assert.True(Player.Stop);
 			s.Do("wait 1.5");
 			Assert.False(Player.Stop);
